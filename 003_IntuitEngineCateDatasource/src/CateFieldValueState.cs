@@ -1,0 +1,20 @@
+namespace Intuit.Engine.Cate.Datasource
+{
+    /// <summary>
+    /// Where the field's current value came from, and whether it is empty.
+    /// </summary>
+    public enum CateFieldValueState
+    {
+        MISSING_TOPOLOGY,
+        EMPTY_USER_ENTERED,
+        NORMAL_USER_ENTERED,
+        EMPTY_CALCULATED,
+        CALCULATED,
+        OVERRIDDEN,
+        EMPTY_OVERRIDDEN,
+        DEFAULT_ASSIGN,
+        ITEMIZED,
+        YEAR_TO_YEAR_CONVERTED,
+        IMPORTED
+    }
+}

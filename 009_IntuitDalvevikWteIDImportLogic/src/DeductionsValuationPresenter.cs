@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Practices.CompositeUI;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Intuit.Dalvevik.Wte.IDImport.Logic {
+    /// <summary>
+    /// Views are not held here; they are looked up by type in the parent work item on every access.
+    /// </summary>
+    public class DeductionsValuationPresenter {
+
+        private WorkItem myParentWorkItem;
+        private WorkItem ParentWorkItem {
+            get { return myParentWorkItem; }
+            set { myParentWorkItem = value; }
+        }
+
+        protected ICollection<IDeductionsValuationView> ViewCollection {
+
+            get {
+                ICollection<IDeductionsValuationView> viewCollection;
+                // Re-queried each time, so views added to the work item after Intialize are
+                // reached by later events but have no handlers attached.
+                viewCollection = ParentWorkItem.Items.FindByType<IDeductionsValuationView>();
+                return viewCollection;
+            }
+        }
+
+        /// <summary>
+        /// ObjectBuilder calls this after construction, so ParentWorkItem is null until then and
+        /// ViewCollection would throw.
+        /// </summary>
+        [Microsoft.Practices.ObjectBuilder.InjectionMethod]
+        public void Intialize([ServiceDependency] WorkItem parentWorkItem) {
+            ParentWorkItem = parentWorkItem;
+            foreach (IDeductionsValuationView view in ViewCollection) {
+                view.Search += new EventHandler<SearchEventArgs>(this.OnSearchRequest);
+                view.ItemAdded += new EventHandler<SearchEventArgs>(this.OnItemAdded);
+                view.ItemSelected += new EventHandler<ItemSelectedEventArgs>(this.OnItemSeleted);
+                view.Done += new EventHandler<ClosingEventArgs>(this.OnClose);
+            }
+        }
+
+        private static void UpdateBrowseList(int id, IDeductionsValuationView view) {
+            ICollection<DeductionValuationData> b = DeductionsValuationService.Query(id);
+            view.ListOfItems(b);
+
+            // Header text is reset on every browse update, because this presenter never sets it
+            // during initialization.
+            string nameHeaderText = DeductionsValuationService.GetHeaderText("name");
+            string dateHeaderText = DeductionsValuationService.GetHeaderText("date");
+            view.SetHeaderText(nameHeaderText, dateHeaderText);
+        }
+
+        [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
+        public void Start() {
+            
+        }
+
+        private void OnSearchRequest(object sender, SearchEventArgs args) {
+            ICollection<DeductionValuationData> b = DeductionsValuationService.Query(args.SearchToken);
+            foreach (IDeductionsValuationView view in ViewCollection) {
+                view.SearchResults(b);
+            }
+        }
+
+        private void OnItemAdded(object sender, SearchEventArgs args) {
+            // Any view raising ItemAdded makes this throw, so views must not fire it.
+            throw new System.InvalidOperationException("OnItemAdded empty");
+        }
+
+        private void OnItemSeleted(object sender, ItemSelectedEventArgs args) {
+            foreach (IDeductionsValuationView view in ViewCollection) {
+                UpdateBrowseList(args.Item, view);
+            }
+        }
+        private void OnClose(object sender, ClosingEventArgs e) {
+
+            // Saves whenever the list is non-empty rather than on a change flag; an emptied list
+            // is never persisted. OkResponse is not recorded here.
+            if (e.List.Count > 0) {
+                DeductionsValuationService.PersistUserData(e.List);
+            }
+            DeductionsValuationService.Close();
+
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System.Diagnostics.CodeAnalysis;
+using Intuit.Dalvevik.Wte.Kernel.TaxCore;
+
+namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
+{
+}

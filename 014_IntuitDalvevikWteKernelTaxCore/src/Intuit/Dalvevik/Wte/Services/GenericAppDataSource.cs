@@ -1,0 +1,3 @@
+namespace Intuit.Dalvevik.Wte.Services
+{
+}

@@ -1,0 +1,23 @@
+namespace Intuit.Jalrato.Foundations.Portability.Io
+{
+	/// <summary>
+	/// Indicates how files can be opened for conducting input or output operations.
+	/// </summary>
+	/// <remarks>
+	/// Indicates how files can be opened for conducting input or output operations.
+	/// Files can be opened only for read(), only for write() or for read() and
+	/// write(). * In addition, files can be opened to append output to the end of
+	/// the file. *
+	/// </remarks>
+	public enum SpcfFileAccessEnum
+	{
+		/// <summary>
+		/// Append writes only at the end of the file; RandomAccess allows reading and writing at
+		/// any position.
+		/// </summary>
+		Append,
+		RandomAccess,
+		Read,
+		Write
+	}
+}

@@ -1,0 +1,14 @@
+namespace Intuit.Jalrato.Foundations.Portability.Io
+{
+	/// <summary>Values that may be used to set the method of seeking within a file.</summary>
+	/// <remarks>Values that may be used to set the method of seeking within a file.</remarks>
+	public enum SpcfSeekOriginEnum
+	{
+		/// <summary>
+		/// Tells the seek where an offset is measured from.
+		/// </summary>
+		FromBeginning,
+		FromCurrentPosition,
+		FromEnd
+	}
+}

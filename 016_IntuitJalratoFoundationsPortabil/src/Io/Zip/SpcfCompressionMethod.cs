@@ -1,0 +1,13 @@
+namespace Intuit.Jalrato.Foundations.Portability.Io.Zip
+{
+	/// <summary>Compression methods of entries in a zip archive.</summary>
+	public enum SpcfCompressionMethod
+	{
+		Stored,
+		Deflated,
+		/// <summary>
+		/// Marks methods other than stored or deflated, which this enum cannot name.
+		/// </summary>
+		Unknown
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Text.RegularExpressions;
+
+using Intuit.Jalrato.Foundations.Portability;
+using Intuit.Jalrato.Foundations.Portability.Text.RegularExpressions;
+
+namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Text.RegularExpressions
+{
+    public class SpcfPatternImpl : SpcfPattern
+    {
+        private Regex mPlatformSpecific;
+
+        public SpcfPatternImpl(String regex)
+            : this(regex, 0)
+        {
+
+        }
+
+        /// <summary>
+        /// options is a bit mask: 1 IgnoreCase, 2 Singleline, 4 Multiline, 8
+        /// IgnorePatternWhitespace. Any other bits are ignored.
+        /// </summary>
+        public SpcfPatternImpl(String regex, int options)
+            : base(regex, options)
+        {
+            RegexOptions realOptions = RegexOptions.None;
+            if ((options & 1) == 1)
+            {
+                realOptions |= RegexOptions.IgnoreCase;
+            }
+            if ((options & 2) == 2)
+            {
+                realOptions |= RegexOptions.Singleline;
+            }
+            if ((options & 4) == 4)
+            {
+                realOptions |= RegexOptions.Multiline;
+            }
+            if ((options & 8) == 8)
+            {
+                realOptions |= RegexOptions.IgnorePatternWhitespace;
+            }
+            try
+            {
+                //The POSIX bracket expression should be decorated.
+                SpcfPOSIXCharClassDecorator decorator = new SpcfPOSIXCharClassDecorator();
+                decorator.RegexPattern = regex;
+                // POSIX bracket classes are rewritten before compiling, so the Regex property
+                // returns the rewritten pattern, not the input.
+                regex = decorator.Decorate();
+                mPlatformSpecific = new Regex(regex, realOptions);
+            }
+            catch (ArgumentOutOfRangeException e)
+            {
+                throw new SpcfIllegalArgumentException(e);
+            }
+            catch (ArgumentException e)
+            {
+                throw new SpcfPatternSyntaxException(e);
+            }
+        }
+
+        public override String Regex
+        {
+            get { return mPlatformSpecific.ToString(); }
+        }
+
+        public Regex ToSpecific()
+        {
+            return mPlatformSpecific;
+        }
+
+
+        public override SpcfMatcher Matcher(String input)
+        {
+            SpcfParamValidator.CheckIsNotNull(input, "input");
+            return new SpcfMatcherImpl(this, input);
+        }
+    }
+}
