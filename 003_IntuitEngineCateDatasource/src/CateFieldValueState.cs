@@ -15,6 +15,9 @@ namespace Intuit.Engine.Cate.Datasource
         DEFAULT_ASSIGN,
         ITEMIZED,
         YEAR_TO_YEAR_CONVERTED,
-        IMPORTED
+        IMPORTED,
+        // States the tax-core datasources report.
+        CATE_VALUE_EXTERNAL_ERROR_SET,
+        FVS_NO_ITEM_DEFAULT
     }
 }

@@ -14,7 +14,13 @@ namespace Intuit.Engine.Cate.View
 		GET_NEXT_VIEW,
 		BACK,
 		CALLBACK,
-		DELETE
+		DELETE,
+		// The names the content-aggregation adapters switch on.
+		Invalid = NONE,
+		Callback = CALLBACK,
+		Field,
+		Command,
+		Exit
 	}
 
 	/// <summary>

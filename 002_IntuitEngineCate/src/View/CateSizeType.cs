@@ -8,6 +8,9 @@ namespace Intuit.Engine.Cate.View
 	{
 		PERCENTAGE, 
 		CONTENT_SIZE, 
-		REMAINDER
+		REMAINDER,
+		// The names the content-aggregation adapters switch on.
+		Absolute,
+		Percent = PERCENTAGE
 	}
 }

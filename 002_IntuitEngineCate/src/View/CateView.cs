@@ -13,7 +13,8 @@ namespace Intuit.Engine.Cate.View
 		SECTION,
 		WORKSHEET,
 		OTHER,
-		NONE
+		NONE,
+		Hub
 	}
 
 	public interface CateView : CateElement, CateStyleCapable

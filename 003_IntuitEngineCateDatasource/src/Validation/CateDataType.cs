@@ -11,6 +11,10 @@ namespace Intuit.Engine.Cate.Datasource.Validation
         DATE,
         TEXT,
         CUSTOM,
-        UNKNOWN
+        UNKNOWN,
+        // The names the content-aggregation adapters switch on.
+        Format = CUSTOM,
+        Date = DATE,
+        Decimal = DOUBLE
     }
 }
