@@ -30,6 +30,14 @@ namespace Intuit.Jalrato.Foundations.Portability.Collections
     }
 
     /// <summary>
+    /// Creates a list of this class's own element type, as in SpcfArrayList&lt;X&gt;.CreateInstance().
+    /// </summary>
+    public static SpcfArrayList<T> CreateInstance ()
+    {
+      return SpcfFactory.Instance.CreateArrayList<T> ();
+    }
+
+    /// <summary>
     /// Creates and returns a default SpcfArrayList, given a type parameter
     /// </summary>
 		/// <param name="typeParam"> 

@@ -38,6 +38,15 @@ namespace Intuit.Jalrato.Foundations.Portability.Collections
     }
 
     /// <summary> 
+    /// Create a SpcfHashMap of this class's own key and value types, as in
+    /// SpcfHashMap&lt;X, Y&gt;.CreateInstance().
+    /// </summary>
+    public static SpcfHashMap<K, V> CreateInstance()
+    {
+      return SpcfFactory.Instance.CreateHashMap<K, V>();
+    }
+
+    /// <summary> 
     /// Create SpcfHashMap object.
     /// </summary>
     /// 

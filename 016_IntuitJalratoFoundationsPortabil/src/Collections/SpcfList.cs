@@ -39,6 +39,21 @@ namespace Intuit.Jalrato.Foundations.Portability.Collections
 		public abstract int IndexOf(T obj);
 
 		/// <summary>
+		/// The index of the last item equal to obj, or -1 when there is none.
+		/// </summary>
+		public virtual int LastIndexOf(T obj)
+		{
+			for (int i = Size - 1; i >= 0; i--)
+			{
+				if (Object.Equals(GetItem(i), obj))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>
 		/// Both bounds are inclusive, e.g. (2, 4) removes three items; removing at startIndex
 		/// repeatedly shifts the later items down.
 		/// </summary>

@@ -14,6 +14,14 @@ public abstract class SpcfStack<T> : SpcfCollection<T>, ISpcfCloneable<SpcfStack
         return SpcfFactory.Instance.CreateStack<S>();
     }
 
+    /// <summary>
+    /// Creates a stack of this class's own element type, as in SpcfStack&lt;X&gt;.CreateInstance().
+    /// </summary>
+    public static SpcfStack<T> CreateInstance()
+    {
+        return SpcfFactory.Instance.CreateStack<T>();
+    }
+
     public static SpcfStack<S> CreateInstance<S>(SpcfClass typeParam)
     {
         return SpcfFactory.Instance.CreateStack<S>(typeParam);

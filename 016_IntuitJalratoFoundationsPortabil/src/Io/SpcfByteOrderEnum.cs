@@ -15,6 +15,12 @@ namespace Intuit.Jalrato.Foundations.Portability.Io
 		/// <summary>
 		/// Indicates that the byte order of the channel should be set to <i>little endian</i>.
 		/// </summary>
-		LittleEndian
+		LittleEndian,
+
+		/// <summary>
+		/// Names the platform code uses for the same two byte orders.
+		/// </summary>
+		SPCF_BO_BIG_ENDIAN = BigEndian,
+		SPCF_BO_LITTLE_ENDIAN = LittleEndian
 	}
 }

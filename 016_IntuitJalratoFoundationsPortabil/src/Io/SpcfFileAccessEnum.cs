@@ -18,6 +18,17 @@ namespace Intuit.Jalrato.Foundations.Portability.Io
 		Append,
 		RandomAccess,
 		Read,
-		Write
+		Write,
+
+		/// <summary>
+		/// Names the platform code uses for the same modes; OVERWRITE is Write, which starts the
+		/// file afresh, and READ_WRITE is RandomAccess.
+		/// </summary>
+		APPEND = Append,
+		OVERWRITE = Write,
+		READ_WRITE = RandomAccess,
+		SPCF_IO_ACCESS_RANDOM_ACCESS = RandomAccess,
+		SPCF_IO_ACCESS_READ = Read,
+		SPCF_IO_ACCESS_WRITE = Write
 	}
 }

@@ -9,6 +9,16 @@ namespace Intuit.Jalrato.Foundations.Portability.Io
 		/// <summary>
 		/// Opens the file without applying a lock.
 		/// </summary>
-		None
+		None,
+
+		/// <summary>
+		/// Names the platform code uses for the same locks.
+		/// </summary>
+		EXCLUSIVE = Exclusive,
+		SHARED = Shared,
+		NONE = None,
+		SPCF_LK_EXCLUDE = Exclusive,
+		SPCF_LK_SHARED = Shared,
+		SPCF_LK_NONE = None
 	}
 }

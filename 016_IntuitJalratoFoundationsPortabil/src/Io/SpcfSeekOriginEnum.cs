@@ -9,6 +9,16 @@ namespace Intuit.Jalrato.Foundations.Portability.Io
 		/// </summary>
 		FromBeginning,
 		FromCurrentPosition,
-		FromEnd
+		FromEnd,
+
+		/// <summary>
+		/// Names the platform code and callers use for the same origins.
+		/// </summary>
+		Begin = FromBeginning,
+		Current = FromCurrentPosition,
+		End = FromEnd,
+		BEGIN = FromBeginning,
+		CURRENT = FromCurrentPosition,
+		END = FromEnd
 	}
 }

@@ -8,6 +8,14 @@ namespace Intuit.Jalrato.Foundations.Portability.Io.Zip
 		/// <summary>
 		/// Marks methods other than stored or deflated, which this enum cannot name.
 		/// </summary>
-		Unknown
+		Unknown,
+
+		/// <summary>
+		/// Names the zip implementations use; an entry left at DEFAULT_COMPRESSION gets the
+		/// writer's default method.
+		/// </summary>
+		STORED = Stored,
+		DEFLATED = Deflated,
+		DEFAULT_COMPRESSION = Unknown
 	}
 }
