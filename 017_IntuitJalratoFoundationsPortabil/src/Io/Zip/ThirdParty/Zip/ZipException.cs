@@ -1,3 +1,5 @@
+using System;
+
 namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io.Zip.ThirdParty.Zip
 {
 	/// <summary>
@@ -17,6 +19,13 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io.Zip.ThirdParty.Zip
 		/// </summary>
 		/// <param name="msg">A <see cref="string"/> that describes the error.</param>
 		public ZipException(string msg) : base(msg)
+		{
+		}
+
+		/// <summary>
+		/// Carries an error of the zip library the fork hands on to.
+		/// </summary>
+		public ZipException(string msg, Exception innerException) : base(msg, innerException)
 		{
 		}
 	}
