@@ -5,7 +5,6 @@ using Intuit.Jalrato.Foundations.Portability.Io;
 using Intuit.Jalrato.Foundations.Primary.Assertions;
 using Intuit.Jalrato.Foundations.Primary.Logging;
 using Intuit.Engine.Cate.Catepublic;
-using Intuit.Engine.Cate.Xml.Flow;
 
 namespace Intuit.Engine.Cate.Navigation.Flow
 {

@@ -1,0 +1,149 @@
+using Intuit.Engine.Cate.Catepublic;
+using Intuit.Engine.Cate.Navigation.Pointer;
+using Intuit.Engine.Cate.View;
+using Intuit.Jalrato.Foundations.Portability;
+using Intuit.Jalrato.Foundations.Portability.Collections;
+
+namespace Intuit.Engine.Cate.Navigation.Flow
+{
+	/// <summary> A flow read from a .flow file: its start nodes and its other nodes, in document
+	/// order. On the navigation stack it stands for the flow as a whole; its next position is its
+	/// first start node.
+	/// </summary>
+	public class DefaultFlowDefinition : FlowDefinition
+	{
+		private string id;
+		private string description;
+		private SpcfList<FlowNode> rootNodes = SpcfFactory.Instance.CreateArrayList<FlowNode>();
+		private SpcfList<FlowNode> nodes = SpcfFactory.Instance.CreateArrayList<FlowNode>();
+		private SpcfMap<string, string> attributes = SpcfFactory.Instance.CreateHashMap<string, string>();
+
+		#region Properties
+
+		public virtual string Id
+		{
+			get
+			{
+				return id;
+			}
+
+			set
+			{
+				id = value;
+			}
+		}
+
+		public virtual string Description
+		{
+			get
+			{
+				return description;
+			}
+
+			set
+			{
+				description = value;
+			}
+		}
+
+		public virtual FlowNode RootNode
+		{
+			get
+			{
+				return rootNodes.Size > 0 ? rootNodes.GetItem(0) : null;
+			}
+		}
+
+		/// <summary> Start nodes and other nodes, in the order they were added.</summary>
+		public virtual SpcfCollection<FlowNode> Nodes
+		{
+			get
+			{
+				return nodes;
+			}
+		}
+
+		public virtual string Key
+		{
+			get
+			{
+				return id;
+			}
+		}
+
+		public virtual bool NoHistory
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		#endregion
+
+		public virtual void SetAttribute(string name, string val)
+		{
+			attributes.Add(name, val);
+		}
+
+		public virtual string GetAttribute(string name)
+		{
+			return attributes.GetItem(name);
+		}
+
+		public virtual void AddRootNode(FlowNode node)
+		{
+			rootNodes.Add(node);
+			nodes.Add(node);
+		}
+
+		public virtual void AddNode(FlowNode node)
+		{
+			nodes.Add(node);
+		}
+
+		/// <summary> Null when no node of the flow has the id.</summary>
+		public virtual FlowNode GetNode(string nodeId)
+		{
+			foreach (FlowNode node in nodes)
+			{
+				if (node.Id != null && node.Id.Equals(nodeId))
+				{
+					return node;
+				}
+			}
+			return null;
+		}
+
+		public virtual void Accept(FlowNodeVisitor visitor)
+		{
+			foreach (FlowNode node in nodes)
+			{
+				node.Accept(visitor);
+			}
+		}
+
+		public virtual void Enter(NavigationManager navigationManager, InternalUserSession userSession)
+		{
+		}
+
+		public virtual CateView Execute(NavigationManager navigationManager, InternalUserSession userSession)
+		{
+			return null;
+		}
+
+		public virtual void Exit(NavigationManager navigationManager, InternalUserSession userSession)
+		{
+		}
+
+		public virtual NavigationPointer ResolveNext(InternalUserSession userSession)
+		{
+			return RootNode;
+		}
+
+		public virtual bool IsSame(NavigationPointer pointer)
+		{
+			return pointer != null && Key != null && Key.Equals(pointer.Key);
+		}
+	}
+}

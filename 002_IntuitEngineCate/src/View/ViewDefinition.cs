@@ -1,0 +1,319 @@
+using Intuit.Engine.Cate.Catepublic;
+using Intuit.Engine.Cate.View.Style;
+using Intuit.Engine.Cate.View.Style.Embedded;
+using Intuit.Jalrato.Foundations.Portability;
+using Intuit.Jalrato.Foundations.Portability.Collections;
+
+namespace Intuit.Engine.Cate.View
+{
+	/// <summary>
+	/// A view as read from a screen file. It is shared by all sessions; each GetView builds a
+	/// ViewInstance from it, evaluating its property bundle again.
+	/// </summary>
+	public class ViewDefinition : CateView, ElementDefinition
+	{
+		private string id;
+		private string templateName;
+		private string templateType;
+		private string styleName;
+		private CateViewType viewType = CateViewType.VIEW;
+		private string defaultControlId;
+		private SpcfList<DefaultColumn> columns = SpcfFactory.Instance.CreateArrayList<DefaultColumn>();
+		private SpcfList<DefaultRow> rows = SpcfFactory.Instance.CreateArrayList<DefaultRow>();
+		private PropertyExpressions propertyNodes = new PropertyExpressions();
+
+		public ViewDefinition()
+		{
+		}
+
+		#region Traversal
+
+		/// <summary> EnterViewDefinition, the columns and rows when it allows, then
+		/// ExitViewDefinition, whose result is returned.
+		/// </summary>
+		public virtual bool Accept(InternalElementVisitor visitor)
+		{
+			if (visitor.EnterViewDefinition(this))
+			{
+				foreach (DefaultColumn column in columns)
+				{
+					column.Accept(visitor);
+				}
+				foreach (DefaultRow row in rows)
+				{
+					row.Accept(visitor);
+				}
+			}
+			return visitor.ExitViewDefinition(this);
+		}
+
+		public virtual bool Accept(CateElementVisitor visitor)
+		{
+			if (visitor is InternalElementVisitor)
+			{
+				return Accept((InternalElementVisitor) visitor);
+			}
+			if (visitor.EnterView(this))
+			{
+				foreach (DefaultColumn column in columns)
+				{
+					column.Accept(visitor);
+				}
+				foreach (DefaultRow row in rows)
+				{
+					row.Accept(visitor);
+				}
+			}
+			return visitor.ExitView(this);
+		}
+
+		#endregion
+
+		#region Building
+
+		public virtual void AddToBundle(string key, CateNode val)
+		{
+			propertyNodes.Add(key, val);
+		}
+
+		public virtual void AddColumn(DefaultColumn column)
+		{
+			columns.Add(column);
+		}
+
+		public virtual void AddRow(DefaultRow row)
+		{
+			rows.Add(row);
+		}
+
+		#endregion
+
+		public virtual bool HasPropertyExpressions()
+		{
+			return propertyNodes.HasPropertyMap() || propertyNodes.HasAttributeMap();
+		}
+
+		public virtual PropertyExpressions PropertyNodes
+		{
+			get
+			{
+				return propertyNodes;
+			}
+		}
+
+		/// <summary> The row repeated for each context of the view's field; null when none.</summary>
+		public virtual DefaultRow PrototypeRow
+		{
+			get
+			{
+				foreach (DefaultRow row in rows)
+				{
+					if (row.IsPrototype())
+					{
+						return row;
+					}
+				}
+				return null;
+			}
+		}
+
+		public virtual CateElement FindById(string elementId)
+		{
+			foreach (DefaultRow row in rows)
+			{
+				CateElement found = row.FindById(elementId);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		public virtual CateElement FindByPath(string elementPath)
+		{
+			return ViewInstance.FindByPath(this, elementPath);
+		}
+
+		public virtual bool IsDynamic()
+		{
+			return PrototypeRow != null;
+		}
+
+		public virtual CateRow AddDynamicRow()
+		{
+			throw new CateUnsupportedOperationException("Rows are added to a view instance, not to its definition");
+		}
+
+		public virtual bool DeleteDynamicRow(CateRow deleteRow)
+		{
+			throw new CateUnsupportedOperationException("Rows are deleted from a view instance, not from its definition");
+		}
+
+		public virtual void Terminate()
+		{
+		}
+
+		#region Properties
+
+		public virtual string Id
+		{
+			get
+			{
+				return id;
+			}
+
+			set
+			{
+				id = value;
+			}
+		}
+
+		public virtual string TemplateName
+		{
+			get
+			{
+				return templateName;
+			}
+
+			set
+			{
+				templateName = value;
+			}
+		}
+
+		public virtual string TemplateType
+		{
+			get
+			{
+				return templateType;
+			}
+
+			set
+			{
+				templateType = value;
+			}
+		}
+
+		public virtual CateViewType ViewType
+		{
+			get
+			{
+				return viewType;
+			}
+
+			set
+			{
+				viewType = value;
+			}
+		}
+
+		public virtual string DefaultControlId
+		{
+			get
+			{
+				return defaultControlId;
+			}
+
+			set
+			{
+				defaultControlId = value;
+			}
+		}
+
+		public virtual CateColumn[] Columns
+		{
+			get
+			{
+				return columns.ToArray<CateColumn>(new CateColumn[columns.Size]);
+			}
+		}
+
+		public virtual CateRow[] Rows
+		{
+			get
+			{
+				return rows.ToArray<CateRow>(new CateRow[rows.Size]);
+			}
+		}
+
+		public virtual bool HasStyle()
+		{
+			return styleName != null && styleName.Length > 0;
+		}
+
+		public virtual string StyleName
+		{
+			get
+			{
+				return styleName;
+			}
+
+			set
+			{
+				styleName = value;
+			}
+		}
+
+		/// <summary> Styles are resolved on the instances only.</summary>
+		public virtual CateStyle Style
+		{
+			get
+			{
+				return null;
+			}
+		}
+
+		public virtual bool IsVisible()
+		{
+			return AbstractElement.ParseFlag(propertyNodes.GetText(PropertyKey.VISIBLE), true);
+		}
+
+		public virtual string ShortName
+		{
+			get
+			{
+				return propertyNodes.GetText(PropertyKey.SHORT_NAME);
+			}
+		}
+
+		public virtual string LongName
+		{
+			get
+			{
+				return propertyNodes.GetText(PropertyKey.LONG_NAME);
+			}
+		}
+
+		public virtual string Description
+		{
+			get
+			{
+				return propertyNodes.GetText(PropertyKey.DESCRIPTION);
+			}
+		}
+
+		public virtual string Note
+		{
+			get
+			{
+				return propertyNodes.GetText(PropertyKey.NOTE);
+			}
+		}
+
+		public virtual string Field
+		{
+			get
+			{
+				return propertyNodes.GetText(PropertyKey.FIELD_ADDRESS);
+			}
+		}
+
+		public virtual string GetAttribute(string name)
+		{
+			return propertyNodes.GetAttributeText(name);
+		}
+
+		#endregion
+	}
+}
