@@ -12,7 +12,7 @@ namespace Intuit.Dalvevik.Map
     /// </summary>
     public static class PathFinder
     {
-        private static readonly string myExecutionPath = Path.GetDirectoryName(typeof(PathFinder).Assembly.Location);
+        private static readonly string myExecutionPath = FolderOf(typeof(PathFinder).Assembly);
 
         /// <summary>
         /// The path relative to the program's folder.
@@ -28,7 +28,7 @@ namespace Intuit.Dalvevik.Map
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CombineWithAbsolutePathOfCallingAssembly(string relativePath)
         {
-            return Combine(Path.GetDirectoryName(Assembly.GetCallingAssembly().Location), relativePath);
+            return Combine(FolderOf(Assembly.GetCallingAssembly()), relativePath);
         }
 
         /// <summary>
@@ -37,6 +37,14 @@ namespace Intuit.Dalvevik.Map
         public static string GetAbsolutePath(CwteSpecialFolder folder)
         {
             return Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+        }
+
+        /// <summary>
+        /// The folder the assembly was loaded from (CodeBase, not a shadow copy's Location).
+        /// </summary>
+        private static string FolderOf(Assembly assembly)
+        {
+            return Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath);
         }
 
         private static string Combine(string folder, string relativePath)

@@ -65,12 +65,19 @@ namespace Intuit.Jalrato.Foundations.Primary.Config
                 {
                     if (sInstance == null)
                     {
-                        string folder = Path.GetDirectoryName(typeof(SpcfConfigurationManager).Assembly.Location);
-                        sInstance = new SpcfConfigurationManager(Path.Combine(folder, ConfigurationFileName));
+                        sInstance = new SpcfConfigurationManager(Path.Combine(ProgramFolder, ConfigurationFileName));
                     }
                     return sInstance;
                 }
             }
+        }
+
+        /// <summary>
+        /// The folder this assembly was loaded from (CodeBase, not a shadow copy's Location).
+        /// </summary>
+        internal static string ProgramFolder
+        {
+            get { return Path.GetDirectoryName(new Uri(typeof(SpcfConfigurationManager).Assembly.CodeBase).LocalPath); }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Intuit.Jalrato.Foundations.Primary.Config;
 
 namespace Intuit.Jalrato.Foundations.Primary.Logging
 {
@@ -15,8 +16,7 @@ namespace Intuit.Jalrato.Foundations.Primary.Logging
         public const string LogFileName = "Spcf.log";
 
         private static readonly object sPadlock = new object();
-        private static readonly string sLogFile = Path.Combine(
-            Path.GetDirectoryName(typeof(SpcfLogManager).Assembly.Location), LogFileName);
+        private static readonly string sLogFile = Path.Combine(SpcfConfigurationManager.ProgramFolder, LogFileName);
 
         /// <summary>
         /// A logger named after the type whose messages it writes. Every level is written.

@@ -13,6 +13,8 @@ namespace Intuit.Jalrato.Foundations.Primary.Xml
     /// </summary>
     public class SpcfXmlReader
     {
+        private const string XmlNamespaceDeclarations = "http://www.w3.org/2000/xmlns/";
+
         private readonly SpcfXmlReaderSettings mSettings;
 
         private SpcfXmlReader(SpcfXmlReaderSettings settings)
@@ -54,7 +56,11 @@ namespace Intuit.Jalrato.Foundations.Primary.Xml
                                 SpcfList<SpcfXmlAttribute> attributes = SpcfFactory.Instance.CreateArrayList<SpcfXmlAttribute>();
                                 while (reader.MoveToNextAttribute())
                                 {
-                                    attributes.Add(new SpcfXmlAttribute(reader.LocalName, reader.Value));
+                                    // Namespace declarations are not attributes of the element.
+                                    if (reader.NamespaceURI != XmlNamespaceDeclarations)
+                                    {
+                                        attributes.Add(new SpcfXmlAttribute(reader.LocalName, reader.Value));
+                                    }
                                 }
                                 handler.StartElement(uri, name, qName, attributes);
                                 if (isEmpty)
