@@ -1,4 +1,5 @@
 using System;
+using Intuit.Engine.Cate.Catepublic;
 using Intuit.Jalrato.Foundations.Primary;
 using Intuit.Jalrato.Foundations.Portability.Io;
 using Intuit.Jalrato.Foundations.Portability.Collections;

@@ -1,0 +1,9 @@
+namespace Intuit.Engine.Cate.View.Style.Embedded
+{
+	/// <summary>
+	/// A paragraph of styled text.
+	/// </summary>
+	public interface CateParagraphNode : CateStyledNode
+	{
+	}
+}
