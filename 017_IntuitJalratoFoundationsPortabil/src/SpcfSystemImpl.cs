@@ -143,7 +143,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific
         public override void DoSetRunningAsPlatformVersion(SpcfVersion sv)
         {
             //// Checking that 3.0 is installed if they are setting the value to 3.0
-            if (!SpcfSystem.PlatformVersion.ToString().Equals("3.0") &&
+            if ((SpcfSystem.PlatformVersion == null || !SpcfSystem.PlatformVersion.ToString().Equals("3.0")) &&
                     sv.ToString().Equals("3.0"))
                 throw new SpcfInvalidOperationException("Cannot set the Running As Platform Version to 3.0"
                     + " while the Platform Version is not 3.0. .Net 3.0 needs to be installed"

@@ -350,7 +350,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
         }
 
         [Serializable]
-        private class SpcfInternalListImpl<S> : List<S>, ICloneable
+        internal class SpcfInternalListImpl<S> : List<S>, ICloneable
         {
             internal SpcfInternalListImpl()
             {

@@ -37,8 +37,8 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
              //iterate through the collections comparing each item in each collection. If any mismatch
              //is found, return false, else (if none are found) return true.
                 try {
-                    ISpcfIterator<T> iterator = new SpcfCollectionIterable<T>(lhsColl).Iterator;
-                    ISpcfIterator<T> iterator2 = new SpcfCollectionIterable<T>(rhsColl).Iterator;
+                    ISpcfIterator<T> iterator = lhsColl.Iterator;
+                    ISpcfIterator<T> iterator2 = rhsColl.Iterator;
 
                     while (iterator.HasNext())
                     {

@@ -124,6 +124,55 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
 			}
 		}
 
+		/// <summary>
+		/// A new key goes to the end of both lists; a key already present keeps its place and only
+		/// its value node is updated.
+		/// </summary>
+		public override V Add(K key, V val)
+		{
+			bool replace = this.mHashMap.ContainsKey(key);
+			V oldValue = this.mHashMap.Add(key, val);
+			if (!replace)
+			{
+				this.mKeyList.AddLast(key);
+				this.mValueList.AddLast(val);
+			}
+			else
+			{
+				FindValueNode(key).Value = val;
+			}
+			return oldValue;
+		}
+
+		public override V Remove(K key)
+		{
+			if (!this.mHashMap.ContainsKey(key))
+			{
+				return default(V);
+			}
+			LinkedListNode<V> valueNode = FindValueNode(key);
+			this.mKeyList.Remove(key);
+			this.mValueList.Remove(valueNode);
+			return this.mHashMap.Remove(key);
+		}
+
+		/// <summary>
+		/// The value node at the same position as the key's node in mKeyList.
+		/// </summary>
+		private LinkedListNode<V> FindValueNode(K key)
+		{
+			EqualityComparer<K> comparer = EqualityComparer<K>.Default;
+			LinkedListNode<V> valueIt = this.mValueList.First;
+			for (LinkedListNode<K> keyIt = this.mKeyList.First; keyIt != null; keyIt = keyIt.Next, valueIt = valueIt.Next)
+			{
+				if (comparer.Equals(keyIt.Value, key))
+				{
+					return valueIt;
+				}
+			}
+			return null;
+		}
+
 		public override void Clear()
         {
 			this.mHashMap.Clear();

@@ -30,10 +30,10 @@ public class SpcfWriterImpl : SpcfWriter, IDisposable
             throw new SpcfFileNotFoundException( "File path cannot be null or blank." );
         }
 
-        // NONE opens with FileShare.None, so no other handle may share the file. SHARED is
+        // EXCLUSIVE opens with FileShare.None, so no other handle may share the file. SHARED is
         // rejected for writing. Any other value lets other handles read and write.
         FileShare fileShare;
-        if ( fileLock == SpcfFileLockEnum.NONE ) {
+        if ( fileLock == SpcfFileLockEnum.EXCLUSIVE ) {
                 fileShare = FileShare.None;
         }
         else if ( fileLock == SpcfFileLockEnum.SHARED ) {
