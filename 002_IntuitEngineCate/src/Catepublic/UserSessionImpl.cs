@@ -374,15 +374,16 @@ namespace Intuit.Engine.Cate.Catepublic
         }
 
         /// <summary>
-        /// A null stream is ignored. The new datasource replaces only the field: it is not added to
-        /// the datasource list and has no event listener, so address lookups still reach the
-        /// previous instance.
+        /// A null stream is ignored. The new datasource replaces the previous one in the datasource
+        /// list, as in RestoreSessionDatasource; the event manager is not attached to it.
         /// </summary>
         public virtual void Deserialize(string dataStream)
         {
             if (dataStream != null)
             {
+                datasourceList.RemoveDatasource(sessionDS.Schema);
                 sessionDS = new SessionDatasource(dataStream);
+                datasourceList.AddDatasource(sessionDS);
             }
         }
 

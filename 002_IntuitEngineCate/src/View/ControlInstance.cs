@@ -42,8 +42,8 @@ namespace Intuit.Engine.Cate.View
 			ControlTemplate template = Template;
 			if (HasField() && (template == null || template.Validation))
 			{
-				CateField field = userSession.GetField(Field, context);
-				valueValidation = field != null ? field.Validation : null;
+				CateField cateField = userSession.GetField(Field, context);
+				valueValidation = cateField != null ? cateField.Validation : null;
 			}
 		}
 
@@ -90,8 +90,8 @@ namespace Intuit.Engine.Cate.View
 		{
 			get
 			{
-				CateField field = HasField() ? userSession.GetField(Field, context) : null;
-				return field != null ? field.FieldValueState : CateFieldValueState.MISSING_TOPOLOGY;
+				CateField cateField = HasField() ? userSession.GetField(Field, context) : null;
+				return cateField != null ? cateField.FieldValueState : CateFieldValueState.MISSING_TOPOLOGY;
 			}
 		}
 
@@ -145,8 +145,8 @@ namespace Intuit.Engine.Cate.View
 
 		private bool HasField()
 		{
-			string field = Field;
-			return field != null && field.Length > 0;
+			string address = Field;
+			return address != null && address.Length > 0;
 		}
 
 		private ControlTemplate Template

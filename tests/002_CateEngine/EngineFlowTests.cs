@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using Intuit.Engine.Cate.Catepublic;
+using Intuit.Engine.Cate.Navigation.Flow;
+using Intuit.Engine.Cate.Navigation.Topic;
+using Intuit.Engine.Cate.View;
+using Intuit.Jalrato.Foundations.Portability.Collections;
+using Intuit.Jalrato.Foundations.Primary.Config;
+using Xunit;
+
+namespace Client.Tests.CateEngine
+{
+	/// <summary>
+	/// The engine's jobs, run through CateFactory, CateRuntime and CateUserSession on the content
+	/// shipped in bin/content/cate. Sessions live in a map shared by all runtimes, so the tests of
+	/// this class run one after another.
+	/// </summary>
+	public class EngineFlowTests : IDisposable
+	{
+		private static readonly string ContentRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "content", "cate");
+
+		private CateRuntime myRuntime;
+
+		public EngineFlowTests()
+		{
+			myRuntime = CreateRuntime(Path.Combine(ContentRoot, "view"));
+			myRuntime.AddControlTemplates(null, Path.Combine(ContentRoot, "ctrltempl.xml"), true);
+			myRuntime.AddStyleSheet(null, Path.Combine(ContentRoot, "styles.xml"), true);
+		}
+
+		public void Dispose()
+		{
+			myRuntime.Terminate();
+		}
+
+		private static CateRuntime CreateRuntime(string contentPath)
+		{
+			SpcfInMemoryConfiguration config = new SpcfInMemoryConfiguration();
+			config.SetEntry(CateConfigConstant.CONTENT_PATH_ROOT, contentPath);
+			return CateFactory.Instance.CreateRuntime(config);
+		}
+
+		private CateUserSession CreateSession()
+		{
+			SpcfInMemoryConfiguration userConfig = new SpcfInMemoryConfiguration();
+			userConfig.SetEntry(CateConfigConstant.USER_ID, "u1");
+			return myRuntime.CreateUserSession(userConfig);
+		}
+
+		private static CateControl Control(CateView view, string id)
+		{
+			return (CateControl) view.FindById(id);
+		}
+
+		[Fact]
+		public void ShippedContentLoadsWithTemplatesAndStyles()
+		{
+			Assert.Empty(myRuntime.ContentVersionMismatchWarnings);
+
+			CateView view = CreateSession().StartFlow("interview").ResolveView(null);
+
+			// No style is named in the screen: the edit-text template's default style is used.
+			CateControl field = Control(view, "nameField");
+			Assert.Equal("edit", field.StyleName);
+			Assert.NotNull(field.Style);
+			Assert.Equal("label", Control(view, "nameLabel").StyledText.Style.Name);
+		}
+
+		[Fact]
+		public void ContentOfAnotherVersionIsReported()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "cate-version-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "Old.screen"), "<View id=\"Old\" template=\"EditView\"><Version>0.9</Version></View>");
+			try
+			{
+				SpcfList<string> warnings = CreateRuntime(folder).ContentVersionMismatchWarnings;
+
+				Assert.Single(warnings);
+				Assert.Contains("0.9", warnings.GetItem(0));
+				Assert.Contains("Old.screen", warnings.GetItem(0));
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void SessionIsFoundByItsId()
+		{
+			CateUserSession session = CreateSession();
+
+			Assert.StartsWith("u1-", session.SessionId);
+			Assert.Same(session, myRuntime.FindUserSession(session.SessionId));
+			Assert.NotEqual(session.SessionId, CreateSession().SessionId);
+		}
+
+		[Fact]
+		public void FlowStartsWithItsFirstScreen()
+		{
+			CateView view = CreateSession().StartFlow("interview").ResolveView(null);
+
+			Assert.Equal("NameScreen", view.Id);
+			Assert.Equal(2, view.Columns.Length);
+			Assert.Equal(2, view.Rows.Length);
+			Assert.Equal("cate/Demo.Name", Control(view, "nameField").Field);
+			Assert.Equal(CateActionType.GET_NEXT_VIEW, Control(view, "next").Action.Type);
+			Assert.Equal("Your name:", ((Intuit.Engine.Cate.View.Style.Embedded.CateTextNode) Control(view, "nameLabel").StyledText.ChildNodes.GetItem(0)).Text);
+		}
+
+		[Fact]
+		public void FieldValueIsKept()
+		{
+			CateUserSession session = CreateSession();
+			CateFlow flow = session.StartFlow("interview");
+
+			Control(flow.ResolveView(null), "nameField").Value = "Ann";
+
+			Assert.Equal("Ann", Control(flow.ResolveView(null), "nameField").Value);
+			Assert.Equal("Ann", session.GetValue("cate/Demo.Name"));
+		}
+
+		[Fact]
+		public void NextFollowsTheConditionAndBackReturns()
+		{
+			CateFlow flow = CreateSession().StartFlow("interview");
+			CateView name = flow.ResolveView(null);
+
+			// Without a name the condition of the transition to the city fails.
+			Assert.Equal("NameScreen", flow.ResolveView(Control(name, "next")).Id);
+
+			Control(name, "nameField").Value = "Ann";
+			CateView city = flow.ResolveView(Control(name, "next"));
+			Assert.Equal("CityScreen", city.Id);
+
+			CateView back = flow.ResolveView(Control(city, "back"));
+			Assert.Equal("NameScreen", back.Id);
+			Assert.Equal("Ann", Control(back, "nameField").Value);
+
+			CateView summary = flow.ResolveView(Control(flow.ResolveView(Control(back, "next")), "next"));
+			Assert.Equal("SummaryScreen", summary.Id);
+			// The summary is the last node: Done ends the flow.
+			Assert.Null(flow.ResolveView(Control(summary, "done")));
+		}
+
+		[Fact]
+		public void TopicsOfAFlowAreNamedFromTheData()
+		{
+			CateUserSession session = CreateSession();
+			session.SetValue("cate/Demo.Name", "Ann");
+			CateFlow flow = session.StartFlow("interview");
+			flow.ResolveView(null);
+
+			CateTopic[] topics = flow.Topics;
+
+			Assert.Equal(2, topics.Length);
+			Assert.Equal("Name", topics[0].ShortName);
+			Assert.Equal("Your name: Ann", topics[0].LongName);
+			Assert.True(topics[0].IsVisited());
+			Assert.False(topics[1].IsVisited());
+			Assert.Equal("CityScreen", flow.NavigateToTopic(topics[1]).Id);
+			Assert.True(topics[1].IsVisited());
+		}
+
+		[Fact]
+		public void FormsListFlowShowsTheForms()
+		{
+			CateFlow flow = CreateSession().StartFlow("TNformlist");
+
+			CateView view = flow.ResolveView(null);
+
+			Assert.Equal("FormList", view.Id);
+			Assert.Equal("static-subtitle", Control(view, "title").TemplateName);
+			Assert.Equal("Forms", flow.Topics[0].ShortName);
+		}
+
+		[Fact]
+		public void SerializedSessionKeepsItsValues()
+		{
+			CateUserSession session = CreateSession();
+			session.SetValue("cate/Demo.Name", "Ann Lee");
+			session.SetValue("cate/Demo.City", "Reno");
+
+			CateUserSession other = CreateSession();
+			other.Deserialize(session.Serialize());
+
+			Assert.Equal("Ann Lee", Control(other.StartFlow("interview").ResolveView(null), "nameField").Value);
+			Assert.Equal("Reno", other.GetValue("cate/Demo.City"));
+		}
+
+		[Fact]
+		public void TerminateEndsTheSessions()
+		{
+			CateUserSession session = CreateSession();
+			session.StartFlow("interview").ResolveView(null);
+
+			session.Terminate();
+			myRuntime.Terminate();
+
+			Assert.Null(myRuntime.FindUserSession(session.SessionId));
+		}
+	}
+}
