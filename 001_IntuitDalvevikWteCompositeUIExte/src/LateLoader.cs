@@ -81,7 +81,7 @@ namespace Intuit.Dalvevik.Wte.CompositeUI.Extensions
         public Microsoft.Practices.CompositeUI.WorkItem RootWorkItem
         {
             get { return myRootWorkItem; }
-            set { myRootWorkItem = value; }
+            set { myRootWorkItem = value == null ? null : value.RootWorkItem; }
         }
 
         void VerifySignature(string fileName)
@@ -358,12 +358,10 @@ namespace Intuit.Dalvevik.Wte.CompositeUI.Extensions
         {
             System.IO.Stream schemaStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(schemaResource);
             System.Xml.XmlTextReader schemaReader = new System.Xml.XmlTextReader(schemaStream);
-            // Disposing the stream here means the schema reader must not be read afterwards; the
-            // Schemas.Add call below reads it.
-            schemaStream.Dispose();
 
             System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
             settings.Schemas.Add(schemaSpec, schemaReader);
+            schemaStream.Dispose();
             // Schemas are added to the settings, but ValidationType is not set to Schema, so the
             // documents may be read without validation against them.
             System.Xml.XmlReader r = System.Xml.XmlReader.Create(filename, settings);
