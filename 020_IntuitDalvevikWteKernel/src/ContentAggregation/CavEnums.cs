@@ -1,5 +1,8 @@
 namespace Intuit.Dalvevik.Wte.Kernel.ContentAggregation
 {
+    // The style, font, direction, node and link enums number their members as the content engine
+    // numbers its own, so the local adapter can cast the engine's values.
+
     /// <summary>
     /// What a control does when it is activated. The local adapter fills it from the content's
     /// control actions, the presenter acts on it, and the interview controller reads it when a
@@ -86,9 +89,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.ContentAggregation
     /// </summary>
     public enum CavDirection
     {
-        None = 0,
-        Vertical,
-        Horizontal
+        Vertical = 0,
+        Horizontal = 1,
+        None = 2
     }
 
     /// <summary>
@@ -97,10 +100,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.ContentAggregation
     public enum CavNodeType
     {
         Text = 0,
-        Style,
-        Hyper,
-        Paragraph,
-        EmbeddedObject
+        Style = 1,
+        Hyper = 2,
+        Paragraph = 4,
+        EmbeddedObject = 5
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using Intuit.Dalvevik.Map;
 
 namespace Intuit.Dalvevik.Wte.Kernel.Resource
 {
@@ -20,19 +21,16 @@ namespace Intuit.Dalvevik.Wte.Kernel.Resource
     /// </summary>
     public class ResourceFinder : IResourceFinder
     {
-        private static readonly string ProgramFolder =
-            Path.GetDirectoryName(typeof(ResourceFinder).Assembly.Location);
-
         public Image FindImage(string imageIdOrFileName)
         {
             if (string.IsNullOrEmpty(imageIdOrFileName))
             {
                 return null;
             }
-            string name = imageIdOrFileName.Replace('\\', Path.DirectorySeparatorChar);
-            string[] candidates = Path.IsPathRooted(name)
-                ? new string[] { name }
-                : new string[] { Path.Combine(ProgramFolder, name), Path.Combine(Path.Combine(Path.Combine(ProgramFolder, "local"), "img"), name) };
+            string[] candidates = Path.IsPathRooted(imageIdOrFileName)
+                ? new string[] { imageIdOrFileName }
+                : new string[] { PathFinder.GetCompleteExecutionPath(imageIdOrFileName),
+                                 PathFinder.GetCompleteExecutionPath("local\\img\\" + imageIdOrFileName) };
             foreach (string candidate in candidates)
             {
                 if (File.Exists(candidate))
