@@ -48,5 +48,26 @@ namespace Client.Tests.Kernel
             second.Accept(visitor);
             Assert.Equal("Other", visitor.Text);
         }
+
+        [Fact]
+        public void HtmlVisitorNestsTheTagsOfStyleAndLink()
+        {
+            CavFontProperties font = new CavFontProperties();
+            font.Category = CavStyleCategoryType.Font;
+            font.FontAttributeValues = new CavFontAttributeValuePair[]
+            {
+                new CavFontAttributeValuePair { Attribute = CavFontAttribute.Face, Value = "Verdana,Arial" },
+                new CavFontAttributeValuePair { Attribute = CavFontAttribute.Style, Value = "Italic" },
+                new CavFontAttributeValuePair { Attribute = CavFontAttribute.Weight, Value = "bold" }
+            };
+            CavHyperNode link = new CavHyperNode { Destination = "help:1", HasStyle = true };
+            link.Style = new CavStyle { HasCategories = true, CategoryList = new CavStyleCategory[] { font } };
+            link.ChildNodes = new CavNode[] { new CavTextNode { Text = "Help" } };
+            HtmlCavNodeVisitor visitor = new HtmlCavNodeVisitor();
+
+            link.Accept(visitor);
+
+            Assert.Equal("<a href=\"help:1\"><font face=\"Verdana\" ><i><b>Help</b></i></font></a>", visitor.HtmlStyledText);
+        }
     }
 }
