@@ -13,6 +13,9 @@ namespace Intuit.Jalrato.Foundations.Portability.Text
 	/// </summary>
 	public abstract class SpcfDateFormat
 	{
+		private static readonly System.Text.RegularExpressions.Regex sIso8601 = new System.Text.RegularExpressions.Regex(
+			@"^\d{4}-\d{2}-\d{2}(T\d{2}:\d{2}(:\d{2}(\.\d+)?)?)?(Z|[+-]\d{2}:?\d{2})?$");
+
 		public static SpcfDateFormat CreateInstance()
 		{
 			return SpcfFactory.Instance.CreateDateFormat();
@@ -48,8 +51,8 @@ namespace Intuit.Jalrato.Foundations.Portability.Text
 			SpcfParamValidator.CheckIsNotNull(dateTimeEnum, "dateTimeEnum");
 			DateTimeOffset instant;
 			// Without an offset the text is read as UTC, the form ToISO8601 writes.
-			if (!DateTimeOffset.TryParse(date, CultureInfo.InvariantCulture,
-				DateTimeStyles.AssumeUniversal | DateTimeStyles.AllowWhiteSpaces, out instant) || date.IndexOf('-') < 0)
+			if (!sIso8601.IsMatch(date) || !DateTimeOffset.TryParse(date, CultureInfo.InvariantCulture,
+				DateTimeStyles.AssumeUniversal, out instant))
 			{
 				throw new SpcfFormatException("Not an ISO 8601 date: " + date);
 			}

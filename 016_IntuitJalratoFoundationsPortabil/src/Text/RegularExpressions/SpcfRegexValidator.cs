@@ -34,6 +34,9 @@ namespace Intuit.Jalrato.Foundations.Portability.Text.RegularExpressions
             if (null != inputRegex)
             {
                 char cur;
+                // The closing brace of a property class such as \p{Digit}; a '+' after it is a
+                // plain quantifier of that class, not a possessive one.
+                int propertyCloseIdx = -1;
                 for (int i = 0; i < inputRegex.Length; i++)
                 {
                     cur = inputRegex[i];
@@ -52,6 +55,11 @@ namespace Intuit.Jalrato.Foundations.Portability.Text.RegularExpressions
                         // Jumping to the closer means the '+' check below sees the closing
                         // bracket, so "{2}+" is still caught through the '}' test on the next
                         // character.
+                        if ('{' == cur && 2 <= i && ('p' == inputRegex[i - 1] || 'P' == inputRegex[i - 1])
+                            && SpcfRegexUtil.IsEscaped(inputRegex, inputRegex[i - 1], i - 1))
+                        {
+                            propertyCloseIdx = closingBracketIdx;
+                        }
                         i = closingBracketIdx;
                     }
                     else if ((']' == cur || '}' == cur) && !SpcfRegexUtil.IsEscaped(inputRegex, cur, i))
@@ -73,7 +81,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Text.RegularExpressions
                             char prev = inputRegex[i - 1];
                             // The previous character must itself be an unescaped quantifier or the
                             // end of a counted repeat for the '+' to make it possessive.
-                            if (('?' == prev || '+' == prev || '*' == prev || '}' == prev)
+                            if (('?' == prev || '+' == prev || '*' == prev || ('}' == prev && propertyCloseIdx != i - 1))
                                 && !SpcfRegexUtil.IsEscaped(inputRegex, prev, i - 1))
                             {
                                 contains = true;
