@@ -119,7 +119,7 @@ namespace Intuit.Engine.Cate.Datasource.Validation
 			{
 				// A new literal is made on each call; literals are never cached. They are required
 				// and match only the character itself.
-				element = new LiteralMaskElement(maskCharacter, true, char.ToString(maskCharacter), false);
+				element = new LiteralMaskElement(maskCharacter, true, System.Text.RegularExpressions.Regex.Escape(char.ToString(maskCharacter)), false);
 			}
 			
 			return element;
