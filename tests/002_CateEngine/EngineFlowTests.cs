@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using Intuit.Engine.Cate.Catepublic;
+using Intuit.Engine.Cate.Datasource;
+using Intuit.Engine.Cate.Datasource.Validation;
 using Intuit.Engine.Cate.Navigation.Flow;
 using Intuit.Engine.Cate.Navigation.Topic;
 using Intuit.Engine.Cate.View;
@@ -40,11 +42,16 @@ namespace Client.Tests.CateEngine
 			return CateFactory.Instance.CreateRuntime(config);
 		}
 
-		private CateUserSession CreateSession()
+		private static ISpcfConfiguration UserConfig()
 		{
 			SpcfInMemoryConfiguration userConfig = new SpcfInMemoryConfiguration();
 			userConfig.SetEntry(CateConfigConstant.USER_ID, "u1");
-			return myRuntime.CreateUserSession(userConfig);
+			return userConfig;
+		}
+
+		private CateUserSession CreateSession()
+		{
+			return myRuntime.CreateUserSession(UserConfig());
 		}
 
 		private static CateControl Control(CateView view, string id)
@@ -66,12 +73,19 @@ namespace Client.Tests.CateEngine
 			Assert.Equal("label", Control(view, "nameLabel").StyledText.Style.Name);
 		}
 
+		/// <summary> A content folder holding one screen file.</summary>
+		private static string WriteScreen(string fileName, string screen)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "cate-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, fileName), screen);
+			return folder;
+		}
+
 		[Fact]
 		public void ContentOfAnotherVersionIsReported()
 		{
-			string folder = Path.Combine(Path.GetTempPath(), "cate-version-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			File.WriteAllText(Path.Combine(folder, "Old.screen"), "<View id=\"Old\" template=\"EditView\"><Version>0.9</Version></View>");
+			string folder = WriteScreen("Old.screen", "<View id=\"Old\" template=\"EditView\"><Version>0.9</Version></View>");
 			try
 			{
 				SpcfList<string> warnings = CreateRuntime(folder).ContentVersionMismatchWarnings;
@@ -119,6 +133,59 @@ namespace Client.Tests.CateEngine
 
 			Assert.Equal("Ann", Control(flow.ResolveView(null), "nameField").Value);
 			Assert.Equal("Ann", session.GetValue("cate/Demo.Name"));
+		}
+
+		/// <summary> A host datasource ("num") holding one whole-number field.</summary>
+		private class AmountDatasource : CateAbstractDatasource
+		{
+			private string myAmount;
+
+			public AmountDatasource() : base("num") { }
+
+			public override string GetValue(string path, CateContext context) { return myAmount; }
+			public override void SetValue(string path, CateContext context, string value) { myAmount = value; }
+			public override CateValueValidation GetValueValidation(string path, CateContext context) { return new WholeNumber(); }
+			public override CateField GetField(string path, CateContext context) { return null; }
+			public override CateContext CreateContext(string path, CateContext parent) { throw new NotSupportedException(); }
+			public override void DeleteContext(CateContext context) { throw new NotSupportedException(); }
+			public override CateContext[] ListContexts(string path, CateContext parent) { return new CateContext[0]; }
+			public override CateOption[] GetCateOptionList(string path, CateContext context) { return null; }
+			public override SpcfList<CateDiagnosticError> RunDiagnosticCheck(string id, CateContext context) { return null; }
+		}
+
+		private class WholeNumber : AbstractValueValidation
+		{
+			public WholeNumber() { format = CateAbstractFormat.CreateInstance("Numeric[0]"); }
+
+			public override string[] TaintedValues { get { return new string[0]; } }
+			public override bool HasMaximumLength() { return false; }
+			public override bool HasTaintedValues() { return false; }
+			public override bool HasMaximum() { return false; }
+			public override bool HasMinimum() { return false; }
+			public override string Minimum { get { return null; } }
+			public override string Maximum { get { return null; } }
+			public override int MaximumLength { get { return 0; } }
+		}
+
+		[Fact]
+		public void FieldValidationRefusesABadValue()
+		{
+			string folder = WriteScreen("Amount.screen", "<View id=\"Amount\" template=\"EditView\"><Version>1.0</Version><Row><Region>" +
+				"<Control id=\"amount\"><Property key=\"FIELD_ADDRESS\">num/Amount</Property></Control></Region></Row></View>");
+			try
+			{
+				CateUserSession session = CreateRuntime(folder).CreateUserSession(UserConfig());
+				session.AddDatasource(new AmountDatasource());
+				CateControl amount = Control(((InternalUserSession) session).GetView("Amount"), "amount");
+
+				amount.Value = "12";
+				Assert.Throws<CateFormatException>(() => amount.Value = "twelve");
+				Assert.Equal("12", amount.Value);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
 		}
 
 		[Fact]

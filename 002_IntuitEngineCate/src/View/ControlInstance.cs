@@ -2,6 +2,7 @@ using Intuit.Engine.Cate.Catepublic;
 using Intuit.Engine.Cate.Datasource;
 using Intuit.Engine.Cate.Datasource.Validation;
 using Intuit.Engine.Cate.Templates;
+using Intuit.Engine.Cate.Util;
 using Intuit.Engine.Cate.View.Event;
 using Intuit.Engine.Cate.View.Style;
 using Intuit.Engine.Cate.View.Style.Embedded;
@@ -34,16 +35,24 @@ namespace Intuit.Engine.Cate.View
 			return visitor.VisitControl(this);
 		}
 
-		/// <summary> Takes the field's validation when the control is bound to a field and its
-		/// template validates.
+		/// <summary> Takes the field's validation from its datasource when the control is bound
+		/// to a field and its template validates.
 		/// </summary>
 		public virtual void RetrieveFieldConstraints()
 		{
 			ControlTemplate template = Template;
 			if (HasField() && (template == null || template.Validation))
 			{
-				CateField cateField = userSession.GetField(Field, context);
-				valueValidation = cateField != null ? cateField.Validation : null;
+				DataAddress address = new DataAddress(Field);
+				CateValueDatasource datasource = userSession.DatasourceList.FindDatasource(address.Schema);
+				if (datasource == null)
+				{
+					datasource = userSession.Runtime.DatasourceList.FindDatasource(address.Schema);
+				}
+				if (datasource != null)
+				{
+					valueValidation = datasource.GetValueValidation(address.RelativeAddress, userSession.ResolveContext(Field, context));
+				}
 			}
 		}
 
