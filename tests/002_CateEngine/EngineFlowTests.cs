@@ -233,13 +233,16 @@ namespace Client.Tests.CateEngine
 		[Fact]
 		public void FormsListFlowShowsTheForms()
 		{
-			CateFlow flow = CreateSession().StartFlow("TNformlist");
+			CateUserSession session = CreateSession();
+			CateFlow flow = session.StartFlow("TNformlist");
 
 			CateView view = flow.ResolveView(null);
 
 			Assert.Equal("FormList", view.Id);
 			Assert.Equal("static-subtitle", Control(view, "title").TemplateName);
 			Assert.Equal("Forms", flow.Topics[0].ShortName);
+			// The host restarts the current flow with an empty flow id.
+			Assert.Equal("FormList", session.StartFlow("").ResolveView(null).Id);
 		}
 
 		[Fact]

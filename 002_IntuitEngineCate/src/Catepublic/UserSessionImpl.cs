@@ -42,6 +42,7 @@ namespace Intuit.Engine.Cate.Catepublic
         private CateCallbackHandler callbackHandler = null;
 
         private SessionDatasource sessionDS = null;
+        private string lastFlowId = null;
 
 		
         /// <summary>
@@ -106,8 +107,16 @@ namespace Intuit.Engine.Cate.Catepublic
             return DoContentProcessing(view);
         }
 	
+		/// <summary>
+		/// An empty flow id starts the flow this session started last again from its beginning.
+		/// </summary>
 		public virtual CateFlow StartFlow(string flowId)
         {
+            if (flowId == null || flowId.Length == 0)
+            {
+                flowId = lastFlowId;
+            }
+            lastFlowId = flowId;
             return new DefaultNavigationManager(this, flowId);
         }
 
