@@ -42,6 +42,7 @@ namespace Intuit.Dalvevik.Tax.Individual
             // set before the run starts.
             myImportController = TypeCatalog.CreateSingleType<IImportController>(RootWorkItem);
             myImportController.ContentWorkspace = ContentWorkspace;
+            myImportController.Show();
         }
 
         public override void DoDispose()

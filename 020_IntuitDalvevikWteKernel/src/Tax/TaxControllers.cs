@@ -34,6 +34,8 @@ namespace Intuit.Dalvevik.Tax.Import
     public interface IImportController
     {
         IWorkspace ContentWorkspace { get; set; }
+
+        void Show();
     }
 
     /// <summary>
