@@ -207,8 +207,9 @@ namespace Client.Tests.CateEngine
 
 			CateView summary = flow.ResolveView(Control(flow.ResolveView(Control(back, "next")), "next"));
 			Assert.Equal("SummaryScreen", summary.Id);
-			// The summary is the last node: Done ends the flow.
+			// The summary is the last node: Done ends the flow, and Back still returns to it.
 			Assert.Null(flow.ResolveView(Control(summary, "done")));
+			Assert.Equal("SummaryScreen", flow.ResolveView(Control(summary, "back")).Id);
 		}
 
 		[Fact]

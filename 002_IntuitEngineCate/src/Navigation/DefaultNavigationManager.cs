@@ -60,18 +60,18 @@ namespace Intuit.Engine.Cate.Navigation
 		#endregion
 
 		/// <summary>
-		/// With no control: the first view of the flow, or the current view again once the flow
-		/// has started. With a control: what its action asks for.
+		/// With no control: the first view of the flow (again, once the flow has ended), or the
+		/// current view again while it runs. With a control: what its action asks for.
 		/// </summary>
 		public virtual CateView ResolveView(CateControl control)
 		{
-			if (pointerStack.IsEmpty())
-			{
-				StartSubFlow(rootFlow);
-				return ShowNext();
-			}
 			if (control == null || control.Action == null)
 			{
+				if (pointerStack.IsEmpty())
+				{
+					StartSubFlow(rootFlow);
+					return ShowNext();
+				}
 				return Refresh();
 			}
 
