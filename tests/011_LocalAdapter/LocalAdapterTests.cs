@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using Intuit.Dalvevik.Wte.CompositeUI.Extensions;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
 using Intuit.Dalvevik.Wte.Kernel.LocalAdapter.CoreDataModel;
@@ -16,7 +17,7 @@ using Xunit;
 namespace Client.Tests.LocalAdapter
 {
     /// <summary>A root work item with the given module assemblies loaded, as the shell loads them.</summary>
-    public class ModuleTestApp : WindowsFormsApplication<WorkItem, Form>
+    public class ModuleTestApp : WindowsFormsApplication<LateLoadWorkItem, Form>
     {
         protected override void Start()
         {
