@@ -14,9 +14,9 @@ namespace Client.Tests.CateEngine
 {
 	/// <summary>
 	/// The engine's jobs, run through CateFactory, CateRuntime and CateUserSession on the content
-	/// shipped in bin/content/cate. Sessions live in a map shared by all runtimes, so the tests of
-	/// this class run one after another.
+	/// shipped in bin/content/cate.
 	/// </summary>
+	[Collection(CateRuntimeCollection.Name)]
 	public class EngineFlowTests : IDisposable
 	{
 		private static readonly string ContentRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "content", "cate");
@@ -210,6 +210,37 @@ namespace Client.Tests.CateEngine
 			// The summary is the last node: Done ends the flow, and Back still returns to it.
 			Assert.Null(flow.ResolveView(Control(summary, "done")));
 			Assert.Equal("SummaryScreen", flow.ResolveView(Control(summary, "back")).Id);
+		}
+
+		[Fact]
+		public void PrototypeRowGivesARowPerContext()
+		{
+			string folder = WriteScreen("Items.screen", "<View id=\"Items\" template=\"EditView\" field=\"cate/Items\"><Version>1.0</Version>" +
+				"<Row style=\"label\"><Region><Control id=\"heading\" template=\"static-text\"/></Region></Row>" +
+				"<Row prototype=\"true\" minCopies=\"2\"><Region><Control id=\"item\" template=\"edit-text\">" +
+				"<Property key=\"FIELD_ADDRESS\">cate/Name</Property>" +
+				"<Property key=\"SHORT_NAME\">${ GetData(userSession, \"cate/Name\") + \"!\" }$</Property></Control></Region></Row></View>");
+			try
+			{
+				InternalUserSession session = (InternalUserSession) CreateRuntime(folder).CreateUserSession(UserConfig());
+				CateView view = session.GetView("Items");
+				Assert.True(view.IsDynamic());
+				Assert.Equal(3, view.Rows.Length);
+				Assert.Equal("label", view.Rows[0].Style.Name);
+				((CateControl) view.Rows[2].Regions[0].Elements[0]).Value = "Bo";
+
+				view = session.GetView("Items");
+				Assert.Equal("Bo!", ((CateControl) view.Rows[2].Regions[0].Elements[0]).ShortName);
+				Assert.Null(((CateControl) view.Rows[1].Regions[0].Elements[0]).Value);
+				CateRow added = view.AddDynamicRow();
+				Assert.Equal(3, session.ListContexts("cate/Items").Length);
+				Assert.True(view.DeleteDynamicRow(added));
+				Assert.Equal(2, session.ListContexts("cate/Items").Length);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
 		}
 
 		[Fact]

@@ -145,6 +145,7 @@ namespace Intuit.Engine.Cate.Contentprocessing {
 			newRow.Dynamic = row.IsDynamic();
 			newRow.Context = row.Context;
 			newRow.PrototypeMaxDisplayRows = row.PrototypeMaxDisplayRows;
+			newRow.StyleName = row.StyleName;
 			// Set up style
 			newRow.Style = ProcessStyle(newRow.StyleName);
 

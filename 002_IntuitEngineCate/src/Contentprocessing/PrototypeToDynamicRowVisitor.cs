@@ -68,6 +68,7 @@ namespace Intuit.Engine.Cate.Contentprocessing {
 			newRow.Dynamic = true;
 			newRow.Context = row.Context;
 			newRow.PrototypeMaxDisplayRows = row.PrototypeMaxDisplayRows;
+			newRow.StyleName = row.StyleName;
 			// Set up style
 			newRow.Style = ProcessStyle(newRow.StyleName);
 			instanceRow = newRow;
