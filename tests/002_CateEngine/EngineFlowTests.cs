@@ -73,19 +73,19 @@ namespace Client.Tests.CateEngine
 			Assert.Equal("label", Control(view, "nameLabel").StyledText.Style.Name);
 		}
 
-		/// <summary> A content folder holding one screen file.</summary>
-		private static string WriteScreen(string fileName, string screen)
+		/// <summary> A new content folder holding one file.</summary>
+		private static string WriteContent(string fileName, string content)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "cate-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
-			File.WriteAllText(Path.Combine(folder, fileName), screen);
+			File.WriteAllText(Path.Combine(folder, fileName), content);
 			return folder;
 		}
 
 		[Fact]
 		public void ContentOfAnotherVersionIsReported()
 		{
-			string folder = WriteScreen("Old.screen", "<View id=\"Old\" template=\"EditView\"><Version>0.9</Version></View>");
+			string folder = WriteContent("Old.screen", "<View id=\"Old\" template=\"EditView\"><Version>0.9</Version></View>");
 			try
 			{
 				SpcfList<string> warnings = CreateRuntime(folder).ContentVersionMismatchWarnings;
@@ -135,21 +135,21 @@ namespace Client.Tests.CateEngine
 			Assert.Equal("Ann", session.GetValue("cate/Demo.Name"));
 		}
 
-		/// <summary> A host datasource ("num") holding one whole-number field.</summary>
-		private class AmountDatasource : CateAbstractDatasource
+		/// <summary> A host datasource ("host"): one whole-number field, and two options.</summary>
+		private class HostDatasource : CateAbstractDatasource
 		{
-			private string myAmount;
+			private string myValue;
 
-			public AmountDatasource() : base("num") { }
+			public HostDatasource() : base("host") { }
 
-			public override string GetValue(string path, CateContext context) { return myAmount; }
-			public override void SetValue(string path, CateContext context, string value) { myAmount = value; }
+			public override string GetValue(string path, CateContext context) { return myValue; }
+			public override void SetValue(string path, CateContext context, string value) { myValue = value; }
 			public override CateValueValidation GetValueValidation(string path, CateContext context) { return new WholeNumber(); }
 			public override CateField GetField(string path, CateContext context) { return null; }
 			public override CateContext CreateContext(string path, CateContext parent) { throw new NotSupportedException(); }
 			public override void DeleteContext(CateContext context) { throw new NotSupportedException(); }
 			public override CateContext[] ListContexts(string path, CateContext parent) { return new CateContext[0]; }
-			public override CateOption[] GetCateOptionList(string path, CateContext context) { return null; }
+			public override CateOption[] GetCateOptionList(string path, CateContext context) { return new CateOption[] { new Option("1"), new Option("2") }; }
 			public override SpcfList<CateDiagnosticError> RunDiagnosticCheck(string id, CateContext context) { return null; }
 		}
 
@@ -167,20 +167,73 @@ namespace Client.Tests.CateEngine
 			public override int MaximumLength { get { return 0; } }
 		}
 
+		private class Option : CateOption
+		{
+			public Option(string storage) { Storage = storage; }
+
+			public string Id { get { return "o" + Storage; } }
+			public string ShortName { get { return "Option " + Storage; } }
+			public string LongName { get { return null; } }
+			public string Storage { get; private set; }
+			public string FieldAddress { get { return null; } }
+			public bool Selected { set { throw new NotSupportedException(); } }
+			public CateOption[] Children { get { return null; } }
+			public bool IsSelected() { throw new NotSupportedException(); }
+		}
+
+		/// <summary> A screen with one control bound to host/Value.</summary>
+		private static string HostScreen(string template)
+		{
+			return "<View id=\"Host\" template=\"EditView\"><Version>1.0</Version><Row><Region>" +
+				"<Control id=\"value\" template=\"" + template + "\"><Property key=\"FIELD_ADDRESS\">host/Value</Property></Control></Region></Row></View>";
+		}
+
+		/// <summary> The control of the host screen, in a session that has the host datasource.</summary>
+		private static CateControl HostControl(string folder)
+		{
+			CateUserSession session = CreateRuntime(folder).CreateUserSession(UserConfig());
+			session.AddDatasource(new HostDatasource());
+			return Control(((InternalUserSession) session).GetView("Host"), "value");
+		}
+
 		[Fact]
 		public void FieldValidationRefusesABadValue()
 		{
-			string folder = WriteScreen("Amount.screen", "<View id=\"Amount\" template=\"EditView\"><Version>1.0</Version><Row><Region>" +
-				"<Control id=\"amount\"><Property key=\"FIELD_ADDRESS\">num/Amount</Property></Control></Region></Row></View>");
+			string folder = WriteContent("Host.screen", HostScreen("edit-text"));
 			try
 			{
-				CateUserSession session = CreateRuntime(folder).CreateUserSession(UserConfig());
-				session.AddDatasource(new AmountDatasource());
-				CateControl amount = Control(((InternalUserSession) session).GetView("Amount"), "amount");
+				CateControl amount = HostControl(folder);
 
 				amount.Value = "12";
 				Assert.Throws<CateFormatException>(() => amount.Value = "twelve");
 				Assert.Equal("12", amount.Value);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void SelectingAnOptionStoresItsValue()
+		{
+			string folder = WriteContent("Host.screen", HostScreen("choice"));
+			File.WriteAllText(Path.Combine(folder, "choice.xml"), "<Templates><Control id=\"choice\"><OptionList>true</OptionList><Validation>false</Validation></Control></Templates>");
+			try
+			{
+				myRuntime.AddControlTemplates(null, Path.Combine(folder, "choice.xml"), false);
+				CateControl choice = HostControl(folder);
+				Assert.True(choice.HasOptionList());
+
+				CateOptionIterator options = choice.OptionIterator;
+				CateDisplayOption first = options.Next();
+				CateDisplayOption second = options.Next();
+				Assert.False(options.HasNext());
+				second.Selected = true;
+
+				Assert.Equal("2", choice.Value);
+				Assert.True(second.IsSelected());
+				Assert.False(first.IsSelected());
 			}
 			finally
 			{
@@ -215,7 +268,7 @@ namespace Client.Tests.CateEngine
 		[Fact]
 		public void PrototypeRowGivesARowPerContext()
 		{
-			string folder = WriteScreen("Items.screen", "<View id=\"Items\" template=\"EditView\" field=\"cate/Items\"><Version>1.0</Version>" +
+			string folder = WriteContent("Items.screen", "<View id=\"Items\" template=\"EditView\" field=\"cate/Items\"><Version>1.0</Version>" +
 				"<Row style=\"label\"><Region><Control id=\"heading\" template=\"static-text\"/></Region></Row>" +
 				"<Row prototype=\"true\" minCopies=\"2\"><Region><Control id=\"item\" template=\"edit-text\">" +
 				"<Property key=\"FIELD_ADDRESS\">cate/Name</Property>" +
