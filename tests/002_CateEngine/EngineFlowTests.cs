@@ -241,6 +241,39 @@ namespace Client.Tests.CateEngine
 			}
 		}
 
+		private class RecordingHandler : CateDefaultCallbackHandler
+		{
+			public string Call;
+
+			public override string StringCallback(string action, string[] param)
+			{
+				Call = action + "(" + string.Join(",", param) + ")";
+				return null;
+			}
+		}
+
+		[Fact]
+		public void CallbackActionReachesTheHost()
+		{
+			string folder = WriteContent("Help.screen", "<View id=\"Help\" template=\"EditView\"><Version>1.0</Version><Row><Region>" +
+				"<Control id=\"help\" template=\"button\"><Action type=\"CALLBACK\" value=\"ShowHelp\"><Param name=\"topic\" value=\"name\"/></Action></Control>" +
+				"</Region></Row></View>");
+			try
+			{
+				CateUserSession session = CreateRuntime(folder).CreateUserSession(UserConfig());
+				RecordingHandler handler = new RecordingHandler();
+				session.AddCallbackHandler(handler);
+
+				Control(((InternalUserSession) session).GetView("Help"), "help").InvokeCallback();
+
+				Assert.Equal("ShowHelp(name)", handler.Call);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
 		[Fact]
 		public void NextFollowsTheConditionAndBackReturns()
 		{
