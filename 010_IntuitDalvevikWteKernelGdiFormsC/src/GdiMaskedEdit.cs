@@ -148,6 +148,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 if (myVirtualFocused == false)
                 {
                     Text = WindowsControl.Value.ToString();
+                    // The edit was reported when focus was released; removing the editor moves
+                    // the focus again, which must not leave or validate it a second time.
+                    WindowsControl.Leave -= WindowsControl_Leave;
+                    WindowsControl.Validated -= UltraMaskedEdit_Validated;
                     RootControl.Controls.Remove(WindowsControl);
                     if (WindowsControl != null)
                     {

@@ -163,6 +163,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                     // The edited text becomes the committed Text before the editing box is removed
                     // and disposed.
                     Text = WindowsControl.Text;
+                    // The edit was reported when focus was released; removing the box moves the
+                    // focus again, which must not leave or validate it a second time.
+                    WindowsControl.Leave -= WindowsControl_Leave;
+                    WindowsControl.Validated -= WindowsControl_Validated;
                     RootControl.Controls.Remove(WindowsControl);
                     if (WindowsControl != null)
                     {

@@ -90,7 +90,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
         /// The schema file is looked for beside the executable first, then under a conf subfolder.
         /// </summary>
         private readonly string CateStyleSheetSchemaFilename = "CavStylesheet.xsd";
-        private readonly string CateStyleSheetSchemaNamespace = "http://intuit.example/Dalvevik/Wte/CavStylesheet.xsd";
+        private readonly string CateStyleSheetSchemaNamespace = "http://intuit.com/Dalvevik/Wte/CavStylesheet.xsd";
         private readonly string myTypeAttributeName = "Type";
         #endregion
         #region Member vars
@@ -112,16 +112,12 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Only this constructor sets myResourceFinder; the file-name constructor leaves it null,
-        /// and null is what gets passed to property setters.
-        /// </summary>
         public WinFormsStyleSheet()
         {
             myResourceFinder = new ResourceFinder();
         }
 
-        public WinFormsStyleSheet(string fileName)
+        public WinFormsStyleSheet(string fileName) : this()
         {
             LoadStyleSheet(fileName);
         }

@@ -22,7 +22,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
 
         #region IPropertySetter Implements
 
-        public void SetDesignTimeProperties(System.Windows.Forms.Control control, Intuit.Dalvevik.Wte.Kernel.ContentAggregation.CavElement cavElement, Intuit.Dalvevik.Wte.Kernel.ContentAggregation.Data.Template templateProperties, Intuit.Dalvevik.Wte.Kernel.Resource.IResourceFinder resourceFinder)
+        public void SetDesignTimeProperties(System.Windows.Forms.Control control, Intuit.Dalvevik.Wte.Kernel.ContentAggregation.CavElement cavElement, Template templateProperties, Intuit.Dalvevik.Wte.Kernel.Resource.IResourceFinder resourceFinder)
         {
             Button button = control as Button;
             if (button == null)

@@ -354,9 +354,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
         public virtual event EventHandler<ActionEventArgs> Action = delegate { };
 
         /// <summary>
-        /// Sets the Text from the cav node in the case of HTML styled text,
-        /// and Content as Plaintext otherwise. If the text is styled but 
-        /// not html then tags will be stripped.
+        /// Sets the Text from the cav node as plain text: a control that shows HTML styled text
+        /// (the formatted link label) sets it itself, any other would show the tags.
         /// </summary>
         /// <param name="control">The control object whose Text will be set.</param>
         /// <param name="text">The styled on tent to be applied</param>
@@ -365,9 +364,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
             // Without styled text the control's Text is left as it was, not cleared.
             if (control != null && cavControl != null && cavControl.StyledText != null)
             {
-                HtmlCavNodeVisitor visitor = new HtmlCavNodeVisitor();
+                PlainTextNodeVisitor visitor = new PlainTextNodeVisitor();
                 cavControl.StyledText.Accept(visitor);
-                control.Text = visitor.HtmlStyledText;
+                control.Text = visitor.Text;
             }
         }
 

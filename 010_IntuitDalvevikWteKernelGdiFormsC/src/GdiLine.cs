@@ -1,0 +1,73 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
+
+namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
+{
+    /// <summary>
+    /// A rule on a form: a line through the middle of its cells, across them or down them.
+    /// </summary>
+    public class GdiLine : Control, IGdiControl
+    {
+        private Orientation myLineOrientation;
+        private Rectangle myVirtualBounds;
+        private bool myVirtualFocused;
+
+        public GdiLine()
+        {
+            SetStyle(ControlStyles.UserPaint, false);
+            SetStyle(ControlStyles.Selectable, false);
+            ForeColor = Color.Black;
+        }
+
+        public Orientation LineOrientation
+        {
+            get { return myLineOrientation; }
+            set { myLineOrientation = value; }
+        }
+
+        public Rectangle VirtualBounds
+        {
+            get { return myVirtualBounds; }
+            set { myVirtualBounds = value; }
+        }
+
+        public bool VirtualFocused
+        {
+            get { return myVirtualFocused; }
+            set { myVirtualFocused = value; }
+        }
+
+        public void VirtualClick(object sender, MouseEventArgs e)
+        {
+        }
+
+        public void ControlledPaint(Graphics g, Matrix transformation)
+        {
+            using (Pen pen = new Pen(ForeColor))
+            {
+                if (LineOrientation == Orientation.Horizontal)
+                {
+                    int y = Bounds.Top + Bounds.Height / 2;
+                    g.DrawLine(pen, Bounds.Left, y, Bounds.Right, y);
+                }
+                else
+                {
+                    int x = Bounds.Left + Bounds.Width / 2;
+                    g.DrawLine(pen, x, Bounds.Top, x, Bounds.Bottom);
+                }
+            }
+        }
+
+        public void ControlledPostPaint(Graphics g, Matrix transformation)
+        {
+        }
+
+        /// <summary>
+        /// A line has no value of its own.
+        /// </summary>
+        public event EventHandler<SetValueEventArgs> SetValue = delegate { };
+    }
+}
