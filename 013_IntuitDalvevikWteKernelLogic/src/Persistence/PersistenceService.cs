@@ -749,7 +749,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
             {
                 // The comparison uses string.Equals, which is ordinal and case-sensitive: "Return"
                 // and "return" count as different names.
-                if (e.Context.Name.Equals(context.Name))
+                if (string.Equals(e.Context.Name, context.Name))
                 {
                     return false;
                 }
