@@ -11,9 +11,9 @@ namespace Intuit.Engine.Cate.Navigation
 {
 	/// <summary>
 	/// The flow a session started. The navigation stack holds the running flows with, above each,
-	/// its current node; a sub-flow node stays on the stack below the sub-flow it started. Every
-	/// view shown is recorded in the history (as the path of the stack's keys), which BACK walks
-	/// back through.
+	/// its current node; a sub-flow node stays on the stack below the sub-flow it started. The
+	/// position a next action or a topic jump leaves is recorded in the history (as the path of the
+	/// stack's keys), which BACK walks back through.
 	/// </summary>
 	public class DefaultNavigationManager : NavigationManager
 	{
