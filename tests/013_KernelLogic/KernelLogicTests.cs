@@ -49,17 +49,22 @@ namespace Client.Tests.KernelLogic
             return new FilePersistableSection<string>(text, new GenericBinaryFormatter());
         }
 
-        [Fact]
-        public void ProtectedContainerIsSavedEncryptedAndLoadedBackAndItsNameIsKept()
+        /// <summary>Saves a protected container with one section and opens it again; gives the opened container's key.</summary>
+        private string SaveAndOpenProtected(IPersistenceService persistence, string name)
         {
-            IPersistenceService persistence = myRoot.Services.Get<IPersistenceService>();
-            string saved = persistence.CreateContainer(Context("return.tax", ContainerContext.DataProtection.Protected));
+            string saved = persistence.CreateContainer(Context(name, ContainerContext.DataProtection.Protected));
             persistence.SetCryptoInfo(saved, new CryptoContext(Key, IV));
             persistence.AddSection(saved, Section("secret"), new SectionContext { Name = "interview" });
             persistence.Save(saved);
             persistence.Close(saved);
+            return persistence.CreateContainer(Context(name, ContainerContext.DataProtection.Protected));
+        }
 
-            string opened = persistence.CreateContainer(Context("return.tax", ContainerContext.DataProtection.Protected));
+        [Fact]
+        public void ProtectedContainerIsSavedEncryptedAndLoadedBackAndItsNameIsKept()
+        {
+            IPersistenceService persistence = myRoot.Services.Get<IPersistenceService>();
+            string opened = SaveAndOpenProtected(persistence, "return.tax");
             string sectionKey = persistence.FindSections(opened, new SectionContext { Name = "interview" }, SectionContext.SearchCriteria.Name).Single();
             FilePersistableSection<string> loaded = Section(null);
             persistence.SetCryptoInfo(opened, new CryptoContext(IV, Key));
@@ -89,6 +94,25 @@ namespace Client.Tests.KernelLogic
 
             Assert.Equal("draft", loaded.SerializableObject);
             Assert.Equal("forms", persistence.GetSectionContext(opened, sectionKey).Name);
+        }
+
+        [Fact]
+        public void DeepCopyOfAnOpenedContainerCopiesSectionsNotLoadedYet()
+        {
+            IPersistenceService persistence = myRoot.Services.Get<IPersistenceService>();
+            string opened = SaveAndOpenProtected(persistence, "source.tax");
+            persistence.SetCryptoInfo(opened, new CryptoContext(Key, IV));
+            string sectionKey = persistence.GetSectionKeys(opened).Single();
+
+            string copy = persistence.DeepCopy(opened, Context("copy.tax", ContainerContext.DataProtection.Protected));
+            persistence.Close(copy);
+            string reopened = persistence.CreateContainer(Context("copy.tax", ContainerContext.DataProtection.Protected));
+            persistence.SetCryptoInfo(reopened, new CryptoContext(Key, IV));
+            FilePersistableSection<string> loaded = Section(null);
+            persistence.LoadSection(reopened, sectionKey, loaded);
+
+            Assert.Equal("secret", loaded.SerializableObject);
+            Assert.Null(persistence.GetLoadedSection(opened, sectionKey));
         }
 
         [Fact]

@@ -248,8 +248,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Container
         /// A loaded section is written from its object; the others from their saved bytes. Each
         /// is encrypted when the new container is protected (with its crypto info, or this one's
         /// when it has none). Sections the new container read from an existing file are dropped.
-        /// The new container becomes null when it is not a file container or
-        /// the copy fails.
+        /// The new container becomes null when it is not a file container or the copy fails.
         /// </summary>
         public void SaveAs(ContainerContext newContext, ref IPersistenceContainer newContainer)
         {
@@ -353,6 +352,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Container
                 {
                     mySectionKeys.Add(entry.Key);
                     mySectionContexts.Add(entry.Key, entry.Value);
+                    mySections.Add(entry.Key, null);
                     string sectionFile = Path.Combine(folder, entry.Key);
                     if (File.Exists(sectionFile))
                     {
