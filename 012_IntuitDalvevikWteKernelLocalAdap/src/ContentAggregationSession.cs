@@ -424,15 +424,14 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
         throw new ArgumentNullException("valueContext");
       }
 
-      // The logging below reads localControl before the null check, so an unknown address throws
-      // there rather than being skipped.
+      // An unknown address is skipped.
       LocalCateControl localControl = ControlMap.GetObject(valueContext.ValueAddress);
-      Logger.Instance().Log(SpcfLevel.Debug,
-                          "Setting value of " + localControl.CateControl.Id +
-                          " to " + ((newValue == null) ? " NULL " : newValue));
 
       if (localControl != null)
       {
+        Logger.Instance().Log(SpcfLevel.Debug,
+                            "Setting value of " + localControl.CateControl.Id +
+                            " to " + ((newValue == null) ? " NULL " : newValue));
         // Option controls are set through the selected flag of the option itself. Only the exact
         // string "checked" selects it, and a null newValue throws.
         if (localControl.CateControl.HasOptionList() && valueContext.OptionAddress != null)
@@ -480,14 +479,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
       if (actionContext != null)
       {
         LocalCateControl localControl = ControlMap.GetObject(actionContext.Address);
-        Logger.Instance().Log(SpcfLevel.Debug,
-                            "Handling " + actionContext.Type.ToString() + " action for " +
-                            localControl.CateControl.Id + " value of " + actionContext.ActionValue);
 
         if (localControl != null)
         {
-          // The control is resolved again in the same way as in SetValue, so an unknown address
-          // throws in the logging above it.
+          // The control is resolved in the same way as in SetValue; an unknown address is skipped.
+          Logger.Instance().Log(SpcfLevel.Debug,
+                              "Handling " + actionContext.Type.ToString() + " action for " +
+                              localControl.CateControl.Id + " value of " + actionContext.ActionValue);
           localControl.CateControl.InvokeCallback();
         }
       }

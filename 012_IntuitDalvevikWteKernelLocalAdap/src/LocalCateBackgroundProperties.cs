@@ -65,7 +65,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
             // from the same source.
             base.TransferFromCateToCav();
 
-            myCavBackgroundProperties.Category = myCateBackgroundProperties.Category;
+            myCavBackgroundProperties.Category = (CavStyleCategoryType)myCateBackgroundProperties.Category;
             myCavBackgroundProperties.Color = myCateBackgroundProperties.Color;
             // The Has flags come from method calls on the engine object, so they are recomputed on
             // each transfer instead of being cached.
@@ -75,7 +75,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
             myCavBackgroundProperties.HasRepeatDirection = myCateBackgroundProperties.HasRepeatDirection();
             myCavBackgroundProperties.Image = myCateBackgroundProperties.Image;
             myCavBackgroundProperties.Position = myCateBackgroundProperties.Position;
-            myCavBackgroundProperties.RepeatDirection = myCateBackgroundProperties.RepeatDirection;
+            myCavBackgroundProperties.RepeatDirection = (CavDirection)myCateBackgroundProperties.RepeatDirection;
         }
 
     }

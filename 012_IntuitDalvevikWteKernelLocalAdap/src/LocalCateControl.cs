@@ -67,24 +67,30 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
       if (CateControl.Action == null)
         return;
 
-      ControlAction myAction = CateControl.Action;
+      CateAction myAction = CateControl.Action;
+      // The presenter asks for a new view on ActivateNextView and ReloadView (the engine then
+      // follows the control's own action: next, back, refresh) and hands CloseView to HandleAction,
+      // which invokes the callback. A next action carrying a value is an External result: the
+      // interview reports that value to the host when it ends the flow.
       // Action types not listed here leave ActionType unchanged, but ActionValue is still copied.
       switch (myAction.Type)
       {
-        case CateActionType.Invalid:
+        case CateActionType.NONE:
           CavControl.ActionType = Kernel.ContentAggregation.ActionType.None;
           break;
-        case CateActionType.Callback:
-          CavControl.ActionType = Kernel.ContentAggregation.ActionType.Callback;
+        case CateActionType.GET_NEXT_VIEW:
+          CavControl.ActionType = String.IsNullOrEmpty(myAction.Value) ?
+            Kernel.ContentAggregation.ActionType.ActivateNextView : Kernel.ContentAggregation.ActionType.External;
           break;
-        case CateActionType.Field:
-          CavControl.ActionType = Kernel.ContentAggregation.ActionType.Field;
+        case CateActionType.BACK:
+          CavControl.ActionType = Kernel.ContentAggregation.ActionType.ActivateNextView;
           break;
-        case CateActionType.Command:
-          CavControl.ActionType = Kernel.ContentAggregation.ActionType.Command;
+        case CateActionType.SUBMIT_DATA:
+        case CateActionType.DELETE:
+          CavControl.ActionType = Kernel.ContentAggregation.ActionType.ReloadView;
           break;
-        case CateActionType.Exit:
-          CavControl.ActionType = Kernel.ContentAggregation.ActionType.Exit;
+        case CateActionType.CALLBACK:
+          CavControl.ActionType = Kernel.ContentAggregation.ActionType.CloseView;
           break;
       }
 
@@ -121,15 +127,15 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
 
             switch (validation.Format.DataType)
             {
-              case CateDataType.Format:
+              case CateDataType.CUSTOM:
                 CavControl.Validation.Mask = validation.Format.Mask;
                 break;
-              case CateDataType.Date:
-                // Date and decimal inputs get fixed masks. Only the Format data type uses the mask
+              case CateDataType.DATE:
+                // Date and decimal inputs get fixed masks. Only the custom data type uses the mask
                 // from the engine.
                 CavControl.Validation.Mask = "mm/dd/yyyy";
                 break;
-              case CateDataType.Decimal:
+              case CateDataType.DOUBLE:
                 CavControl.Validation.Mask = "{double:-10.0}";
                 break;
               default:
@@ -164,9 +170,6 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
       CavControl.Bounds.Left = myLocalRegion.XPos;
       CavControl.Bounds.Top = myLocalRegion.YPos;
       CavControl.Enabled = CateControl.IsEnabled();
-      // This assignment overrides the IsEnabled result just above it, so the control is always
-      // reported as enabled.
-      CavControl.Enabled = true;
       // This value is provisional, because SetOptions later sets HasOptions again from the options
       // actually found.
       CavControl.HasOptions = CateControl.HasOptionList();
@@ -220,6 +223,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
       //The framework has already parsed out all of the options using their full iterators
       //permissions are not taken into account -- that is up to the client to determine.
       SetOptions(CateControl);
+      // Bound and option controls get a value context (the same rule the renderers use), so the
+      // view can report their values after each change.
+      if (!String.IsNullOrEmpty(CavControl.Field) || CavControl.HasOptions)
+      {
+        ValueContext = new ValueContext();
+        ValueContext.ValueAddress = CavControl.Address;
+      }
     }
 
     /// <summary>

@@ -64,7 +64,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
                 foreach (CateFontAttribute key in myCateFontProperties.Keys)
                 {
                     CavFontAttributeValuePair attVal = new CavFontAttributeValuePair();
-                    attVal.Attribute = key;
+                    attVal.Attribute = (CavFontAttribute)key;
                     // The value is read by key at transfer time; with keys A and B the array holds
                     // two pairs in the order the keys are enumerated.
                     attVal.Value = myCateFontProperties.GetItem(key);

@@ -52,7 +52,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
             // Base transfers run first, so a hyper node target also carries the type, children and
             // style fields before its destination is set.
             myCavHyperNode.Destination = myCateHyperNode.Destination;
-            myCavHyperNode.DestinationType = myCateHyperNode.DestinationType;
+            myCavHyperNode.DestinationType = (CavHyperDestinationType)myCateHyperNode.DestinationType;
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
         {
             // The node type is copied first, so derived adapters, which call this before their own
             // fields, see it already set.
-            myCavNode.TypeOfNode = myCateNode.TypeOfNode;
+            myCavNode.TypeOfNode = (CavNodeType)myCateNode.TypeOfNode;
             List<CavNode> cavChildNodes = new List<CavNode>();
             if (myCateNode.ChildNodes != null)
             {
@@ -69,30 +69,30 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
                     // from the result.
                     switch (child.TypeOfNode)
                     {
-                        case CateNodeType.TEXT_NODE:
+                        case CateNodeType.TEXT:
                             LocalCateTextNode cateTextNode = new LocalCateTextNode((CateTextNode)child,
                                                                                    new CavTextNode());
                             cavChildNodes.Add(cateTextNode.CavTextNode);
                             break;
-                        case CateNodeType.STYLED_NODE:
+                        case CateNodeType.STYLE:
                             LocalCateStyledNode cateStyledNode = new LocalCateStyledNode((CateStyledNode)child,
                                                                                          new CavStyledNode());
                             cavChildNodes.Add(cateStyledNode.CavStyledNode);
                             break;
-                        case CateNodeType.HYPER_NODE:
+                        case CateNodeType.HYPER:
                             LocalCateHyperNode cateHyperNode = new LocalCateHyperNode((HyperNode)child,
                                                                                       new CavHyperNode());
                             cavChildNodes.Add(cateHyperNode.CavHyperNode);
                             break;
-                        case CateNodeType.PARAGRAPH_NODE:
+                        case CateNodeType.PARAGRAPH:
                             LocalCateParagraphNode cateParagraphNode = new LocalCateParagraphNode(
                                                                            (CateParagraphNode)child, 
                                                                            new CavParagraphNode());
                             cavChildNodes.Add(cateParagraphNode.CavParagraphNode);
                             break;
-                        case CateNodeType.EMBEDDED_OBJECT_NODE:
-                            // Embedded object children are copied only as plain nodes, so only
-                            // their type and their own children come through.
+                        case CateNodeType.VALUE_OF:
+                            // Value-of children (the engine's remaining node kind) are copied only
+                            // as plain nodes, so only their type and their own children come through.
                             LocalCateNode cateNode = new LocalCateNode(child, new CavNode());
                             cavChildNodes.Add(cateNode.CavNode);
                             break;

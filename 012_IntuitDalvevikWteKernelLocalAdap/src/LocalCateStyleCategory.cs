@@ -65,7 +65,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
         {
             // Derived adapters call this first, so the category value is always set before their
             // own fields are copied.
-            myCavStyleCategory.Category = myCateStyleCategory.Category;
+            myCavStyleCategory.Category = (CavStyleCategoryType)myCateStyleCategory.Category;
         }
     }
 }

@@ -176,14 +176,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
                 col.Width = cateCol.WidthValue;
                 switch (cateCol.WidthType)
                 {
-                    case CateSizeType.Absolute:
-                        col.SizeType = WidthType.Absolute;
-                        break;
-                    case CateSizeType.Percent:
+                    case CateSizeType.PERCENTAGE:
                         col.SizeType = WidthType.Percent;
                         break;
                     default:
-                        // Default to Weighted
+                        // Default to Weighted (the engine sizes the other columns to content or to what remains)
                         col.SizeType = WidthType.Weighted;
                         break;
                 }
