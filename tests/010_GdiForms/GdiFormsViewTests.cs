@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -5,7 +6,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation.Data;
+using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
 using Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation;
+using Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Services;
@@ -14,9 +17,26 @@ using Xunit;
 
 namespace Client.Tests.GdiForms
 {
-    [Collection("Screens")]
-    public class GdiFormsViewTests
+    /// <summary>
+    /// The forms screen the content-aggregation service builds from the shipped content, drawn by
+    /// the GDI view. Runs alone: it opens windows and engine sessions.
+    /// </summary>
+    [Collection("CATE sessions")]
+    public class GdiFormsViewTests : IDisposable
     {
+        private readonly LocalContentAggregationService myService = new LocalContentAggregationService();
+        private readonly ContextKey myKey = ContextKey.GenerateKey();
+
+        public GdiFormsViewTests()
+        {
+            myService.CreateUserSession(myKey);
+        }
+
+        public void Dispose()
+        {
+            myService.CloseUserSession(myKey);
+        }
+
         /// <summary>
         /// Lets the test click the view where a user would.
         /// </summary>
@@ -28,53 +48,23 @@ namespace Client.Tests.GdiForms
             }
         }
 
-        private static CavControl Control(string id, string template, int left, int top, int width, string text)
-        {
-            CavControl control = new CavControl
-            {
-                Id = id, TemplateName = template, Visible = true, Enabled = true, Address = "form/" + id,
-                Bounds = new CavBounds { Left = left, Top = top, Width = width, Height = 1 }
-            };
-            if (text != null)
-            {
-                control.StyledText = new CavStyledNode { ChildNodes = new CavNode[] { new CavTextNode { Text = text } } };
-            }
-            return control;
-        }
-
-        /// <summary>
-        /// The shipped content's forms screen, with a check box, a rule and a button added.
-        /// </summary>
-        private static CavView FormList()
-        {
-            CavControl done = Control("done", "button", 1, 4, 1, "Done");
-            done.ActionType = ActionType.ActivateNextView;
-            return new CavView
-            {
-                Id = "FormList", TemplateName = "FormView", Visible = true, GridWidth = 2, GridHeight = 5,
-                Columns = new CavColumn[] { new CavColumn { SizeType = WidthType.Percent, Width = 30 }, new CavColumn { SizeType = WidthType.Weighted } },
-                Controls = new CavControl[]
-                {
-                    Control("title", "static-subtitle", 0, 0, 2, "Forms"),
-                    Control("form1040", "static-text", 0, 1, 1, "Form 1040"),
-                    Control("taxpayerName", "edit-text", 1, 1, 1, null),
-                    Control("line", "line-horiz", 0, 2, 2, null),
-                    Control("itemize", "checkbox", 0, 3, 2, "Itemize deductions"),
-                    done
-                }
-            };
-        }
-
-        private static T Find<T>(Control parent, string text) where T : Control
-        {
-            return parent.Controls.Cast<Control>().OfType<T>().Single(c => text == null || c.Text == text);
-        }
-
         private class ScreensApp : WindowsFormsApplication<WorkItem, Form>
         {
             protected override void Start()
             {
             }
+        }
+
+        private CavView Start(string flow, string category)
+        {
+            myService.StartFlow(myKey, new FlowContext { Address = flow });
+            return myService.GetCurrentView(myKey, new ViewCategoryContext(category),
+                new ActionContext { Type = ActionType.ReloadView, ActionValue = "" }).CavView;
+        }
+
+        private static T Find<T>(Control parent, string text) where T : Control
+        {
+            return parent.Controls.Cast<Control>().OfType<T>().Single(c => text == null || c.Text == text);
         }
 
         [Fact]
@@ -102,16 +92,17 @@ namespace Client.Tests.GdiForms
                 view.SetValue += (s, e) => values.Add(e);
                 view.Action += (s, e) => actions.Add(e);
                 form.Show();
-                view.Display(FormList());
+                CavView formList = Start("TNformlist", "Forms");
+                view.Display(formList);
                 view.Refresh();
 
                 GdiTable table = Assert.IsType<GdiTable>(view.Controls[0]);
-                Assert.Equal(new Extent(0, 255), table.ColumnExtents[0]);
-                Assert.Equal(new Extent(255, 850), table.ColumnExtents[1]);
-                GdiTextBox field = Find<GdiTextBox>(table, null);
-                Assert.Equal(new Rectangle(255, 24, 595, 24), field.VirtualBounds);
+                Assert.Equal(0, table.ColumnExtents[0].Start);
+                Assert.Equal(850, table.ColumnExtents[1].End);
                 Find<GdiLabel>(table, "Form 1040");
-                Find<GdiLine>(table, null);
+                GdiTextBox field = Find<GdiTextBox>(table, null);
+                Assert.Equal(new Rectangle(table.ColumnExtents[1].Start, table.RowExtents[4].Start,
+                    table.ColumnExtents[1].Length, table.RowExtents[4].Length), field.VirtualBounds);
 
                 view.ClickAt(field.Bounds);
                 TextBox editor = Find<TextBox>(view, null);
@@ -120,18 +111,9 @@ namespace Client.Tests.GdiForms
                 view.Select();
                 Application.DoEvents();
                 SetValueEventArgs set = Assert.Single(values);
-                Assert.Equal("form/taxpayerName", set.ValueAddress.ValueAddress);
+                Assert.Equal(formList.Controls.Single(c => c.Id == "taxpayerName").Address, set.ValueAddress.ValueAddress);
                 Assert.Equal("Pat Doe", set.Value);
                 Assert.Empty(view.Controls.Cast<Control>().OfType<TextBox>());
-
-                view.ClickAt(Find<GdiCheckbox>(table, null).Bounds);
-                Assert.Equal("Itemize deductions", values.Last().Value);
-                Assert.Equal("form/itemize", values.Last().ValueAddress.ValueAddress);
-
-                view.ClickAt(Find<GdiButton>(table, "Done").Bounds);
-                ActionContext action = Assert.Single(actions).ActionContext;
-                Assert.Equal(ActionType.ActivateNextView, action.Type);
-                Assert.Equal("form/done", action.Address);
 
                 form.Refresh();
                 Application.DoEvents();
@@ -146,6 +128,42 @@ namespace Client.Tests.GdiForms
                 ((TrackBar)view.Controls.Find("myScaleBar", false).Single()).Value = 200;
                 view.Refresh();
                 Assert.Equal(2 * width, field.Bounds.Width);
+
+                CavView nameScreen = Start("interview", "Forms");
+                view.Display(nameScreen);
+                view.Refresh();
+                view.ClickAt(Find<GdiButton>((Control)view.Controls[0], "Next").Bounds);
+                ActionContext action = Assert.Single(actions).ActionContext;
+                Assert.Equal(ActionType.ActivateNextView, action.Type);
+                Assert.Equal(nameScreen.Controls.Single(c => c.Id == "next").Address, action.Address);
+            }
+        }
+
+        [Fact]
+        public void ACheckBoxReportsItsOptionWhenCheckedAndNoValueWhenCleared()
+        {
+            CavControl box = new CavControl
+            {
+                Id = "itemize", TemplateName = "checkbox", Address = "form/itemize",
+                Bounds = new CavBounds { Width = 1, Height = 1 }, Options = new CavOption[] { new CavOption { Value = "X", Address = "form/itemize/X" } }
+            };
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            {
+                ClickableView view = new ClickableView();
+                form.Controls.Add(view);
+                List<SetValueEventArgs> values = new List<SetValueEventArgs>();
+                view.SetValue += (s, e) => values.Add(e);
+                form.Show();
+                view.Display(new CavView { GridWidth = 1, GridHeight = 1, Controls = new CavControl[] { box } });
+                view.Refresh();
+                GdiCheckbox checkbox = Find<GdiCheckbox>((Control)view.Controls[0], null);
+
+                view.ClickAt(checkbox.Bounds);
+                view.ClickAt(checkbox.Bounds);
+
+                Assert.Equal(new[] { "X", null }, values.Select(v => v.Value).ToArray());
+                Assert.Equal("form/itemize/X", values[0].ValueAddress.OptionAddress);
+                Assert.False(checkbox.Checked);
             }
         }
     }

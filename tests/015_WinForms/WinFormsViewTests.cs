@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -8,58 +9,52 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation.Data;
+using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
+using Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation;
 using Xunit;
 
 namespace Client.Tests.WinForms
 {
-    [Collection("Screens")]
-    public class WinFormsViewTests
+    /// <summary>
+    /// The interview screens the content-aggregation service builds from the shipped content,
+    /// shown with the shipped style sheet. Runs alone: it opens windows and engine sessions.
+    /// </summary>
+    [Collection("CATE sessions")]
+    public class WinFormsViewTests : IDisposable
     {
-        private static CavStyledNode Text(string text)
+        private readonly LocalContentAggregationService myService = new LocalContentAggregationService();
+        private readonly ContextKey myKey = ContextKey.GenerateKey();
+
+        public WinFormsViewTests()
         {
-            return new CavStyledNode { ChildNodes = new CavNode[] { new CavParagraphNode { ChildNodes = new CavNode[] { new CavTextNode { Text = text } } } } };
+            myService.CreateUserSession(myKey);
         }
 
-        private static CavControl Control(string id, string template, int left, int top, int width, string text)
+        public void Dispose()
         {
-            return new CavControl
-            {
-                Id = id, Name = id, TemplateName = template, TemplateType = "normal", Visible = true, Enabled = true,
-                Address = "view/" + id, Bounds = new CavBounds { Left = left, Top = top, Width = width, Height = 1 },
-                StyledText = text == null ? null : Text(text)
-            };
+            myService.CloseUserSession(myKey);
         }
 
-        /// <summary>
-        /// The shipped content's city screen: a title, a label and a field, and two buttons.
-        /// </summary>
-        internal static CavView CityScreen()
+        private CavView Start(string flow, string category)
         {
-            CavControl field = Control("cityField", "edit-text", 1, 1, 1, null);
-            field.Field = "cate/Demo.City";
-            field.Value = "Boston";
-            CavControl next = Control("next", "button", 1, 2, 1, "Next");
-            next.ActionType = ActionType.ActivateNextView;
-            next.ActionValue = "Next";
-            return new CavView
-            {
-                Id = "CityScreen", TemplateName = "EditView", TemplateType = "normal", Visible = true, GridWidth = 2, GridHeight = 3,
-                DefaultControlId = "cityField",
-                Columns = new CavColumn[] { new CavColumn { SizeType = WidthType.Percent, Width = 40 }, new CavColumn { SizeType = WidthType.Weighted } },
-                Controls = new CavControl[]
-                {
-                    Control("title", "static-subtitle", 0, 0, 2, "Where do you live?"),
-                    Control("cityLabel", "static-text", 0, 1, 1, "Your city:"),
-                    field,
-                    Control("back", "button", 0, 2, 1, "Back"),
-                    next
-                }
-            };
+            myService.StartFlow(myKey, new FlowContext { Address = flow });
+            return myService.GetCurrentView(myKey, new ViewCategoryContext(category),
+                new ActionContext { Type = ActionType.ReloadView, ActionValue = "" }).CavView;
+        }
+
+        private static string Address(CavView view, string id)
+        {
+            return view.Controls.Single(c => c.Id == id).Address;
+        }
+
+        private static TableLayoutPanel Table(Control view)
+        {
+            return Assert.IsType<TableLayoutPanel>(Assert.Single(view.Controls.Cast<Control>()));
         }
 
         [Fact]
-        public void TheShippedStyleSheetShowsTheScreenAsTheControlsItNamesAndReportsWhatTheUserDoes()
+        public void TheShippedScreensShowAsTheStyleSheetsControlsAndReportWhatTheUserDoes()
         {
             using (Form form = new Form { ClientSize = new Size(480, 200) })
             {
@@ -71,35 +66,36 @@ namespace Client.Tests.WinForms
                 view.SetValue += (s, e) => values.Add(e);
                 view.Action += (s, e) => actions.Add(e);
                 form.Show();
-                view.Display(CityScreen());
+                CavView nameScreen = Start("interview", "Interview");
+                view.Display(nameScreen);
                 Application.DoEvents();
 
-                TableLayoutPanel table = Assert.IsType<TableLayoutPanel>(Assert.Single(view.Controls.Cast<Control>()));
-                Assert.IsType<UltraLabel>(table.Controls["title"]);
-                Assert.IsType<UltraFormattedLinkLabel>(table.Controls["cityLabel"]);
-                UltraTextEditor field = Assert.IsType<UltraTextEditor>(table.Controls["cityField"]);
+                TableLayoutPanel table = Table(view);
+                Assert.Equal("Your name:", table.Controls.OfType<UltraFormattedLinkLabel>().Single().Text);
+                UltraTextEditor field = Assert.IsType<UltraTextEditor>(table.Controls["nameField"]);
                 UltraButton next = Assert.IsType<UltraButton>(table.Controls["next"]);
-                Assert.Equal("Your city:", table.Controls["cityLabel"].Text);
                 Assert.Equal("Next", next.Text);
-                Assert.Equal("Boston", field.Text);
-                Assert.Equal(new TableLayoutPanelCellPosition(1, 1), table.GetCellPosition(field));
+                Assert.Equal(new TableLayoutPanelCellPosition(1, 0), table.GetCellPosition(field));
 
                 field.Focus();
-                field.Text = "Springfield";
+                field.Text = "Pat";
                 next.Focus();
                 Application.DoEvents();
                 SetValueEventArgs set = Assert.Single(values);
-                Assert.Equal("view/cityField", set.ValueAddress.ValueAddress);
-                Assert.Equal("Springfield", set.Value);
+                Assert.Equal(Address(nameScreen, "nameField"), set.ValueAddress.ValueAddress);
+                Assert.Equal("Pat", set.Value);
+                myService.SetValue(myKey, set.ValueAddress, set.Value);
 
                 next.PerformClick();
                 ActionContext action = Assert.Single(actions).ActionContext;
                 Assert.Equal(ActionType.ActivateNextView, action.Type);
-                Assert.Equal("view/next", action.Address);
-                Assert.Equal("Next", action.ActionValue);
+                Assert.Equal(Address(nameScreen, "next"), action.Address);
 
-                view.UpdateValue(new ValueContext { ValueAddress = "view/cityField" }, "Portland");
-                Assert.Equal("Portland", field.Text);
+                CavView cityScreen = myService.GetCurrentView(myKey, new ViewCategoryContext("Interview"), action).CavView;
+                view.Display(cityScreen);
+                UltraTextEditor city = Assert.IsType<UltraTextEditor>(Table(view).Controls["cityField"]);
+                view.UpdateValue(new ValueContext { ValueAddress = Address(cityScreen, "cityField") }, "Portland");
+                Assert.Equal("Portland", city.Text);
 
                 form.Refresh();
                 Application.DoEvents();
@@ -109,6 +105,9 @@ namespace Client.Tests.WinForms
                     g.CopyFromScreen(view.PointToScreen(Point.Empty), Point.Empty, view.Size);
                     shot.Save(Path.Combine(Path.GetTempPath(), "winforms-view.png"));
                 }
+
+                view.Display(Start("TNformlist", "Forms"));
+                Assert.Equal("Forms", Assert.IsType<UltraLabel>(Table(view).Controls["title"]).Text);
             }
         }
 
@@ -123,7 +122,7 @@ namespace Client.Tests.WinForms
 
             WinFormsStyleSheet styleSheet = new WinFormsStyleSheet(file);
 
-            Assert.IsType<Label>(styleSheet.GetUIControl(Control("cityLabel", "static-text", 0, 0, 1, "City")));
+            Assert.IsType<Label>(styleSheet.GetUIControl(new CavControl { TemplateName = "static-text", Bounds = new CavBounds() }));
         }
     }
 }

@@ -576,7 +576,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
                 return;
             }
 
-            formattedLinkLabel.Name = cavElement.Name;
+            // An element without a name leaves the label unnamed (Mono keeps a null name, which
+            // breaks the view's search for its default control).
+            formattedLinkLabel.Name = cavElement.Name ?? String.Empty;
 
             // FormattedText makes the label read its Value as markup, so it must be set before the
             // HTML text is assigned.
