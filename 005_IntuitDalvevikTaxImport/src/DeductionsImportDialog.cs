@@ -528,6 +528,7 @@ namespace Intuit.Dalvevik.Tax.Import
         {
             // Pending quantities reach the cart before the edit view shows it.
             QueryForSave();
+            edc.ItemCartList = ItemCartList;
             mainPanel.Visible = false;
             edc.Visible = true;
         }
@@ -540,6 +541,7 @@ namespace Intuit.Dalvevik.Tax.Import
         private void edc_Done(object sender, EventArgs e)
         {
             // The cart is redrawn after the reset so edits made in the edit view appear.
+            if (edc.DataChanged) DataChanged = true;
             SetDialogInitialState();
             UpdateCart();
         }
@@ -647,7 +649,7 @@ namespace Intuit.Dalvevik.Tax.Import
         {
             if (e.ColumnIndex == kHiValCol || e.ColumnIndex == kMedValCol)
             {
-                string path = Application.StartupPath + "\\local\\dlg\\ItsDeductibleValue.htm";
+                string path = Application.StartupPath + "/local/dlg/ItsDeductibleValue.htm";
                 HtmlPopup popup = new HtmlPopup(new Uri(path));
                 popup.ShowDialog();
                 // The popup is modal, so it is disposed only after the user closes it.
@@ -952,17 +954,17 @@ namespace Intuit.Dalvevik.Tax.Import
             SetBreadCrumbInitialState();
 
             // change headers of El-G css
-            using (Font headerFont = new Font(resultsDataGridView.Font, FontStyle.Bold | FontStyle.Underline))
-            {
-                resultsDataGridView.Columns[kHighValue].HeaderCell.Style.Font = headerFont;
-                resultsDataGridView.Columns[kMediumValue].HeaderCell.Style.Font = headerFont;
-            }
+            // The font stays with the header styles for the life of the dialog.
+            Font headerFont = new Font(resultsDataGridView.Font, FontStyle.Bold | FontStyle.Underline);
+            resultsDataGridView.Columns[kHighValue].HeaderCell.Style.Font = headerFont;
+            resultsDataGridView.Columns[kMediumValue].HeaderCell.Style.Font = headerFont;
 
             resultsDataGridView.Columns[kHighValue].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
             resultsDataGridView.Columns[kMediumValue].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
 
             // images
-            string imgPath = Application.StartupPath + "\\local\\img\\";
+            // Forward slashes serve both Windows and the native image loader under Mono, which does not map backslashes.
+            string imgPath = Application.StartupPath + "/local/img/";
             this.searchPictureBox.Image = System.Drawing.Image.FromFile(imgPath + "ItsDeductibleSearch.png");
             this.browsePictureBox.Image = System.Drawing.Image.FromFile(imgPath + "ItsDeductibleBrowse.png");
             this.brandingPictureBox.Image = System.Drawing.Image.FromFile(imgPath + "ItsDeductibleEBay.png");

@@ -209,8 +209,9 @@ namespace Intuit.Dalvevik.Tax.Import
         private void dataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
 
-            // RowIndex is -1 for header changes, which have no row to total.
-            if (e.RowIndex >= 0)
+            // RowIndex is -1 for header changes, which have no row to total. Setting the total raises
+            // this event again (under Mono even for an equal value), so the total's own column is skipped.
+            if (e.RowIndex >= 0 && dataGridView.Columns[e.ColumnIndex].Name != kTotal)
             {
                 // If neither quantity parses, the row total shows zero as currency.
                 double amount = 0;
@@ -379,7 +380,7 @@ namespace Intuit.Dalvevik.Tax.Import
 
             if (m_Close != null)
             {
-                m_Close(this, new ClosingEventArgs(userData, true));
+                m_Close(this, new ClosingEventArgs(userData, persist));
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
+using Intuit.Dalvevik.Wte.IDImport;
 using Intuit.Dalvevik.Wte.IDImport.Logic;
 
 namespace Intuit.Dalvevik.Tax.Import
@@ -19,6 +20,11 @@ namespace Intuit.Dalvevik.Tax.Import
         public bool Run()
         {
             this.presenter.Start();
+            // Done closes the host interface through the presenter; a cancelled dialog closes it here.
+            if (!this.presenter.OkResponse)
+            {
+                DeductionsValuationService.Close();
+            }
 
             this.view.Dispose();
             // The answer is read from the presenter rather than the view, because the view has
