@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Client.Tests.LocalAdapter;
+using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.Core;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
+using Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.TaxCore;
 using Intuit.Engine.Cate.Datasource;
 using Microsoft.Practices.CompositeUI;
@@ -48,6 +50,7 @@ namespace Client.Tests.TaxCore
         public void ExtractTpsDataModelAsXml(string converterName) { throw new NotSupportedException(); }
     }
 
+    [Collection("CATE sessions")]
     public class TaxCoreTests
     {
         private readonly WorkItem myRoot = ModuleTestApp.Load(typeof(TaxCoreModuleInit).Assembly);
@@ -119,6 +122,17 @@ namespace Client.Tests.TaxCore
 
             Assert.Equal("open(a,b)", taxCore.InvokeStringCallback("open", new List<string> { "a", "b" }));
             Assert.Single(formSets);
+        }
+
+        [Fact]
+        public void ContentStringActionsAreAnsweredByTheHost()
+        {
+            WorkItem root = ModuleTestApp.Load(typeof(LocalContentAggregationService).Assembly, typeof(TaxCoreModuleInit).Assembly);
+            StringActionEventArgs action = new StringActionEventArgs { Action = "refund", Params = new string[] { "2007" } };
+
+            ((LocalContentAggregationService)root.Services.Get<IContentAggregationService>()).StringCallback(action);
+
+            Assert.Equal("refund(2007)", action.Result);
         }
     }
 }
