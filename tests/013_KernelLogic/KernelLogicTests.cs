@@ -16,6 +16,7 @@ using Intuit.Dalvevik.Wte.Kernel.Persistence;
 using Intuit.Dalvevik.Wte.Kernel.Persistence.Data;
 using Intuit.Dalvevik.Wte.Kernel.Security;
 using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.Services;
 using Xunit;
 
 namespace Client.Tests.KernelLogic
@@ -184,8 +185,9 @@ namespace Client.Tests.KernelLogic
         [Fact]
         public void TreeNavigatorShowsTheTopicsAndReportsTheChosenOne()
         {
-            WorkItem forms = ModuleTestApp.Load(typeof(TreeTopicNavigator).Assembly).WorkItems.AddNew<WorkItem>();
-            TreeTopicNavigator navigator = new TreeTopicNavigator();
+            WorkItem root = ModuleTestApp.Load(typeof(TreeTopicNavigator).Assembly);
+            WorkItem forms = root.WorkItems.AddNew<WorkItem>();
+            TreeTopicNavigator navigator = root.Services.Get<ITypeCatalogService>().CreateSingleType<TreeTopicNavigator>(forms);
             forms.Items.Add(navigator);
             TopicNavigationPresenter presenter = forms.Items.AddNew<TopicNavigationPresenter>();
             List<string> chosen = new List<string>();
