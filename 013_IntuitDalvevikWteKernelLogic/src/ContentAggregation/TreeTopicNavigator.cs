@@ -32,8 +32,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.ContentAggregation
 		private void myTopicTree_AfterSelect(object sender, SelectEventArgs e)
 		{
 			// Only the first of the new selections is reported, although the tree allows extended
-			// multi-selection.
-			if (e.NewSelections[0] != null)
+			// multi-selection; an empty selection reports nothing.
+			if (e.NewSelections.Count > 0 && e.NewSelections[0] != null)
 			{
 				string s = e.NewSelections[0].Key;
 				topicChosen(this, new TopicSelectedEventArgs(s));

@@ -50,6 +50,11 @@ namespace Infragistics.Win.UltraWinTree
             myNodes = nodes;
         }
 
+        public int Count
+        {
+            get { return myNodes.Count; }
+        }
+
         public UltraTreeNode this[int index]
         {
             get { return myNodes[index]; }
