@@ -168,7 +168,7 @@ namespace Intuit.Dalvevik.Tax.Interview
 			// method.
 			TaxCoreService.EasyStepStartFlowEvent -= new System.EventHandler<EasyStepStartFlowEventArgs>(TaxCoreService_EzStartFlowEvent);
 			ContentAggregationService.ViewContextChanged -= new EventHandler<ViewContextEventArgs>(ContentAggregationService_ViewContextChanged);
-			ContentAggregationService.ClosingUserSession -= new EventHandler<SessionEventArgs>(ContentAggregationService_ClosingUserSession);
+			myEasyStepWorkItemHelper.ActivePresenter.ClosingUserSession -= new EventHandler<SessionEventArgs>(ContentAggregationService_ClosingUserSession);
 		}
 
 		private void ContentAggregationService_ClosingUserSession(object sender, SessionEventArgs e)
