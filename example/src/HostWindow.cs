@@ -30,6 +30,7 @@ namespace IndividualHost
             myPages.Dock = DockStyle.Fill;
 
             myFlow.Text = "interview";
+            myFlow.Width = 120;
             ToolStrip commands = new ToolStrip();
             commands.Items.Add(new ToolStripLabel("Flow:"));
             commands.Items.Add(myFlow);
