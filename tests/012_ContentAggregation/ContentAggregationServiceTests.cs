@@ -14,20 +14,11 @@ using Xunit;
 namespace Client.Tests.ContentAggregation
 {
     /// <summary>
-    /// Engine sessions live in a map shared by all runtimes, and terminating any runtime ends them
-    /// all, so these tests run apart from the other tests that use the engine.
-    /// </summary>
-    [CollectionDefinition("CATE sessions", DisableParallelization = true)]
-    public class CateSessionsCollection
-    {
-    }
-
-    /// <summary>
     /// The content-aggregation service on the engine content shipped in bin/content/cate (the
     /// LocalAdapter configuration points there): the interview flow NameScreen, CityScreen,
     /// SummaryScreen, driven the way the presenter drives it.
     /// </summary>
-    [Collection("CATE sessions")]
+    [Collection(CateEngine.CateRuntimeCollection.Name)]
     public class ContentAggregationServiceTests : IDisposable
     {
         private static readonly ViewCategoryContext Interview = new ViewCategoryContext("Interview");
@@ -175,6 +166,23 @@ namespace Client.Tests.ContentAggregation
             CavView back = Press(city, "back").CavView;
             Assert.Equal("NameScreen", back.Id);
             Assert.Equal("Ann", Control(back, "nameField").Value);
+        }
+
+        [Fact]
+        public void CallbackButtonRaisesStringActionWithItsValueAndParameters()
+        {
+            CavView name = StartInterview(myKey);
+            SetValue(myKey, Control(name, "nameField"), "Ann");
+            CavControl help = Control(Press(Press(name, "next").CavView, "next").CavView, "help");
+            List<StringActionEventArgs> actions = new List<StringActionEventArgs>();
+            myService.StringAction += (s, e) => actions.Add(e);
+
+            Assert.Equal(ActionType.CloseView, help.ActionType);
+            myService.HandleAction(myKey, new ActionContext { Type = help.ActionType, Address = help.Address, ActionValue = help.ActionValue });
+
+            StringActionEventArgs action = actions.Single();
+            Assert.Equal("ShowHelp", action.Action);
+            Assert.Equal(new[] { "summary" }, action.Params);
         }
 
         [Fact]
