@@ -60,13 +60,7 @@ namespace Client.Tests.Interview
                 ((UltraButton)Find(view, "next")).PerformClick();
                 Assert.NotNull(Find(view, "cityField"));
                 ((UltraButton)Find(view, "next")).PerformClick();
-                ActionContext pressed = null;
-                view.Action += (s, e) => pressed = e.ActionContext;
                 ((UltraButton)Find(view, "done")).PerformClick();
-                Assert.Equal(ActionType.External, pressed.Type);
-                // The presenter (013) asks the service for the next view only on ActivateNextView and
-                // ReloadView, so the Done button's External action is handed on here as it would be.
-                service.GetCurrentView(session, new ViewCategoryContext("Interview"), pressed);
 
                 Assert.Equal(new[] { "code " + (int)EasyStepResultCodeType.ERC_Done }, host.Calls);
             }

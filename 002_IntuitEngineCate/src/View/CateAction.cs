@@ -14,13 +14,7 @@ namespace Intuit.Engine.Cate.View
 		GET_NEXT_VIEW,
 		BACK,
 		CALLBACK,
-		DELETE,
-		// The names the content-aggregation adapters switch on.
-		Invalid = NONE,
-		Callback = CALLBACK,
-		Field,
-		Command,
-		Exit
+		DELETE
 	}
 
 	/// <summary>

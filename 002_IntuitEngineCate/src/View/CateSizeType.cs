@@ -8,9 +8,6 @@ namespace Intuit.Engine.Cate.View
 	{
 		PERCENTAGE, 
 		CONTENT_SIZE, 
-		REMAINDER,
-		// The names the content-aggregation adapters switch on.
-		Absolute,
-		Percent = PERCENTAGE
+		REMAINDER
 	}
 }

@@ -11,10 +11,6 @@ namespace Intuit.Engine.Cate.Datasource.Validation
         DATE,
         TEXT,
         CUSTOM,
-        UNKNOWN,
-        // The names the content-aggregation adapters switch on.
-        Format = CUSTOM,
-        Date = DATE,
-        Decimal = DOUBLE
+        UNKNOWN
     }
 }

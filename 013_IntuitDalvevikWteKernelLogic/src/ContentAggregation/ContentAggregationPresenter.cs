@@ -249,10 +249,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.ContentAggregation
         /// <param name="e">Contains event data</param>
         void View_Action(object sender, ActionEventArgs e)
         {
-            // Both navigation actions fetch a fresh view from the service, store it for the
-            // current session, and redisplay it in every view.
+            // The navigation actions, and an external result that ends the flow, fetch a fresh view
+            // from the service, store it for the current session, and redisplay it in every view.
             if ((ActionType.ActivateNextView == e.ActionContext.Type) ||
-                (ActionType.ReloadView == e.ActionContext.Type))
+                (ActionType.ReloadView == e.ActionContext.Type) ||
+                (ActionType.External == e.ActionContext.Type))
             {
                 // Only actions raised by a view object are honoured. An Action raised with any
                 // other sender is ignored for navigation.

@@ -11,13 +11,7 @@ namespace Intuit.Engine.Cate.View.Style.Embedded
 		STYLE,
 		HYPER,
 		VALUE_OF, 
-		PARAGRAPH,
-		// The names the content-aggregation adapters switch on.
-		TEXT_NODE = TEXT,
-		STYLED_NODE = STYLE,
-		HYPER_NODE = HYPER,
-		PARAGRAPH_NODE = PARAGRAPH,
-		EMBEDDED_OBJECT_NODE
+		PARAGRAPH
 	}
 
 	/// <summary>
