@@ -1,5 +1,4 @@
 using System;
-using Intuit.Engine.Cate.View.Style;
 using Intuit.Jalrato.Foundations.Portability;
 using Intuit.Jalrato.Foundations.Portability.Collections;
 
@@ -11,13 +10,11 @@ namespace Intuit.Engine.Cate.View
 	/// are added by the visitor that builds the instance, and a property overrides the
 	/// definition's value.
 	/// </summary>
-	public abstract class AbstractElement : CateElement
+	public abstract class AbstractElement : AbstractStyleCapable, CateElement
 	{
 		private string id;
 		private string templateName;
 		private string templateType;
-		private string styleName;
-		private CateStyle style;
 		private SpcfHashMap<PropertyKey, string> properties = SpcfFactory.Instance.CreateHashMap<PropertyKey, string>();
 		private SpcfHashMap<string, string> attributes = SpcfFactory.Instance.CreateHashMap<string, string>();
 
@@ -26,7 +23,7 @@ namespace Intuit.Engine.Cate.View
 			id = definition.Id;
 			templateName = definition.TemplateName;
 			templateType = definition.TemplateType;
-			styleName = definition.StyleName;
+			StyleName = definition.StyleName;
 		}
 
 		/// <summary>
@@ -98,37 +95,6 @@ namespace Intuit.Engine.Cate.View
 			get
 			{
 				return templateType;
-			}
-		}
-
-		public virtual bool HasStyle()
-		{
-			return style != null || (styleName != null && styleName.Length > 0);
-		}
-
-		public virtual string StyleName
-		{
-			get
-			{
-				return styleName;
-			}
-
-			set
-			{
-				styleName = value;
-			}
-		}
-
-		public virtual CateStyle Style
-		{
-			get
-			{
-				return style;
-			}
-
-			set
-			{
-				style = value;
 			}
 		}
 

@@ -1,16 +1,12 @@
-using Intuit.Engine.Cate.View.Style;
-
 namespace Intuit.Engine.Cate.View
 {
 	/// <summary>
 	/// A column of a view definition or instance.
 	/// </summary>
-	public class DefaultColumn : CateColumn
+	public class DefaultColumn : AbstractStyleCapable, CateColumn
 	{
 		private CateSizeType widthType = CateSizeType.CONTENT_SIZE;
 		private int widthValue;
-		private string styleName;
-		private CateStyle style;
 
 		public DefaultColumn()
 		{
@@ -54,37 +50,6 @@ namespace Intuit.Engine.Cate.View
 			set
 			{
 				widthValue = value;
-			}
-		}
-
-		public virtual bool HasStyle()
-		{
-			return style != null || (styleName != null && styleName.Length > 0);
-		}
-
-		public virtual string StyleName
-		{
-			get
-			{
-				return styleName;
-			}
-
-			set
-			{
-				styleName = value;
-			}
-		}
-
-		public virtual CateStyle Style
-		{
-			get
-			{
-				return style;
-			}
-
-			set
-			{
-				style = value;
 			}
 		}
 	}

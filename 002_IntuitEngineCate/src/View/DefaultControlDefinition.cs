@@ -1,4 +1,3 @@
-using Intuit.Engine.Cate.View.Style;
 using Intuit.Engine.Cate.View.Style.Embedded;
 
 namespace Intuit.Engine.Cate.View
@@ -7,17 +6,12 @@ namespace Intuit.Engine.Cate.View
 	/// A control as read from a screen file. Each GetView builds a ControlInstance from it,
 	/// evaluating its property bundle and styled text again.
 	/// </summary>
-	public class DefaultControlDefinition : ControlDefinition, ElementDefinition
+	public class DefaultControlDefinition : AbstractElementDefinition, ControlDefinition, ElementDefinition
 	{
-		private string id;
-		private string templateName;
-		private string templateType;
-		private string styleName;
 		private bool enabled = true;
 		private bool readOnly;
 		private CateAction action;
 		private CateStyledNode styledText;
-		private PropertyExpressions propertyNodes = new PropertyExpressions();
 
 		public DefaultControlDefinition()
 		{
@@ -39,68 +33,7 @@ namespace Intuit.Engine.Cate.View
 
 		#endregion
 
-		public virtual void AddToBundle(string key, CateNode val)
-		{
-			propertyNodes.Add(key, val);
-		}
-
-		public virtual bool HasPropertyExpressions()
-		{
-			return propertyNodes.HasPropertyMap() || propertyNodes.HasAttributeMap();
-		}
-
-		public virtual PropertyExpressions PropertyNodes
-		{
-			get
-			{
-				return propertyNodes;
-			}
-		}
-
-		public virtual void Terminate()
-		{
-		}
-
 		#region Properties
-
-		public virtual string Id
-		{
-			get
-			{
-				return id;
-			}
-
-			set
-			{
-				id = value;
-			}
-		}
-
-		public virtual string TemplateName
-		{
-			get
-			{
-				return templateName;
-			}
-
-			set
-			{
-				templateName = value;
-			}
-		}
-
-		public virtual string TemplateType
-		{
-			get
-			{
-				return templateType;
-			}
-
-			set
-			{
-				templateType = value;
-			}
-		}
 
 		public virtual bool IsEnabled()
 		{
@@ -152,83 +85,6 @@ namespace Intuit.Engine.Cate.View
 			{
 				styledText = value;
 			}
-		}
-
-		public virtual bool HasStyle()
-		{
-			return styleName != null && styleName.Length > 0;
-		}
-
-		public virtual string StyleName
-		{
-			get
-			{
-				return styleName;
-			}
-
-			set
-			{
-				styleName = value;
-			}
-		}
-
-		/// <summary> Styles are resolved on the instances only.</summary>
-		public virtual CateStyle Style
-		{
-			get
-			{
-				return null;
-			}
-		}
-
-		public virtual bool IsVisible()
-		{
-			return AbstractElement.ParseFlag(propertyNodes.GetText(PropertyKey.VISIBLE), true);
-		}
-
-		public virtual string ShortName
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.SHORT_NAME);
-			}
-		}
-
-		public virtual string LongName
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.LONG_NAME);
-			}
-		}
-
-		public virtual string Description
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.DESCRIPTION);
-			}
-		}
-
-		public virtual string Note
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.NOTE);
-			}
-		}
-
-		public virtual string Field
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.FIELD_ADDRESS);
-			}
-		}
-
-		public virtual string GetAttribute(string name)
-		{
-			return propertyNodes.GetAttributeText(name);
 		}
 
 		#endregion

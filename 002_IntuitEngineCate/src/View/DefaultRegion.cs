@@ -1,4 +1,3 @@
-using Intuit.Engine.Cate.View.Style;
 using Intuit.Jalrato.Foundations.Portability;
 using Intuit.Jalrato.Foundations.Portability.Collections;
 
@@ -8,12 +7,10 @@ namespace Intuit.Engine.Cate.View
 	/// A cell of a row. In a definition it holds the control or sub-view definitions read from the
 	/// screen; in an instance it holds the one element built from them.
 	/// </summary>
-	public class DefaultRegion : CateRegion
+	public class DefaultRegion : AbstractStyleCapable, CateRegion
 	{
 		private int columnSpan = 1;
 		private int rowSpan = 1;
-		private string styleName;
-		private CateStyle style;
 		private SpcfList<CateElement> elements = SpcfFactory.Instance.CreateArrayList<CateElement>();
 
 		public DefaultRegion()
@@ -89,37 +86,6 @@ namespace Intuit.Engine.Cate.View
 			set
 			{
 				rowSpan = value;
-			}
-		}
-
-		public virtual bool HasStyle()
-		{
-			return style != null || (styleName != null && styleName.Length > 0);
-		}
-
-		public virtual string StyleName
-		{
-			get
-			{
-				return styleName;
-			}
-
-			set
-			{
-				styleName = value;
-			}
-		}
-
-		public virtual CateStyle Style
-		{
-			get
-			{
-				return style;
-			}
-
-			set
-			{
-				style = value;
 			}
 		}
 	}

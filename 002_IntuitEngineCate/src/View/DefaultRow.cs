@@ -1,5 +1,4 @@
 using Intuit.Engine.Cate.Datasource;
-using Intuit.Engine.Cate.View.Style;
 using Intuit.Jalrato.Foundations.Portability;
 using Intuit.Jalrato.Foundations.Portability.Collections;
 
@@ -9,15 +8,13 @@ namespace Intuit.Engine.Cate.View
 	/// A row of a view definition or instance. A prototype row of a definition is repeated in the
 	/// instance once for each context under the view's field, as dynamic rows.
 	/// </summary>
-	public class DefaultRow : CateRow
+	public class DefaultRow : AbstractStyleCapable, CateRow
 	{
 		private bool dynamic;
 		private bool prototype;
 		private int prototypeMinCopies;
 		private int prototypeMaxDisplayRows;
 		private CateContext context;
-		private string styleName;
-		private CateStyle style;
 		private SpcfList<DefaultRegion> regions = SpcfFactory.Instance.CreateArrayList<DefaultRegion>();
 
 		public DefaultRow()
@@ -33,8 +30,8 @@ namespace Intuit.Engine.Cate.View
 			row.prototypeMinCopies = prototypeMinCopies;
 			row.prototypeMaxDisplayRows = prototypeMaxDisplayRows;
 			row.context = context;
-			row.styleName = styleName;
-			row.style = style;
+			row.StyleName = StyleName;
+			row.Style = Style;
 			row.regions = regions;
 			return row;
 		}
@@ -149,37 +146,6 @@ namespace Intuit.Engine.Cate.View
 			set
 			{
 				context = value;
-			}
-		}
-
-		public virtual bool HasStyle()
-		{
-			return style != null || (styleName != null && styleName.Length > 0);
-		}
-
-		public virtual string StyleName
-		{
-			get
-			{
-				return styleName;
-			}
-
-			set
-			{
-				styleName = value;
-			}
-		}
-
-		public virtual CateStyle Style
-		{
-			get
-			{
-				return style;
-			}
-
-			set
-			{
-				style = value;
 			}
 		}
 	}

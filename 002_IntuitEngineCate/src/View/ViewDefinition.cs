@@ -1,6 +1,4 @@
 using Intuit.Engine.Cate.Catepublic;
-using Intuit.Engine.Cate.View.Style;
-using Intuit.Engine.Cate.View.Style.Embedded;
 using Intuit.Jalrato.Foundations.Portability;
 using Intuit.Jalrato.Foundations.Portability.Collections;
 
@@ -10,17 +8,12 @@ namespace Intuit.Engine.Cate.View
 	/// A view as read from a screen file. It is shared by all sessions; each GetView builds a
 	/// ViewInstance from it, evaluating its property bundle again.
 	/// </summary>
-	public class ViewDefinition : CateView, ElementDefinition
+	public class ViewDefinition : AbstractElementDefinition, CateView, ElementDefinition
 	{
-		private string id;
-		private string templateName;
-		private string templateType;
-		private string styleName;
 		private CateViewType viewType = CateViewType.VIEW;
 		private string defaultControlId;
 		private SpcfList<DefaultColumn> columns = SpcfFactory.Instance.CreateArrayList<DefaultColumn>();
 		private SpcfList<DefaultRow> rows = SpcfFactory.Instance.CreateArrayList<DefaultRow>();
-		private PropertyExpressions propertyNodes = new PropertyExpressions();
 
 		public ViewDefinition()
 		{
@@ -71,11 +64,6 @@ namespace Intuit.Engine.Cate.View
 
 		#region Building
 
-		public virtual void AddToBundle(string key, CateNode val)
-		{
-			propertyNodes.Add(key, val);
-		}
-
 		public virtual void AddColumn(DefaultColumn column)
 		{
 			columns.Add(column);
@@ -87,19 +75,6 @@ namespace Intuit.Engine.Cate.View
 		}
 
 		#endregion
-
-		public virtual bool HasPropertyExpressions()
-		{
-			return propertyNodes.HasPropertyMap() || propertyNodes.HasAttributeMap();
-		}
-
-		public virtual PropertyExpressions PropertyNodes
-		{
-			get
-			{
-				return propertyNodes;
-			}
-		}
 
 		/// <summary> The row repeated for each context of the view's field; null when none.</summary>
 		public virtual DefaultRow PrototypeRow
@@ -150,50 +125,7 @@ namespace Intuit.Engine.Cate.View
 			throw new CateUnsupportedOperationException("Rows are deleted from a view instance, not from its definition");
 		}
 
-		public virtual void Terminate()
-		{
-		}
-
 		#region Properties
-
-		public virtual string Id
-		{
-			get
-			{
-				return id;
-			}
-
-			set
-			{
-				id = value;
-			}
-		}
-
-		public virtual string TemplateName
-		{
-			get
-			{
-				return templateName;
-			}
-
-			set
-			{
-				templateName = value;
-			}
-		}
-
-		public virtual string TemplateType
-		{
-			get
-			{
-				return templateType;
-			}
-
-			set
-			{
-				templateType = value;
-			}
-		}
 
 		public virtual CateViewType ViewType
 		{
@@ -235,83 +167,6 @@ namespace Intuit.Engine.Cate.View
 			{
 				return rows.ToArray<CateRow>(new CateRow[rows.Size]);
 			}
-		}
-
-		public virtual bool HasStyle()
-		{
-			return styleName != null && styleName.Length > 0;
-		}
-
-		public virtual string StyleName
-		{
-			get
-			{
-				return styleName;
-			}
-
-			set
-			{
-				styleName = value;
-			}
-		}
-
-		/// <summary> Styles are resolved on the instances only.</summary>
-		public virtual CateStyle Style
-		{
-			get
-			{
-				return null;
-			}
-		}
-
-		public virtual bool IsVisible()
-		{
-			return AbstractElement.ParseFlag(propertyNodes.GetText(PropertyKey.VISIBLE), true);
-		}
-
-		public virtual string ShortName
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.SHORT_NAME);
-			}
-		}
-
-		public virtual string LongName
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.LONG_NAME);
-			}
-		}
-
-		public virtual string Description
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.DESCRIPTION);
-			}
-		}
-
-		public virtual string Note
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.NOTE);
-			}
-		}
-
-		public virtual string Field
-		{
-			get
-			{
-				return propertyNodes.GetText(PropertyKey.FIELD_ADDRESS);
-			}
-		}
-
-		public virtual string GetAttribute(string name)
-		{
-			return propertyNodes.GetAttributeText(name);
 		}
 
 		#endregion

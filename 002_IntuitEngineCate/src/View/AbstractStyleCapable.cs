@@ -1,0 +1,45 @@
+using Intuit.Engine.Cate.View.Style;
+
+namespace Intuit.Engine.Cate.View
+{
+	/// <summary>
+	/// Common base of the elements, rows, regions and columns of a view: the style name read from
+	/// the screen and the style resolved for it.
+	/// </summary>
+	public abstract class AbstractStyleCapable : CateStyleCapable
+	{
+		private string styleName;
+		private CateStyle style;
+
+		public virtual bool HasStyle()
+		{
+			return style != null || (styleName != null && styleName.Length > 0);
+		}
+
+		public virtual string StyleName
+		{
+			get
+			{
+				return styleName;
+			}
+
+			set
+			{
+				styleName = value;
+			}
+		}
+
+		public virtual CateStyle Style
+		{
+			get
+			{
+				return style;
+			}
+
+			set
+			{
+				style = value;
+			}
+		}
+	}
+}
