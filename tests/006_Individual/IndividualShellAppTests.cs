@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using IndividualHost;
 using Intuit.Dalvevik.Tax.Individual;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation.Data;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
+using Intuit.Dalvevik.Wte.IDImport;
 using Xunit;
 
 namespace Client.Tests.Individual
@@ -17,16 +20,28 @@ namespace Client.Tests.Individual
     /// the example host's signed configuration file. SendWtaError reaches the host stand-in (libTTax.exe.so),
     /// which appends "code TAB message" lines to the file TTAX_ERROR_LOG names.
     /// </summary>
-    public class IndividualShellAppTests
+    public class IndividualShellAppTests : IDisposable
     {
         private static readonly string ProgramFolder = AppDomain.CurrentDomain.BaseDirectory;
         private static readonly string HostConfig = Path.Combine(ProgramFolder, "IndividualHost.exe.config");
 
+        private static readonly List<string> myFolders = new List<string>();
+
+        /// <summary>A new temporary folder; inside a test's domain it lies in that test's scratch folder.</summary>
         private static string NewFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "individual-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine((string)AppDomain.CurrentDomain.GetData("Scratch") ?? Path.GetTempPath(),
+                "individual-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            myFolders.Add(dir);
             return dir;
+        }
+
+        public void Dispose()
+        {
+            foreach (string dir in myFolders)
+                Directory.Delete(dir, true);
+            myFolders.Clear();
         }
 
         /// <summary>A copy of the program folder without the file or folder named, which the test may replace.</summary>
@@ -48,7 +63,8 @@ namespace Client.Tests.Individual
         /// <summary>Runs the test in a domain of its own; returns the lines SendWtaError wrote.</summary>
         private static string[] InProgram(string folder, string config, CrossAppDomainDelegate test)
         {
-            string log = Path.Combine(NewFolder(), "errors.log");
+            string scratch = NewFolder();
+            string log = Path.Combine(scratch, "errors.log");
             Environment.SetEnvironmentVariable("TTAX_ERROR_LOG", log);
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = folder;
@@ -56,6 +72,7 @@ namespace Client.Tests.Individual
             AppDomain domain = AppDomain.CreateDomain("IndividualShellAppTests", null, setup);
             try
             {
+                domain.SetData("Scratch", scratch);
                 domain.SetData("Test", test);
                 domain.DoCallBack(RunTest);
                 string failure = (string)domain.GetData("Failure");
@@ -233,6 +250,28 @@ namespace Client.Tests.Individual
                 // The local project service imports nothing; the export and its transform ran before it.
                 Assert.Throws<NotSupportedException>(
                     () => root.TransfersController.UpdateTpeDataModelFromTpsDataModel("Individual.1040"));
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        [Fact]
+        public void TheHostWindowShowsTheFormsScreenAndTheDonationLookup()
+        {
+            InProgram(() =>
+            {
+                HostStandIns host = Start();
+                Root.CreateReturn();
+                Program.CreateRuntime();
+                using (HostWindow window = new HostWindow(host))
+                {
+                    window.CreateControl();
+                    Assert.Single(Descendants(window).OfType<IContentAggregationViewForms>());
+                    Assert.Single(Descendants(window).OfType<IDeductionsValuationView>());
+                }
             });
         }
 
