@@ -12,14 +12,12 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
     /// value: when checked, the value of its option (or its text when the option has none);
     /// when cleared, no value.
     /// </summary>
-    public class GdiCheckbox : Control, IGdiControl
+    public class GdiCheckbox : GdiControl
     {
         private readonly string FontName = "Arial";
         private readonly float TextHeightRelativeToControl = 0.7f;
 
         private bool myChecked;
-        private Rectangle myVirtualBounds;
-        private bool myVirtualFocused;
         private CavControl myCavControl;
         private ContentAggregationGdiFormsView myRootControl;
 
@@ -40,18 +38,6 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             set { myChecked = value; }
         }
 
-        public Rectangle VirtualBounds
-        {
-            get { return myVirtualBounds; }
-            set { myVirtualBounds = value; }
-        }
-
-        public bool VirtualFocused
-        {
-            get { return myVirtualFocused; }
-            set { myVirtualFocused = value; }
-        }
-
         /// <summary>
         /// The value the box stands for when checked.
         /// </summary>
@@ -68,7 +54,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             }
         }
 
-        public void VirtualClick(object sender, MouseEventArgs e)
+        public override void VirtualClick(object sender, MouseEventArgs e)
         {
             // Focus is taken so the root view passes the value on, and given back once it has.
             myRootControl.RequestFocus(this);
@@ -82,12 +68,12 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 args.ValueAddress.OptionAddress = myCavControl.Options[0].Address;
             }
             args.Value = Checked ? CheckedValue : null;
-            SetValue(this, args);
+            OnSetValue(args);
 
             myRootControl.ReleaseFocus(this);
         }
 
-        public void ControlledPaint(Graphics g, Matrix transformation)
+        public override void ControlledPaint(Graphics g, Matrix transformation)
         {
             int side = Math.Min(Bounds.Height - 1, Bounds.Width - 1);
             if (side <= 0)
@@ -119,11 +105,5 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 }
             }
         }
-
-        public void ControlledPostPaint(Graphics g, Matrix transformation)
-        {
-        }
-
-        public event EventHandler<SetValueEventArgs> SetValue = delegate { };
     }
 }

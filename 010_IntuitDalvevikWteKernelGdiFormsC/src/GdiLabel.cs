@@ -1,23 +1,19 @@
-using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 
 namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
 {
     /// <summary>
     /// Static text on a form, drawn by the root view at FontSize points scaled by its zoom.
     /// </summary>
-    public class GdiLabel : Control, IGdiControl
+    public class GdiLabel : GdiControl
     {
         private readonly string InitialFontName = "Arial";
         private readonly int InitialFontSize = 10;
 
         private int myFontSize;
         private FontStyle myFontStyle = FontStyle.Regular;
-        private Rectangle myVirtualBounds;
-        private bool myVirtualFocused;
 
         public GdiLabel()
         {
@@ -39,23 +35,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             set { myFontStyle = value; }
         }
 
-        public Rectangle VirtualBounds
-        {
-            get { return myVirtualBounds; }
-            set { myVirtualBounds = value; }
-        }
-
-        public bool VirtualFocused
-        {
-            get { return myVirtualFocused; }
-            set { myVirtualFocused = value; }
-        }
-
-        public void VirtualClick(object sender, MouseEventArgs e)
-        {
-        }
-
-        public void ControlledPaint(Graphics g, Matrix transformation)
+        public override void ControlledPaint(Graphics g, Matrix transformation)
         {
             // FontSize is in virtual units; the transform's scale gives the size in pixels.
             Point[] size = { new Point(0, FontSize) };
@@ -73,14 +53,5 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 g.DrawString(Text, font, brush, Bounds, format);
             }
         }
-
-        public void ControlledPostPaint(Graphics g, Matrix transformation)
-        {
-        }
-
-        /// <summary>
-        /// A label has no value of its own.
-        /// </summary>
-        public event EventHandler<SetValueEventArgs> SetValue = delegate { };
     }
 }

@@ -1,19 +1,15 @@
-using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 
 namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
 {
     /// <summary>
     /// A rule on a form: a line through the middle of its cells, across them or down them.
     /// </summary>
-    public class GdiLine : Control, IGdiControl
+    public class GdiLine : GdiControl
     {
         private Orientation myLineOrientation;
-        private Rectangle myVirtualBounds;
-        private bool myVirtualFocused;
 
         public GdiLine()
         {
@@ -28,23 +24,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             set { myLineOrientation = value; }
         }
 
-        public Rectangle VirtualBounds
-        {
-            get { return myVirtualBounds; }
-            set { myVirtualBounds = value; }
-        }
-
-        public bool VirtualFocused
-        {
-            get { return myVirtualFocused; }
-            set { myVirtualFocused = value; }
-        }
-
-        public void VirtualClick(object sender, MouseEventArgs e)
-        {
-        }
-
-        public void ControlledPaint(Graphics g, Matrix transformation)
+        public override void ControlledPaint(Graphics g, Matrix transformation)
         {
             using (Pen pen = new Pen(ForeColor))
             {
@@ -60,14 +40,5 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 }
             }
         }
-
-        public void ControlledPostPaint(Graphics g, Matrix transformation)
-        {
-        }
-
-        /// <summary>
-        /// A line has no value of its own.
-        /// </summary>
-        public event EventHandler<SetValueEventArgs> SetValue = delegate { };
     }
 }

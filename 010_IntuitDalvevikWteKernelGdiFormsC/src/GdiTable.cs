@@ -12,7 +12,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
     /// paints its area as the page. Like the other GDI controls it is drawn by the root view, so
     /// its own window stays hidden.
     /// </summary>
-    public class GdiTable : Control, IGdiControl
+    public class GdiTable : GdiControl
     {
         /// <summary>
         /// Rows are as high as an even share of the table, but no higher than one line of a form.
@@ -21,8 +21,6 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
 
         private Extent[] myColumnExtents;
         private Extent[] myRowExtents;
-        private Rectangle myVirtualBounds;
-        private bool myVirtualFocused;
 
         public GdiTable(CavView view, Rectangle bounds)
         {
@@ -45,18 +43,6 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
         {
             get { return myRowExtents; }
             set { myRowExtents = value; }
-        }
-
-        public Rectangle VirtualBounds
-        {
-            get { return myVirtualBounds; }
-            set { myVirtualBounds = value; }
-        }
-
-        public bool VirtualFocused
-        {
-            get { return myVirtualFocused; }
-            set { myVirtualFocused = value; }
         }
 
         /// <summary>
@@ -124,28 +110,12 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             return extents;
         }
 
-        /// <summary>
-        /// The root view passes a click on to the child under it after this.
-        /// </summary>
-        public void VirtualClick(object sender, MouseEventArgs e)
-        {
-        }
-
-        public void ControlledPaint(Graphics g, Matrix transformation)
+        public override void ControlledPaint(Graphics g, Matrix transformation)
         {
             using (Brush brush = new SolidBrush(BackColor))
             {
                 g.FillRectangle(brush, Bounds);
             }
         }
-
-        public void ControlledPostPaint(Graphics g, Matrix transformation)
-        {
-        }
-
-        /// <summary>
-        /// A table has no value of its own.
-        /// </summary>
-        public event EventHandler<SetValueEventArgs> SetValue = delegate { };
     }
 }
