@@ -272,6 +272,10 @@ namespace Client.Tests.Individual
                     Assert.Single(Descendants(window).OfType<IContentAggregationViewForms>());
                     Assert.Single(Descendants(window).OfType<IDeductionsValuationView>());
                 }
+                // The host's shutdown after its window is gone.
+                Root.CloseReturn();
+                IndividualShellApp.Instance.Dispose();
+                Assert.Empty(Root.Items);
             });
         }
 
