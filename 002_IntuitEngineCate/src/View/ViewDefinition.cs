@@ -28,14 +28,7 @@ namespace Intuit.Engine.Cate.View
 		{
 			if (visitor.EnterViewDefinition(this))
 			{
-				foreach (DefaultColumn column in columns)
-				{
-					column.Accept(visitor);
-				}
-				foreach (DefaultRow row in rows)
-				{
-					row.Accept(visitor);
-				}
+				ViewInstance.AcceptContent(columns, rows, visitor);
 			}
 			return visitor.ExitViewDefinition(this);
 		}
@@ -48,14 +41,7 @@ namespace Intuit.Engine.Cate.View
 			}
 			if (visitor.EnterView(this))
 			{
-				foreach (DefaultColumn column in columns)
-				{
-					column.Accept(visitor);
-				}
-				foreach (DefaultRow row in rows)
-				{
-					row.Accept(visitor);
-				}
+				ViewInstance.AcceptContent(columns, rows, visitor);
 			}
 			return visitor.ExitView(this);
 		}
@@ -94,15 +80,7 @@ namespace Intuit.Engine.Cate.View
 
 		public virtual CateElement FindById(string elementId)
 		{
-			foreach (DefaultRow row in rows)
-			{
-				CateElement found = row.FindById(elementId);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
+			return ViewInstance.FindById(rows, elementId);
 		}
 
 		public virtual CateElement FindByPath(string elementPath)

@@ -42,6 +42,33 @@ namespace Intuit.Engine.Cate.View
 			return element;
 		}
 
+		/// <summary> The columns, then the rows, accept the visitor.</summary>
+		internal static void AcceptContent(SpcfList<DefaultColumn> columns, SpcfList<DefaultRow> rows, CateElementVisitor visitor)
+		{
+			foreach (DefaultColumn column in columns)
+			{
+				column.Accept(visitor);
+			}
+			foreach (DefaultRow row in rows)
+			{
+				row.Accept(visitor);
+			}
+		}
+
+		/// <summary> The element with the id in the rows, looking into sub-views.</summary>
+		internal static CateElement FindById(SpcfList<DefaultRow> rows, string elementId)
+		{
+			foreach (DefaultRow row in rows)
+			{
+				CateElement found = row.FindById(elementId);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
 		/// <summary> EnterView, the columns and rows when it allows, then ExitView, whose result is
 		/// returned.
 		/// </summary>
@@ -49,14 +76,7 @@ namespace Intuit.Engine.Cate.View
 		{
 			if (visitor.EnterView(this))
 			{
-				foreach (DefaultColumn column in columns)
-				{
-					column.Accept(visitor);
-				}
-				foreach (DefaultRow row in rows)
-				{
-					row.Accept(visitor);
-				}
+				AcceptContent(columns, rows, visitor);
 			}
 			return visitor.ExitView(this);
 		}
@@ -101,15 +121,7 @@ namespace Intuit.Engine.Cate.View
 
 		public virtual CateElement FindById(string elementId)
 		{
-			foreach (DefaultRow row in rows)
-			{
-				CateElement found = row.FindById(elementId);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
+			return FindById(rows, elementId);
 		}
 
 		public virtual CateElement FindByPath(string elementPath)

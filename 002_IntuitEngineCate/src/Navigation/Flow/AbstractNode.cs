@@ -12,45 +12,16 @@ namespace Intuit.Engine.Cate.Navigation.Flow
 	/// <summary> Common base of the flow nodes. Node classes are created by reflection from the
 	/// flow's node type, so each needs a parameterless constructor.
 	/// </summary>
-	public abstract class AbstractNode : FlowNode
+	public abstract class AbstractNode : AbstractFlowElement, FlowNode
 	{
 		private const string ATTR_NO_HISTORY = "NoHistory";
 
-		private string id;
-		private string description;
 		private string contextPath;
 		private TopicDefinition topicDefinition;
 		private SpcfList<FlowTransition> transitionList = SpcfFactory.Instance.CreateArrayList<FlowTransition>();
 		private FlowDefinition parentFlow;
-		private SpcfMap<string, string> attributes = SpcfFactory.Instance.CreateHashMap<string, string>();
 
 		#region Properties
-
-		public virtual string Id
-		{
-			get
-			{
-				return id;
-			}
-
-			set
-			{
-				id = value;
-			}
-		}
-
-		public virtual string Description
-		{
-			get
-			{
-				return description;
-			}
-
-			set
-			{
-				description = value;
-			}
-		}
 
 		public virtual string ContextPath
 		{
@@ -109,7 +80,7 @@ namespace Intuit.Engine.Cate.Navigation.Flow
 		{
 			get
 			{
-				return (parentFlow != null ? parentFlow.Id : "") + PathConstants.FLOW_NODE_SEPARATOR + id;
+				return (parentFlow != null ? parentFlow.Id : "") + PathConstants.FLOW_NODE_SEPARATOR + Id;
 			}
 		}
 
@@ -122,16 +93,6 @@ namespace Intuit.Engine.Cate.Navigation.Flow
 		}
 
 		#endregion
-
-		public virtual void SetAttribute(string name, string val)
-		{
-			attributes.Add(name, val);
-		}
-
-		public virtual string GetAttribute(string name)
-		{
-			return attributes.GetItem(name);
-		}
 
 		public abstract CateView Execute(NavigationManager navigationManager, InternalUserSession userSession);
 

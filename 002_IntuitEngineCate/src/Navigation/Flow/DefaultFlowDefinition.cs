@@ -10,41 +10,12 @@ namespace Intuit.Engine.Cate.Navigation.Flow
 	/// order. On the navigation stack it stands for the flow as a whole; its next position is its
 	/// first start node.
 	/// </summary>
-	public class DefaultFlowDefinition : FlowDefinition
+	public class DefaultFlowDefinition : AbstractFlowElement, FlowDefinition
 	{
-		private string id;
-		private string description;
 		private SpcfList<FlowNode> rootNodes = SpcfFactory.Instance.CreateArrayList<FlowNode>();
 		private SpcfList<FlowNode> nodes = SpcfFactory.Instance.CreateArrayList<FlowNode>();
-		private SpcfMap<string, string> attributes = SpcfFactory.Instance.CreateHashMap<string, string>();
 
 		#region Properties
-
-		public virtual string Id
-		{
-			get
-			{
-				return id;
-			}
-
-			set
-			{
-				id = value;
-			}
-		}
-
-		public virtual string Description
-		{
-			get
-			{
-				return description;
-			}
-
-			set
-			{
-				description = value;
-			}
-		}
 
 		public virtual FlowNode RootNode
 		{
@@ -67,7 +38,7 @@ namespace Intuit.Engine.Cate.Navigation.Flow
 		{
 			get
 			{
-				return id;
+				return Id;
 			}
 		}
 
@@ -80,16 +51,6 @@ namespace Intuit.Engine.Cate.Navigation.Flow
 		}
 
 		#endregion
-
-		public virtual void SetAttribute(string name, string val)
-		{
-			attributes.Add(name, val);
-		}
-
-		public virtual string GetAttribute(string name)
-		{
-			return attributes.GetItem(name);
-		}
 
 		public virtual void AddRootNode(FlowNode node)
 		{
