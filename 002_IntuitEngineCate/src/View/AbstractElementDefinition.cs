@@ -1,4 +1,3 @@
-using Intuit.Engine.Cate.View.Style;
 using Intuit.Engine.Cate.View.Style.Embedded;
 
 namespace Intuit.Engine.Cate.View
@@ -7,12 +6,11 @@ namespace Intuit.Engine.Cate.View
 	/// Common base of the view and control definitions: the id, template and style name read from
 	/// the screen, and the property bundle whose texts give the element's names and flags.
 	/// </summary>
-	public abstract class AbstractElementDefinition
+	public abstract class AbstractElementDefinition : AbstractStyleCapable
 	{
 		private string id;
 		private string templateName;
 		private string templateType;
-		private string styleName;
 		private PropertyExpressions propertyNodes = new PropertyExpressions();
 
 		public virtual void AddToBundle(string key, CateNode val)
@@ -75,33 +73,6 @@ namespace Intuit.Engine.Cate.View
 			set
 			{
 				templateType = value;
-			}
-		}
-
-		public virtual bool HasStyle()
-		{
-			return styleName != null && styleName.Length > 0;
-		}
-
-		public virtual string StyleName
-		{
-			get
-			{
-				return styleName;
-			}
-
-			set
-			{
-				styleName = value;
-			}
-		}
-
-		/// <summary> Styles are resolved on the instances only.</summary>
-		public virtual CateStyle Style
-		{
-			get
-			{
-				return null;
 			}
 		}
 

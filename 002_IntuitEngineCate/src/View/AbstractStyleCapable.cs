@@ -4,7 +4,8 @@ namespace Intuit.Engine.Cate.View
 {
 	/// <summary>
 	/// Common base of the elements, rows, regions and columns of a view: the style name read from
-	/// the screen and the style resolved for it.
+	/// the screen and the style resolved for it. Styles are resolved on the instances only; a
+	/// definition's style stays null.
 	/// </summary>
 	public abstract class AbstractStyleCapable : CateStyleCapable
 	{
