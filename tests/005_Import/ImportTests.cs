@@ -253,6 +253,7 @@ namespace Client.Tests.Import
                 });
 
                 Assert.True(ok);
+                Assert.DoesNotContain("Cancel Item Donation", otherWindows);
                 List<DeductionsUserData> sent = Assert.Single(host.Updates);
                 Assert.Equal(new[] { "Coat", "Sofa (custom item)" }, sent.Select(i => i.Description));
                 Assert.Equal(120.0, sent[0].Total);
