@@ -178,8 +178,9 @@ namespace Intuit.Dalvevik.Tax.Forms
             Items.Add(myFormsWorkItemHelper);
             Items.Add(myNavigationWorkItemHelper);
             
-            // This service event is subscribed after the helpers exist. The interview's start-flow
-            // event is not: the forms view would otherwise show every interview flow in its place.
+            // These service events are subscribed after the helpers exist, because their handlers
+            // call the forms presenter.
+            this.TaxCoreService.EasyStepStartFlowEvent += new EventHandler<EasyStepStartFlowEventArgs>(TaxCoreService_FormsStartFlowEvent);
             this.ContentAggregationService.ViewContextChanged += new EventHandler<ViewContextEventArgs>(ContentAggregationService_ViewContextChanged);
 
             // Setting Style Sheet
@@ -200,6 +201,7 @@ namespace Intuit.Dalvevik.Tax.Forms
             base.OnTerminated();
             // Removing with a new delegate works because delegates compare equal when their target
             // and method match, so the handler added in OnInitialized is the one removed.
+            TaxCoreService.EasyStepStartFlowEvent -= new EventHandler<EasyStepStartFlowEventArgs>(TaxCoreService_FormsStartFlowEvent);
             ContentAggregationService.ViewContextChanged -= new EventHandler<ViewContextEventArgs>(ContentAggregationService_ViewContextChanged);
 
             /* unregistering from the events that we've subscribed */

@@ -60,12 +60,12 @@ namespace Client.Tests.Forms
                 Assert.Equal(new[] { "TNformlist" }, tree.Nodes.Select(n => n.Key));
                 Assert.Equal(new[] { "FormList" }, formsViews);
 
-                // An interview flow start leaves the forms screen where it is (S7).
+                // The forms screen follows a flow the host starts.
                 root.Services.Get<ITaxCoreService>().EasyStepStartFlow("interview");
-                Assert.Equal(new[] { "FormList" }, formsViews);
+                Assert.Equal(new[] { "FormList", "NameScreen" }, formsViews);
 
                 navigator.EmphasizeTopic("TNformlist");
-                Assert.Equal(new[] { "FormList", "FormList" }, formsViews);
+                Assert.Equal(new[] { "FormList", "NameScreen", "FormList" }, formsViews);
             }
         }
     }
