@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Client.Tests.TaxCore;
 using Intuit.Engine.Cate.Catepublic;
 using Intuit.Engine.Cate.Datasource;
 using Intuit.Engine.Cate.Datasource.Validation;
@@ -49,9 +50,10 @@ namespace Client.Tests.CateEngine
 			return userConfig;
 		}
 
+		/// <summary> A session with the host's data sources, which the shipped content reads.</summary>
 		private CateUserSession CreateSession()
 		{
-			return myRuntime.CreateUserSession(UserConfig());
+			return HostDataSources.AddTo(myRuntime.CreateUserSession(UserConfig()));
 		}
 
 		private static CateControl Control(CateView view, string id)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Client.Tests.Import;
+using Client.Tests.TaxCore;
 using Infragistics.Win.UltraWinTree;
 using Intuit.Dalvevik.Tax.Forms;
 using Intuit.Dalvevik.Wte.CompositeUI.Extensions;
@@ -30,7 +31,8 @@ namespace Client.Tests.Forms
             WorkItem root = ScreenTestApp.Load(typeof(CabExtensionsModuleInit).Assembly, typeof(LocalAdapterModuleInit).Assembly,
                 typeof(LocalContentAggregationService).Assembly, typeof(ContentAggregationPresenter).Assembly,
                 typeof(TaxCoreModuleInit).Assembly, typeof(ContentAggregationGdiFormsView).Assembly, typeof(FormsModuleInit).Assembly);
-            // The host starts a runtime before it shows the forms screen.
+            // The host opens the return's session and starts a runtime before it shows the forms screen.
+            HostDataSources.CreateUserSession(root.Services.Get<IContentAggregationService>(), ContextKey.GenerateKey());
             root.Services.Get<IRuntimeService>().Create(DataModelType.TPE_DATA_MODEL_V5);
             List<string> formsViews = new List<string>();
             root.Services.Get<IContentAggregationService>().ViewContextChanged += (s, e) =>

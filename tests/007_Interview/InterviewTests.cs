@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Client.Tests.Import;
 using Client.Tests.TaxCore;
+using Host.StandIn;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Intuit.Dalvevik.Tax.Interview;
@@ -40,7 +41,7 @@ namespace Client.Tests.Interview
             // The host opens the return's session before it shows the interview.
             IContentAggregationService service = root.Services.Get<IContentAggregationService>();
             ContextKey session = ContextKey.GenerateKey();
-            service.CreateUserSession(session);
+            TpsDataStandIn store = HostDataSources.CreateUserSession(service, session);
 
             IEasyStepController controller = root.Services.Get<ITypeCatalogService>().CreateSingleType<IEasyStepController>(root);
             using (Form form = new Form { ClientSize = new System.Drawing.Size(640, 480) })
@@ -58,11 +59,17 @@ namespace Client.Tests.Interview
                 Find(view, "next").Focus();
                 Application.DoEvents();
                 ((UltraButton)Find(view, "next")).PerformClick();
-                Assert.NotNull(Find(view, "cityField"));
+                UltraTextEditor city = Assert.IsType<UltraTextEditor>(Find(view, "cityField"));
+                city.Focus();
+                city.Text = "Reno";
+                Find(view, "next").Focus();
+                Application.DoEvents();
                 ((UltraButton)Find(view, "next")).PerformClick();
                 ((UltraButton)Find(view, "done")).PerformClick();
 
                 Assert.Equal(new[] { "code " + (int)EasyStepResultCodeType.ERC_Done }, host.Calls);
+                // The city is kept in the host's field store.
+                Assert.Equal("Reno", store.GetValue("Demo.City", null));
             }
         }
     }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Client.Tests.TaxCore;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation.Data;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
@@ -29,7 +30,7 @@ namespace Client.Tests.GdiForms
 
         public GdiFormsViewTests()
         {
-            myService.CreateUserSession(myKey);
+            HostDataSources.CreateUserSession(myService, myKey);
         }
 
         public void Dispose()
@@ -99,10 +100,16 @@ namespace Client.Tests.GdiForms
                 GdiTable table = Assert.IsType<GdiTable>(view.Controls[0]);
                 Assert.Equal(0, table.ColumnExtents[0].Start);
                 Assert.Equal(850, table.ColumnExtents[1].End);
-                Find<GdiLabel>(table, "Form 1040");
+                // The host's forms not yet final and its states, a table row each.
+                GdiTable forms = table.Controls.OfType<GdiTable>().First();
+                Assert.Equal(table.RowExtents[1].Start, forms.VirtualBounds.Top);
+                Assert.Equal(new[] { "Form", "Description", "Status", "8283", "Noncash Charitable Contributions", "Not final" },
+                    forms.Controls.Cast<Control>().Select(c => c.Text));
+                Assert.Equal(new[] { "State", "Form set", "Federal", "US", "California", "CA" },
+                    table.Controls.OfType<GdiTable>().Last().Controls.Cast<Control>().Select(c => c.Text));
                 GdiTextBox field = Find<GdiTextBox>(table, null);
-                Assert.Equal(new Rectangle(table.ColumnExtents[1].Start, table.RowExtents[4].Start,
-                    table.ColumnExtents[1].Length, table.RowExtents[4].Length), field.VirtualBounds);
+                Assert.Equal(new Rectangle(table.ColumnExtents[1].Start, table.RowExtents[9].Start,
+                    table.ColumnExtents[1].Length, table.RowExtents[9].Length), field.VirtualBounds);
 
                 view.ClickAt(field.Bounds);
                 TextBox editor = Find<TextBox>(view, null);

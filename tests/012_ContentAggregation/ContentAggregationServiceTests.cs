@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Client.Tests.TaxCore;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation.Data;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
@@ -28,7 +29,7 @@ namespace Client.Tests.ContentAggregation
 
         public ContentAggregationServiceTests()
         {
-            myService.CreateUserSession(myKey);
+            HostDataSources.CreateUserSession(myService, myKey);
         }
 
         public void Dispose()

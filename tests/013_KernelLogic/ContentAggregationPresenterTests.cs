@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Client.Tests.LocalAdapter;
+using Client.Tests.TaxCore;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 using Intuit.Dalvevik.Wte.Kernel.ContentAggregation.Data;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel.Data;
@@ -63,7 +64,7 @@ namespace Client.Tests.KernelLogic
             List<ContextKey> closing = new List<ContextKey>();
             presenter.ClosingUserSession += (s, e) => closing.Add(e.ProjectKey);
             ContextKey session = ContextKey.GenerateKey();
-            service.CreateUserSession(session);
+            HostDataSources.CreateUserSession(service, session);
 
             presenter.Start(session, new FlowContext { Address = "interview" }, new ViewCategoryContext("Interview"));
             presenter.CurrentSessionKey = session;

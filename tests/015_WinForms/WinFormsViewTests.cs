@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Client.Tests.TaxCore;
 using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
@@ -28,7 +29,7 @@ namespace Client.Tests.WinForms
 
         public WinFormsViewTests()
         {
-            myService.CreateUserSession(myKey);
+            HostDataSources.CreateUserSession(myService, myKey);
         }
 
         public void Dispose()
@@ -107,7 +108,7 @@ namespace Client.Tests.WinForms
                 }
 
                 view.Display(Start("TNformlist", "Forms"));
-                Assert.Equal("Forms", Assert.IsType<UltraLabel>(Table(view).Controls["title"]).Text);
+                Assert.Equal("Forms - Individual tax (host stand-in)", Assert.IsType<UltraLabel>(Table(view).Controls["title"]).Text);
             }
         }
 
