@@ -230,10 +230,13 @@ namespace Intuit.Engine.Cate.Contentprocessing {
 			dynamicRow.Prototype = false;
 			dynamicRow.Dynamic = true;
 			dynamicRow.Context = cateContext;
-			ok = dynamicRow.Accept(this);
-			if (cateContext != null) {
-				userSession.ContextRegistry.PopContext(cateContext.DatasourceSchema);
-				context = oldContext;
+			try {
+				ok = dynamicRow.Accept(this);
+			} finally {
+				if (cateContext != null) {
+					userSession.ContextRegistry.PopContext(cateContext.DatasourceSchema);
+					context = oldContext;
+				}
 			}
 
 			return ok;
