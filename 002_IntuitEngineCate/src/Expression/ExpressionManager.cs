@@ -46,11 +46,12 @@ namespace Intuit.Engine.Cate.Expression
 			System.String extractedExpression = null;
 			if (IsExpression(embeddedExpression))
 			{
-				// The start offset assumes no leading whitespace, while IsExpression trims first;
+				// The offsets are taken on the trimmed string, as IsExpression trims first;
 				// for "${a}$" this takes length 5-2-2... that is, LastIndexOf 3 minus 2, giving
 				// "a".
-				extractedExpression = embeddedExpression.Substring(START_EXPRESSION.Length, 
-					embeddedExpression.LastIndexOf(END_EXPRESSION) - START_EXPRESSION.Length);
+				System.String trimmedEmbeddedExp = embeddedExpression.Trim();
+				extractedExpression = trimmedEmbeddedExp.Substring(START_EXPRESSION.Length, 
+					trimmedEmbeddedExp.LastIndexOf(END_EXPRESSION) - START_EXPRESSION.Length);
 			}
 			else if (!IsExpression(embeddedExpression))
 			{
