@@ -75,11 +75,11 @@ namespace Intuit.Engine.Cate.Navigation.Topic
             newContext = UserSession.CreateContext(TopicDefinition.ContextPath);
 
             StaticTopicInstance instance;
-            // Unlike the children built in ListChildren, the new instance is parented to this
-            // prototype's parent rather than to this prototype.
+            // Like the children built in ListChildren, the new instance is parented to this
+            // prototype.
             instance = new StaticTopicInstance(
                             Id, TopicDefinition, 
-                            Parent, 
+                            (CateTopic) this, 
                             UserSession,
                             null,
                             newContext);
