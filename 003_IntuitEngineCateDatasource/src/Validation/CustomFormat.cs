@@ -95,11 +95,32 @@ namespace Intuit.Engine.Cate.Datasource.Validation
             }
 
             int index = 0;
+            int maskIndex = 0;
             int numOfInChars = inValue.Length;
             bool shiftUp = false, shiftDown = false;
 
             foreach (MaskElement element in maskElements)
             {
+                // Actions are keyed by mask index, so apply those that stand before this element
+                // in the mask, then step past the element's own mask character.
+                while (actions.ContainsKey(maskIndex))
+                {
+                    MaskAction action = actions.GetItem(maskIndex);
+                    switch (action)
+                    {
+                        case MaskAction.SHIFT_UP:
+                            shiftUp = true;
+                            shiftDown = false;
+                            break;
+                        case MaskAction.SHIFT_DOWN:
+                            shiftUp = false;
+                            shiftDown = true;
+                            break;
+                    }
+                    maskIndex++;
+                }
+                maskIndex++;
+
                 // Literals are copied from the mask and consume no input character.
                 if (element is LiteralMaskElement)
                 {
@@ -114,27 +135,6 @@ namespace Intuit.Engine.Cate.Datasource.Validation
                 }
 
                 char valueChar = inValue[index];
-
-                if (!actions.IsEmpty())
-                {
-                    // The lookup uses the input index, while actions were stored under mask
-                    // indices, so the two line up only where they happen to coincide.
-                    if (actions.ContainsKey(index))
-                    {
-                        MaskAction action = actions.GetItem(index);
-                        switch (action)
-                        {
-                            case MaskAction.SHIFT_UP:
-                                shiftUp = true;
-                                shiftDown = false;
-                                break;
-                            case MaskAction.SHIFT_DOWN:
-                                shiftUp = false;
-                                shiftDown = true;
-                                break;
-                        }
-                    }
-                }
 
                 String validatedChar = element.GetFormat(valueChar);
                 // A null result skips this element without consuming the input character.
