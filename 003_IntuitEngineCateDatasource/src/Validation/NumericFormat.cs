@@ -109,9 +109,9 @@ namespace Intuit.Engine.Cate.Datasource.Validation
                 String firstStrippedValue = StripNumericFormat(inValue);
                 String secondStrippedValue = StripNumericFormat(compareValue);
 
-                // Only the first value decides the number type, so comparing "1.5" with "2" parses
-                // both as doubles, while comparing "2" with "1.5" fails to convert.
-                if (firstStrippedValue.IndexOf('.') > -1)
+                // If either value contains a '.', both are parsed as doubles; otherwise both are
+                // parsed as longs.
+                if (firstStrippedValue.IndexOf('.') > -1 || secondStrippedValue.IndexOf('.') > -1)
                 {
                     double doubleNum1 = double.Parse(firstStrippedValue);
                     double doubleNum2 = double.Parse(secondStrippedValue);
@@ -147,9 +147,9 @@ namespace Intuit.Engine.Cate.Datasource.Validation
 
             try
             {
-                // Unlike Compare, the number type here comes from the mask, so an integer mask
-                // with a decimal value fails to convert.
-                if (hasDecPoint)
+                // The number type here comes from the mask, or is double when the test value
+                // contains a decimal point.
+                if (hasDecPoint || StripNumericFormat(testValue).IndexOf('.') > -1)
                 {
                     double testNumber = double.Parse(StripNumericFormat(testValue));
                     double minNumber = double.Parse(StripNumericFormat(minValue));
