@@ -224,7 +224,7 @@ namespace Intuit.Dalvevik.Tax.Import
                 string tMediumQty = CellValue(row, kMediumQty);
 
                 //at least a high value quantity exists. compute it.
-                if (int.TryParse(tHighQty, out quantity))
+                if (int.TryParse(tHighQty, out quantity) && tHighValue.Length > 0)
                 {
                     double highValue = Convert.ToDouble(tHighValue);
                     double highQty = Convert.ToDouble(tHighQty);
@@ -233,7 +233,7 @@ namespace Intuit.Dalvevik.Tax.Import
                 }
 
                 //add the medium value * quanitity.
-                if (int.TryParse(tMediumQty, out quantity))
+                if (int.TryParse(tMediumQty, out quantity) && tMediumValue.Length > 0)
                 {
                     double mediumValue = Convert.ToDouble(tMediumValue);
                     double mediumQty = Convert.ToDouble(tMediumQty);
