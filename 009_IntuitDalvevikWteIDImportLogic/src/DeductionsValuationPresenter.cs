@@ -76,9 +76,9 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
         }
         private void OnClose(object sender, ClosingEventArgs e) {
 
-            // Saves whenever the list is non-empty rather than on a change flag; an emptied list
-            // is never persisted. OkResponse is not recorded here.
-            if (e.List.Count > 0) {
+            // Saves when the view reports a change, as Continue does, so an emptied list is
+            // persisted too; Back reports none. OkResponse is not recorded here.
+            if (e.DataChanged) {
                 DeductionsValuationService.PersistUserData(e.List);
             }
             DeductionsValuationService.Close();

@@ -187,6 +187,14 @@ namespace Client.Tests.Import
                 Assert.Equal("2", sent[0].HighQuantity);
                 Assert.Equal(40.0, Convert.ToDouble(sent[0].HighValue));
                 Assert.Equal(1, host.Closes);
+
+                // Back sends nothing; Continue sends the list even when the user emptied it.
+                grid.Rows.RemoveAt(1);
+                grid.Rows.RemoveAt(0);
+                Field<UltraButton>(view, "backButton").PerformClick();
+                Assert.Single(host.Updates);
+                Field<UltraButton>(view, "continueButton").PerformClick();
+                Assert.Empty(host.Updates.Last());
             }
         }
 
