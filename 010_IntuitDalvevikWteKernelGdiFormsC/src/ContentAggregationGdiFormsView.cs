@@ -143,6 +143,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            if (this.OffscreenContext == null)
+            {
+                base.OnPaint(e);
+                return;
+            }
             Matrix m = GetTransformMatrix();
 
             // The offscreen bitmap is rebuilt only after RefreshDisplay. Other paints, such as
@@ -403,6 +408,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                     {//dynamically created objects can't request focus on their first try
                         return;
                     }
+                    CurrentlyFocusedControl.SetValue -= CurrentlyFocusedControl_SetValue;
                     CurrentlyFocusedControl.VirtualFocused = false;
                 }
 
@@ -460,7 +466,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 Rectangle r = new Rectangle(0, 0, VirtualFormWidth, VirtualFormHeight);
                 // Clearing also removes the scrollbars, button, scale bar and labels.
                 // AddStandardControls rebuilds them, which resets scroll to 0 and zoom to 100%.
+                Control[] oldControls = new Control[this.Controls.Count];
+                this.Controls.CopyTo(oldControls, 0);
                 this.Controls.Clear();
+                foreach (Control oldControl in oldControls)
+                {
+                    oldControl.Dispose();
+                }
                 // The root element is laid out over the whole 850 x 1100 virtual form.
                 Control c = ControlFactory.CreateElement(cavView, this, r);
                 this.Controls.Add(c);
