@@ -4,6 +4,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing.Drawing2D;
+    using System.Net;
     using System.Text;
     using Intuit.Dalvevik.Wte.Kernel.ContentAggregation;
 
@@ -54,10 +55,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
         {
             if (hyperNode != null)
             {
-                // The destination is appended without escaping, so a quote inside it ends the href
+                // The destination is HTML-escaped, so a quote inside it stays within the href
                 // attribute.
                 this.myHtmlStyledText.Append("<a href=\"");
-                this.myHtmlStyledText.Append(hyperNode.Destination);
+                this.myHtmlStyledText.Append(WebUtility.HtmlEncode(hyperNode.Destination));
                 this.myHtmlStyledText.Append("\">");
 
             }
@@ -167,9 +168,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
         {
             if (textNode != null)
             {
-                // Text is appended without HTML escaping, so any markup characters in the node
-                // pass straight through.
-                this.myHtmlStyledText.Append(textNode.Text);
+                // Text is HTML-escaped, so any markup characters in the node are shown as text.
+                this.myHtmlStyledText.Append(WebUtility.HtmlEncode(textNode.Text));
             }
         }
 
