@@ -264,7 +264,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 }
             }
 
-            if (textBox.Text.Length == textBox.MaxLength)
+            if (textBox.Text.Length == textBox.MaxLength &&
+                e.KeyCode != Keys.Back && e.KeyCode != Keys.Delete &&
+                e.KeyCode != Keys.Left && e.KeyCode != Keys.Right &&
+                e.KeyCode != Keys.Up && e.KeyCode != Keys.Down)
             {
                 ValidationIndicatorService.Instance.Hide();
                 e.SuppressKeyPress = true;
