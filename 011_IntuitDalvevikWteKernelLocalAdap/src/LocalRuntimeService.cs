@@ -204,14 +204,21 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.CoreDataModel
     {
       // Throws KeyNotFoundException for a key that is not registered, including one already
       // stopped.
-      return myRuntimes[runtimeKey];
+      lock (myRuntimes)
+      {
+        return myRuntimes[runtimeKey];
+      }
     }
 
     public IList<ContextKey> Enumerate()
     {
       // Copies the keys into a read-only snapshot, so callers are not affected by later creates or
       // stops.
-      List<ContextKey> ret = new List<ContextKey>(myRuntimes.Keys);
+      List<ContextKey> ret;
+      lock (myRuntimes)
+      {
+        ret = new List<ContextKey>(myRuntimes.Keys);
+      }
 
       return ret.AsReadOnly();
     }
@@ -273,7 +280,14 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.CoreDataModel
       ThreadStart startListener = delegate
                                 {
                                   //Stop ourself.
-                                  Stop(runtimeKey);
+                                  try
+                                  {
+                                    Stop(runtimeKey);
+                                  }
+                                  catch (KeyNotFoundException knfEx)
+                                  {
+                                    Logger.Log(knfEx);
+                                  }
                                   callback(runtimeKey);
                                 };
 
