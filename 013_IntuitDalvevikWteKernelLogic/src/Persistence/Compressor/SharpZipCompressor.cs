@@ -55,7 +55,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
 
             CreateDirectory(targetFolderName);
 
-            ZipInputStream zipInputStrream = new ZipInputStream(File.Open(sourceFile, FileMode.Open));
+            ZipInputStream zipInputStrream = new ZipInputStream(File.Open(sourceFile, FileMode.Open, FileAccess.Read, FileShare.Read));
             if (false == zipInputStrream.CanRead)
             {
                 return unzippedFiles;
@@ -113,7 +113,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
 
             CreateDirectory(targetFolderName);
 
-            ZipInputStream zipInputStrream = new ZipInputStream(File.Open(zipFile, FileMode.Open));
+            ZipInputStream zipInputStrream = new ZipInputStream(File.Open(zipFile, FileMode.Open, FileAccess.Read, FileShare.Read));
             if (false == zipInputStrream.CanRead)
             {
                 return false;
