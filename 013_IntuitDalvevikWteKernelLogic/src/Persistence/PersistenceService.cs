@@ -357,6 +357,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
             Ifdm.IPersistenceContainer newContainer = myContainers[newKey];
             // The source container stays under containerKey unchanged.
             myContainers[containerKey].SaveAs(newContainerContext, ref newContainer);
+            if (null == newContainer)
+            {
+                Detatch(newKey);
+                throw new Ifdm.PersistenceOperationException("New container was not created.");
+            }
+
+            myContainers[newKey] = newContainer;
 
             return newKey;
         }
