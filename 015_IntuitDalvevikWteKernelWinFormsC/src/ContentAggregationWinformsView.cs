@@ -53,7 +53,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
             this.SuspendLayout();
 
             this.Dock = DockStyle.Fill;
+            Control[] oldControls = new Control[this.Controls.Count];
+            this.Controls.CopyTo(oldControls, 0);
             this.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             // This path still resumes layout and shows the view so it is never left hidden.
             if (myConversionStrategy == null)
             {
