@@ -161,6 +161,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
 					ImageAnimator.UpdateFrames(LineImage);
 					Image i = RepeatPattern(LineImage, rect, LineOrientation);
 					g.DrawImage(i, rect);
+					i.Dispose();
 				}
 				else
 				{
@@ -205,6 +206,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
 					offset += lineImage.Height;
 				}
 			}
+			g.Dispose();
 			return i;
 		}
 
