@@ -294,10 +294,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
             {
                 // check first the ones that have more minimum options 
                 if (myMinimumOptionCount > other.myMinimumOptionCount)
-                    return myCheckLater;
+                    return myCheckFirst;
 
                 if (myMinimumOptionCount < other.myMinimumOptionCount)
-                    return myCheckFirst;
+                    return myCheckLater;
 
                 if (myMinimumOptionCount == other.myMinimumOptionCount)
                 {
@@ -392,8 +392,16 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
                     string xmlText = winFormsConfiguration.GetString(ConfigurationStrings.WinForms.MetaTypesEntryName);
 
                     XmlDocument xmlDoc = new XmlDocument();
-                    // LoadXml throws on malformed XML, and nothing here catches that exception.
-                    xmlDoc.LoadXml(xmlText);
+                    // LoadXml throws on malformed XML; that case is logged and leaves the list empty.
+                    try
+                    {
+                        xmlDoc.LoadXml(xmlText);
+                    }
+                    catch (XmlException ex)
+                    {
+                        Logger.Log(ex, Intuit.Jalrato.Foundations.Primary.Logging.SpcfLevel.All);
+                        return metaTypeCriteriaList;
+                    }
 
                     XPathNavigator nav = xmlDoc.DocumentElement.CreateNavigator();
                     XPathNodeIterator iterator = nav.SelectChildren(ConfigurationStrings.WinForms.XmlCriteriaElementName, "");
