@@ -154,7 +154,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
             base.SetData(control, cavElement);
 
             // set button text to blank if there is a background and the Tag is not null
-            if (button.Tag != null)
+            if (button.Tag != null && !(button.Tag is ActionContext))
             {
                 button.Text = "";
             }
@@ -170,8 +170,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
                     actionContext.ActionValue = cavControl.ActionValue;
 
                     button.Tag = actionContext;
-                    // The handler is added on every SetData call, so repeated calls on one button
-                    // raise Action more than once per click.
+                    // The handler is removed before being added, so repeated calls on one button
+                    // raise Action once per click.
+                    button.Click -= new EventHandler(this.Button_Click);
                     button.Click += new EventHandler(this.Button_Click);                    
                 }                
             }
