@@ -126,9 +126,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
 
             try
             {
-                // Parsing uses the current culture, and input that is not a number or is out of
+                // Parsing uses the invariant culture, and input that is not a number or is out of
                 // range falls back to 10 instead of throwing.
-                myPointSize = (float)(Convert.ToDouble(paramValue));
+                myPointSize = (float)(Convert.ToDouble(paramValue, System.Globalization.CultureInfo.InvariantCulture));
             }
             catch (ArgumentException) { }
             catch (OverflowException) { }
