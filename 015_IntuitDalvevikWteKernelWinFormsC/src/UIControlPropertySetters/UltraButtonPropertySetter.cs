@@ -80,8 +80,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
           ultraButton.UseMnemonic = buttonProps.UseMnemonic;
         }
 
-        // Tag is cleared first because it later marks blank-text mode; a non-null Tag makes
-        // SetData empty the button text.
+        // Tag is cleared first because it later marks blank-text mode; the blank-out marker in Tag
+        // makes SetData empty the button text.
         ultraButton.Tag = null;
         ImageBackgroundStretchMargins margins;
         if (buttonProps.ImageStretchMargins != null)
@@ -198,10 +198,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
       base.SetData(control, cavElement);
 
       // Disable text set, if Image is displayed on the button
-      if (button.Tag != null)
+      if (myBlankOutOption.Equals(button.Tag))
       {
-        // Any non-null Tag here means blank-text mode was chosen, since design time sets Tag only
-        // to the blank-out marker.
+        // Only the blank-out marker set at design time means blank-text mode was chosen.
         button.Text = "";
       }
 
@@ -223,6 +222,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
         button.Tag = context;
 
         // Subscribe to the internal Button.Click event.
+        button.Click -= new EventHandler(Button_Click);
         button.Click += new EventHandler(Button_Click);
         return;
       }
