@@ -178,6 +178,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
                         args.Value = option.Value;
                     }
                 }
+                SetValue(this, args);
             }
         }
 
