@@ -118,7 +118,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
                     maskedEdit.PromptChar = ' ';
                     // The mask is assigned after the display settings; with a null or empty Mask
                     // these handlers are still attached.
-                    maskedEdit.InputMask = cavControl.Validation.Mask;
+                    if (!String.IsNullOrEmpty(cavControl.Validation.Mask))
+                    {
+                        maskedEdit.InputMask = cavControl.Validation.Mask;
+                    }
                     maskedEdit.MaskValidationError += new UltraMaskedEdit.MaskValidationErrorEventHandler(UltraMaskedEdit_MaskValidationError);
                     maskedEdit.InvalidOperation += new UltraMaskedEdit.InvalidOperationEventHandler(UltraMaskedEdit_InvalidOperation);
                     maskedEdit.InvalidChar += new UltraMaskedEdit.InvalidCharEventHandler(UltraMaskedEdit_InvalidChar);
