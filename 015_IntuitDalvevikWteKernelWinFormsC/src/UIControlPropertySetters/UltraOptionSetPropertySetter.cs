@@ -177,7 +177,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
                 // other DataValue would fail on option.Value.
                 CavOption option = item.DataValue as CavOption;
 
-                if (option.Value.Equals(value))
+                if (option.Value != null && option.Value.Equals(value))
                 {
                     optionSet.CheckedItem = item;
                     break;
