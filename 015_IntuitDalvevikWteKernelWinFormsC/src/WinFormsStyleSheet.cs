@@ -198,6 +198,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
             Stream schemaStream = File.OpenRead(schemaFilePath);
             XmlReader schemaReader = XmlReader.Create(schemaStream);
             XmlReaderSettings readerSettings = new XmlReaderSettings();
+            readerSettings.ValidationType = ValidationType.Schema;
             readerSettings.Schemas.Add(CateStyleSheetSchemaNamespace, schemaReader);
             XmlReader reader = XmlReader.Create(filename, readerSettings);
             return reader;
@@ -342,7 +343,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
             else if (cavTemplate.Item is UltraTextEditorProperties || (cavTemplate.Item is UltraMaskedEditProperties))
             {
                 CavControl control = cavElement as CavControl;
-                if (control.Validation == null || String.IsNullOrEmpty(control.Validation.Mask))
+                if (control == null || control.Validation == null || String.IsNullOrEmpty(control.Validation.Mask))
                 {
                     definition = myUltraTextEditorDefinition;
                 }
