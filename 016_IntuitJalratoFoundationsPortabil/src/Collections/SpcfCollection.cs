@@ -44,9 +44,12 @@ public abstract class SpcfCollection<T> : SpcfCollectionIterable<T>, ISpcfParame
                 T _referencee = _iter.Next();
                 if (Contains(_referencee))
                 {
-                    // Remove is called once per element of c, so when this collection holds
-                    // duplicates one call may leave further copies behind.
+                    // Remove is repeated while copies remain, so duplicates in this
+                    // collection are all deleted.
                     Remove(_referencee);
+                    while (Contains(_referencee) && Remove(_referencee))
+                    {
+                    }
                     _result = true;
                 }
             }
