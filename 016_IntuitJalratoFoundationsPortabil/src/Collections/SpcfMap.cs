@@ -218,7 +218,9 @@ namespace Intuit.Jalrato.Foundations.Portability.Collections
             while (itr.HasNext())
             {
                 K key = itr.Next();
-                result += GetItem(key).GetHashCode();
+                V value = GetItem(key);
+                if (value != null)
+                    result += value.GetHashCode();
             }
             return result;
         }
