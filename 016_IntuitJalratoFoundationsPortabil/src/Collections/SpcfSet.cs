@@ -84,8 +84,9 @@ namespace Intuit.Jalrato.Foundations.Portability.Collections
 			while (it.HasNext())
 			{
 				// Summing makes the hash independent of iteration order, which matches Equals
-				// ignoring order. A null element would fail here.
-				hc += it.Next().GetHashCode();
+				// ignoring order. A null element adds zero.
+				T item = it.Next();
+				if (item != null) hc += item.GetHashCode();
 			}
 			return hc;
 		}
