@@ -363,13 +363,14 @@ namespace Intuit.Jalrato.Foundations.Portability.Io
 			get
 			{
 				string path = Path;
-				// The last dot anywhere in the full path is used, so a dot in a directory name
-				// counts when the file name has none: "a.b/c" gives "b/c".
+				// Only a dot after the last separator counts, so a dot in a directory name is
+				// ignored when the file name has none: "a.b/c" gives "".
 				int dotIndex = path.LastIndexOf('.');
+				int separatorIndex = path.LastIndexOf(SpcfSystem.FileSeparator);
 
 				// No dot gives an empty string; "name." also gives an empty string, because the
 				// text after the dot is empty.
-				if (dotIndex < 0) return "";
+				if (dotIndex < 0 || dotIndex < separatorIndex) return "";
 				else return path.Substring(dotIndex + 1, path.Length - (dotIndex + 1));
 			}
 		}
