@@ -125,19 +125,19 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
             sSimpleArrayStringPattern = sSimpleTypeStringPattern + sArrayIndicatorPattern;
             // An array of a class, followed by ", " and the assembly part.
             sRegularArrayStringPattern = sSimpleTypeStringPattern + sArrayIndicatorPattern + sSeparatorIndicator + sAssemblyInfoPattern;
-            // One type parameter in brackets. The '|' here is not grouped, so it splits the whole
-            // alternation at the top level.
-            sBasicParameterPattern = sGenericTypeStartIndicatorPattern + sSimpleTypeStringPattern + "|" + sRegularTypeStringPattern + "|" + sSimpleArrayStringPattern + "|" + sRegularArrayStringPattern + sGenericTypeEndIndicatorPattern;
+            // One type parameter in brackets. The '|' here is grouped, so it stays inside the
+            // brackets.
+            sBasicParameterPattern = sGenericTypeStartIndicatorPattern + "(" + sSimpleTypeStringPattern + "|" + sRegularTypeStringPattern + "|" + sSimpleArrayStringPattern + "|" + sRegularArrayStringPattern + ")" + sGenericTypeEndIndicatorPattern;
             // A generic head such as "FullClassName=A.B`1[[...]]", with type parameters separated
             // by ",".
             sGenericTypeStringHeadPattern = sSimpleTypeStringPattern + sGenericTypeIndicator + sGenericTypeDimensionPattern + sGenericTypeStartIndicatorPattern + sBasicParameterPattern + "(" + sTypeParameterSeparatorIndicator + sBasicParameterPattern + ")*" + sGenericTypeEndIndicatorPattern;
             // A generic head followed by ", " and the assembly part.
             sGenericTypeStringPattern = sGenericTypeStringHeadPattern + sSeparatorIndicator + sAssemblyInfoPattern;
-            // A type parameter that is a simple class or a generic type; the '|' is ungrouped, as
+            // A type parameter that is a simple class or a generic type; the '|' is grouped, as
             // above.
-            sGenericParameterPattern = sGenericTypeStartIndicatorPattern + sSimpleTypeStringPattern + "|" + sGenericTypeStringPattern + sGenericTypeEndIndicatorPattern;
+            sGenericParameterPattern = sGenericTypeStartIndicatorPattern + "(" + sSimpleTypeStringPattern + "|" + sGenericTypeStringPattern + ")" + sGenericTypeEndIndicatorPattern;
             // A generic whose type parameters may themselves be generic, one level deep.
-            sNestedGenericTypeStringHeadPattern = sSimpleTypeStringPattern + sGenericTypeIndicator + sGenericTypeDimensionPattern + sGenericTypeStartIndicatorPattern + sBasicParameterPattern + "|" + sGenericParameterPattern + "(" + sTypeParameterSeparatorIndicator + sBasicParameterPattern + "|" + sGenericParameterPattern + ")*" + sGenericTypeEndIndicatorPattern;
+            sNestedGenericTypeStringHeadPattern = sSimpleTypeStringPattern + sGenericTypeIndicator + sGenericTypeDimensionPattern + sGenericTypeStartIndicatorPattern + "(" + sBasicParameterPattern + "|" + sGenericParameterPattern + ")" + "(" + sTypeParameterSeparatorIndicator + "(" + sBasicParameterPattern + "|" + sGenericParameterPattern + ")" + ")*" + sGenericTypeEndIndicatorPattern;
             // A nested generic head followed by ", " and the assembly part.
             sNestedGenericTypeStringPattern = sNestedGenericTypeStringHeadPattern + sSeparatorIndicator + sAssemblyInfoPattern;
             // An array of a generic type, followed by ", " and the assembly part.
@@ -147,13 +147,12 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
             // Every array form joined by '|'.
             sArrayTypeStringPattern = sSimpleArrayStringPattern + "|" + sRegularArrayStringPattern + "|" + sGenericArrayStringPattern + "|" + sNestedGenericArrayStringPattern;
 
-            // All accepted forms joined by '|'. The last two operands are appended without '|'
-            // between them, so they join into a single alternative.
-            sPortableStringPattern = sSimpleTypeStringPattern + "|" + sRegularTypeStringPattern + "|" + sGenericTypeStringPattern + "|" + sNestedGenericTypeStringPattern + sArrayTypeStringPattern;
+            // All accepted forms joined by '|'.
+            sPortableStringPattern = sSimpleTypeStringPattern + "|" + sRegularTypeStringPattern + "|" + sGenericTypeStringPattern + "|" + sNestedGenericTypeStringPattern + "|" + sArrayTypeStringPattern;
 
-            // The anchors are added only at the two ends; with the ungrouped '|' they bind to the
-            // first and last alternatives alone, not to the whole pattern.
-            sPortableRepresentationPattern = SpcfPattern.CreateInstance("^" + sPortableStringPattern + "$");
+            // The anchors are added around a group, so they bind to every alternative of the
+            // whole pattern.
+            sPortableRepresentationPattern = SpcfPattern.CreateInstance("^(" + sPortableStringPattern + ")$");
         }
 
         /// <summary>
@@ -161,8 +160,8 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
         /// </summary>
         private static bool IsVaildPortableRepresentation(string typeStr)
         {
-            // Find is used, so a match anywhere counts; the anchors above bind to the first and
-            // last alternatives only.
+            // Find is used, but the anchors above bind to every alternative, so only a match of
+            // the whole string counts.
             return sPortableRepresentationPattern.Matcher(typeStr).Find();
         }
 
