@@ -87,6 +87,17 @@ namespace Intuit.Jalrato.Foundations.Portability
 
             mPriority = SpcfPriority.Parse(info.GetString("mPriority"));
             mInstanceId = info.GetString("mInstanceId");
+
+            // The application id pair is read only when present, so data stored without it
+            // still loads.
+            foreach (SerializationEntry entry in info)
+            {
+                if (entry.Name == "mApplicationIdOverridden")
+                {
+                    mApplicationIdOverride = info.GetInt32("mApplicationIdOverride");
+                    mApplicationIdOverridden = info.GetBoolean("mApplicationIdOverridden");
+                }
+            }
         }
 
         /// <summary>
@@ -109,6 +120,8 @@ namespace Intuit.Jalrato.Foundations.Portability
             info.AddValue("mMessageOverridden",mMessageOverridden);
             info.AddValue("mOperationalIdOverridden",mOperationalIdOverridden);
             info.AddValue("mInstanceId",mInstanceId);
+            info.AddValue("mApplicationIdOverride",mApplicationIdOverride);
+            info.AddValue("mApplicationIdOverridden",mApplicationIdOverridden);
 
             // The base call adds the fields of Exception itself, such as message and inner
             // exception.
