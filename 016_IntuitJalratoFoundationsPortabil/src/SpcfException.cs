@@ -12,8 +12,8 @@ namespace Intuit.Jalrato.Foundations.Portability {
     public class SpcfException : Exception, ISpcfException, ISpcfIncident {
 
         /// <summary>
-        /// The application id is not written by GetObjectData, so after deserialization the
-        /// application id and its flag return to their defaults.
+        /// The application id and its flag are written by GetObjectData; data without them
+        /// leaves both at their defaults after deserialization.
         /// </summary>
         protected int mApplicationIdOverride = 0;
         protected Boolean mApplicationIdOverridden = false;
@@ -52,6 +52,13 @@ namespace Intuit.Jalrato.Foundations.Portability {
             // The priority is stored as a string and must round-trip through SpcfPriority.Parse.
             mPriority = SpcfPriority.Parse(info.GetString("mPriority"));
             mInstanceId = info.GetString("mInstanceId");
+            foreach (SerializationEntry entry in info) {
+                if (entry.Name == "mApplicationIdOverride") {
+                    mApplicationIdOverride = Convert.ToInt32(entry.Value);
+                } else if (entry.Name == "mApplicationIdOverridden") {
+                    mApplicationIdOverridden = Convert.ToBoolean(entry.Value);
+                }
+            }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context) {
@@ -67,6 +74,8 @@ namespace Intuit.Jalrato.Foundations.Portability {
             info.AddValue("mMessageOverridden", mMessageOverridden);
             info.AddValue("mOperationalIdOverridden", mOperationalIdOverridden);
             info.AddValue("mInstanceId", mInstanceId);
+            info.AddValue("mApplicationIdOverride", mApplicationIdOverride);
+            info.AddValue("mApplicationIdOverridden", mApplicationIdOverridden);
 
             base.GetObjectData(info, context);
         }
