@@ -55,7 +55,7 @@ namespace Intuit.Jalrato.Foundations.Portability
 
         public SpcfPortabilityModuleException(System.Int32 applicationId,
                                               System.Int32 architectureId,
-                                              System.Int32 moduleId)
+                                              System.Int32 moduleId):base(applicationId, architectureId, moduleId)
         {
         }
 
