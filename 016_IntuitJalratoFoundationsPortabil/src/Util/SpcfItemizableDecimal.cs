@@ -186,13 +186,14 @@ namespace Intuit.Jalrato.Foundations.Portability.Util
     /// <returns>Returns an int representing the hashcode of the object.</returns>
     public override int GetHashCode()
     {
-      // The fields are read directly, not through Value. For an itemized object the hash therefore
-      // uses the stored original value, not the item total.
+      // The value is read through Value, matching Equals. For an itemized object the hash therefore
+      // uses the item total, not the stored original value.
       int result = 0;
 
-      if (mValue != null)
+      SpcfDecimal value = Value;
+      if (value != null)
       {
-        result = mValue.GetHashCode();
+        result = value.GetHashCode();
       }
 
       if (mItems != null)
