@@ -165,9 +165,9 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
                 // Swapping the list reference affects the list returned earlier by ToSpecific or
                 // Specific, which no longer reflects this list.
                 mThirdPartyList = arrayList.ToSpecific();
-                if (colChanged != null)
+                if (modified && colChanged != null)
                 {
-                    colChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, collection));
+                    colChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                 }
             }
             catch (NotSupportedException e)
