@@ -267,8 +267,8 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
 			for (LinkedListNode<V> valueIt = this.mValueList.First; keyIt != null && valueIt != null; keyIt = keyIt.Next, valueIt = valueIt.Next)
 			{
 				key += keyIt.Value.GetHashCode();
-				// A null value has no GetHashCode, so hashing a map holding a null value throws.
-				value += valueIt.Value.GetHashCode();
+				// A null value has no GetHashCode, so it contributes zero to the hash.
+				value += (valueIt.Value == null) ? 0 : valueIt.Value.GetHashCode();
 				key *= HASH_CONST;
 				value *= HASH_CONST;
 			}
