@@ -146,7 +146,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
                     // Only the first match is dropped. Every other element, including later equal
                     // ones, is enqueued again, so the front-to-back order is kept. For example,
                     // removing a from [a, b, a, c] gives [b, a, c] and returns true.
-                    if (o.Equals(obj) && !ret)
+                    if (!ret && EqualityComparer<T>.Default.Equals(o, obj))
                         ret = true;
                     else
                         mThirdPartyQueue.Enqueue(o);
