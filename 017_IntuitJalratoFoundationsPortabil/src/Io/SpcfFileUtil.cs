@@ -124,13 +124,14 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io
                 // folder. Empty subfolders are recreated too.
                 for (int x = 0; x < directories.Length; x++)
                 {
-                    // This keeps the part after the source root, including its leading separator.
-                    // For example, source "C:\a" and entry "C:\a\b\c" give "\b\c", which is
-                    // appended to the target to make "C:\t\b\c".
-                    var newDir = directories[x].Substring(sourcePath.Length);
-                    if (!Directory.Exists(targetPath + newDir))
+                    // This keeps the part after the source root, without its leading separator.
+                    // For example, source "C:\a" and entry "C:\a\b\c" give "b\c", which is
+                    // combined with the target to make "C:\t\b\c".
+                    var newDir = directories[x].Substring(sourcePath.Length)
+                        .TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                    if (!Directory.Exists(Path.Combine(targetPath, newDir)))
                     {
-                        Directory.CreateDirectory(targetPath + newDir);
+                        Directory.CreateDirectory(Path.Combine(targetPath, newDir));
                     }
                 }
 
@@ -142,8 +143,9 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io
                 // that point stay in the target.
                 for (int x = 0; x < files.Length && fileCopyAllSuccess; x++)
                 {
-                    var newFile = files[x].Substring(sourcePath.Length);
-                    fileCopyAllSuccess = CopyFile(files[x], targetPath + newFile);
+                    var newFile = files[x].Substring(sourcePath.Length)
+                        .TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                    fileCopyAllSuccess = CopyFile(files[x], Path.Combine(targetPath, newFile));
                 }
                 return fileCopyAllSuccess;
             }
