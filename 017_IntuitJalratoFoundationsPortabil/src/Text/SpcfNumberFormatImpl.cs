@@ -45,7 +45,7 @@ public class SpcfNumberFormatImpl : SpcfNumberFormat
 
        int groupSize = -1;
        // Group size is the count of characters between the last comma and the decimal point, or
-       // the end. "#,##0.00" gives 5 - 1 - 1 = 3. A comma at index 0 is ignored.
+       // the end of the digits after it. "#,##0.00" gives 5 - 1 - 1 = 3. A comma at index 0 is ignored.
        int lastCommaIndex = pattern.LastIndexOf(',');
 
        if ( lastCommaIndex > 0 ) {
@@ -53,8 +53,13 @@ public class SpcfNumberFormatImpl : SpcfNumberFormat
 
             if ( decIndex >= 0 ) 
                 groupSize = decIndex - lastCommaIndex - 1;
-            else
-                groupSize = pattern.Length - lastCommaIndex - 1;
+            else {
+                int endIndex = lastCommaIndex + 1;
+                while ( endIndex < pattern.Length &&
+                        ( pattern[endIndex] == '#' || pattern[endIndex] == '0' ) )
+                    ++endIndex;
+                groupSize = endIndex - lastCommaIndex - 1;
+            }
        }
 
        if ( groupSize > 0 ) {
@@ -144,7 +149,7 @@ public class SpcfNumberFormatImpl : SpcfNumberFormat
                     return "Pattern '" + pattern + "' contains 0s after the #s in the " +
                            "Numeric fractional format";
                 }
-            } else if ( c == mLocale.NumberFormat.NumberGroupSeparator[0] ) {
+            } else if ( c == ',' ) {
 
             // Only Numeric integer format gets the ',' grouping pattern.
             // Numeric Fractional format doesn't get the ',' grouping pattern.
@@ -157,7 +162,7 @@ public class SpcfNumberFormatImpl : SpcfNumberFormat
             }
             lastWasComma = true;
 
-            } else if ( c == mLocale.NumberFormat.NumberDecimalSeparator[0] ) {
+            } else if ( c == '.' ) {
                 if ( seenPoint ) {
                     return "Pattern '" + pattern + "' contains multiple fractional points in " +
                            "the Numeric fractional format";
