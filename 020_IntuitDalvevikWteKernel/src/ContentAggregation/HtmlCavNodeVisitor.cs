@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text;
 
 namespace Intuit.Dalvevik.Wte.Kernel.ContentAggregation
@@ -6,6 +7,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.ContentAggregation
     /// <summary>
     /// Turns styled text into the html markup formatted labels show: font tags (with italic and
     /// bold), background spans, anchors and paragraphs. Each walk started by Accept starts a new text.
+    /// Text and link destinations are HTML-encoded, so markup characters in them show as text.
     /// </summary>
     public class HtmlCavNodeVisitor : AbstractCavNodeVisitor
     {
@@ -26,7 +28,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.ContentAggregation
 
         public override void EnterHyper(CavHyperNode hyperNode)
         {
-            myHtmlStyledText.Append("<a href=\"").Append(hyperNode.Destination).Append("\">");
+            myHtmlStyledText.Append("<a href=\"").Append(WebUtility.HtmlEncode(hyperNode.Destination)).Append("\">");
         }
 
         public override void ExitHyper(CavHyperNode hyperNode)
@@ -46,7 +48,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.ContentAggregation
 
         public override void EnterTextNode(CavTextNode textNode)
         {
-            myHtmlStyledText.Append(textNode.Text);
+            myHtmlStyledText.Append(WebUtility.HtmlEncode(textNode.Text));
         }
 
         public override void EnterStyle(CavStyledNode styleNode)
