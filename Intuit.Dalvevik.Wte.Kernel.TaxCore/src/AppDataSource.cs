@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 using Intuit.Dalvevik.Wte.Kernel.Core;
+using Intuit.Dalvevik.Wte.Kernel.TaxCore;
 using Intuit.Dalvevik.Wte.Kernel.WorkItems;
 using Intuit.Engine.Cate.Datasource;
 using Intuit.Engine.Cate.Datasource.Event;
