@@ -109,19 +109,19 @@ public abstract class CateAbstractDatasource:CateValueDatasource
 			contextMap.Add(context, fieldEventListenerMap);
 		}
         
-		SpcfList<CateChangedValueListener> listenerList = fieldEventListenerMap.GetItem(localAddress);
+		SpcfList<CateChangedValueListener> addressListeners = fieldEventListenerMap.GetItem(localAddress);
         
-		if (listenerList == null)
+		if (addressListeners == null)
 		{
-			listenerList = SpcfFactory.Instance.CreateArrayList<CateChangedValueListener>();
-			fieldEventListenerMap.Add(localAddress, listenerList);
+			addressListeners = SpcfFactory.Instance.CreateArrayList<CateChangedValueListener>();
+			fieldEventListenerMap.Add(localAddress, addressListeners);
 		}
         
 		// Same listener on the same context and address is kept once; the same listener on another
 		// address is a separate entry.
-		if (!listenerList.Contains(cateFieldEventListener))
+		if (!addressListeners.Contains(cateFieldEventListener))
 		{
-			listenerList.Add(cateFieldEventListener);
+			addressListeners.Add(cateFieldEventListener);
 		}
 	}
 	
@@ -138,13 +138,13 @@ public abstract class CateAbstractDatasource:CateValueDatasource
         
 		if (fieldEventListenerMap != null)
 		{
-			SpcfList<CateChangedValueListener> listenerList = fieldEventListenerMap.GetItem(localAddress);
+			SpcfList<CateChangedValueListener> addressListeners = fieldEventListenerMap.GetItem(localAddress);
             
-			if (listenerList != null)
+			if (addressListeners != null)
 			{
 				// Emptied lists and maps are left in place; nothing here prunes a context, so
 				// entries stay until the datasource is dropped.
-				listenerList.Remove(cateFieldEventListener);
+				addressListeners.Remove(cateFieldEventListener);
 			}
 		}
 	}
@@ -165,13 +165,13 @@ public abstract class CateAbstractDatasource:CateValueDatasource
 		if (contextFieldEventListenerMap != null)
 		{
              
-			SpcfList<CateChangedValueListener> listenerList = contextFieldEventListenerMap.GetItem(localAddress);
+			SpcfList<CateChangedValueListener> addressListeners = contextFieldEventListenerMap.GetItem(localAddress);
             
-			if (listenerList != null)
+			if (addressListeners != null)
 			{
 				// Listeners run in the order they were added. A listener that adds or removes on
 				// the same field while being notified changes the list during iteration.
-				foreach (CateChangedValueListener listener in listenerList)
+				foreach (CateChangedValueListener listener in addressListeners)
 				{
 					listener.ReceivedChangedValue(cateEvent);
 				}

@@ -68,7 +68,7 @@ namespace Intuit.Engine.Cate.Datasource.Validation
 		/// </returns>
 		public static CateAbstractFormat CreateInstance(CateDataType dataType, System.String mask)
 		{
-			return CreateCateMask(mask, dataType);
+			return CreateFormat(mask, dataType);
 		}
 		
 		/// <summary> Creates an instance of an <code>AbstractFormat</code> subtype
@@ -89,7 +89,7 @@ namespace Intuit.Engine.Cate.Datasource.Validation
 		/// </returns>
 		public static CateAbstractFormat CreateInstance(System.String dataType, System.String mask)
 		{
-			return CreateCateMask(mask, GetDataTypeFromString(dataType, mask));
+			return CreateFormat(mask, GetDataTypeFromString(dataType, mask));
 		}
 		
 		/// <summary> Creates an instance of an <code>AbstractFormat</code> subtype
@@ -126,7 +126,7 @@ namespace Intuit.Engine.Cate.Datasource.Validation
 				}
 				// Only the text before '['; anything after ']' is ignored.
 				CateDataType type = GetDataTypeFromString(combinedMask.Substring(0, (maskIndex) - (0)), mask);
-				return CreateCateMask(mask, type);
+				return CreateFormat(mask, type);
 			}
 			else
 			{
@@ -146,7 +146,7 @@ namespace Intuit.Engine.Cate.Datasource.Validation
 		/// <returns> the <code>AbstractFormat</code> instance based on the
 		/// data type passed as a parameter.
 		/// </returns>
-		private static CateAbstractFormat CreateCateMask(string mask, CateDataType dataType)
+		private static CateAbstractFormat CreateFormat(string mask, CateDataType dataType)
 		{
 			CateAbstractFormat abstractFormat;
 			switch (dataType)

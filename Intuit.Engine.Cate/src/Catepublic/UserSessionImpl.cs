@@ -98,7 +98,7 @@ namespace Intuit.Engine.Cate.Catepublic
         /// </summary>
         public virtual CateView GetView(string viewId)
         {
-            CateView view = (CateView) viewMap.GetItem(viewId);
+            CateView view = viewMap.GetItem(viewId);
             if (view == null)
             {
                 view = runtime.ViewFactory.CreateView(viewId);
@@ -350,7 +350,7 @@ namespace Intuit.Engine.Cate.Catepublic
         /// </summary>
         public virtual void TerminateView(string viewId)
         {
-            CateView view = (CateView) viewMap.GetItem(viewId);
+            CateView view = viewMap.GetItem(viewId);
             if (view != null)
             {
                 viewMap.Remove(viewId);
@@ -368,8 +368,8 @@ namespace Intuit.Engine.Cate.Catepublic
                 ISpcfIterator<string> viewIds = viewMap.KeyList.Iterator;
                 while (viewIds.HasNext())
                 {
-                    string viewId = (string) viewIds.Next();
-                    CateView view = (CateView) viewMap.GetItem(viewId);
+                    string viewId = viewIds.Next();
+                    CateView view = viewMap.GetItem(viewId);
                     view.Terminate();
                 }
             }
@@ -445,9 +445,9 @@ namespace Intuit.Engine.Cate.Catepublic
         private CateView DoContentProcessing(CateView view)
         {
             // A new transformer is made for each call; it holds no state between views.
-            ContentTransformer tranformerIpl = new ContentExpressionsTransformer();
+            ContentTransformer transformer = new ContentExpressionsTransformer();
 
-            return (CateView) tranformerIpl.Transform(this, view, null);
+            return transformer.Transform(this, view, null);
         }
 
         public virtual void AddCallbackHandler(CateCallbackHandler callbackHandlerParam)

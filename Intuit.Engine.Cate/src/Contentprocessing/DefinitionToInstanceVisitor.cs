@@ -255,7 +255,7 @@ namespace Intuit.Engine.Cate.Contentprocessing {
 
 		// doc inherited
 		public override bool ExitRegion(CateRegion region) {
-			DefaultRegion newRegion = (DefaultRegion) regionStack.Pop();
+			DefaultRegion newRegion = regionStack.Pop();
 			// Regions are only expected inside a row. With an empty row stack, Peek has no row to
 			// attach to.
 			rowStack.Peek().AddRegion(newRegion);
@@ -270,7 +270,7 @@ namespace Intuit.Engine.Cate.Contentprocessing {
 			controlInstance.Id = control.Id;
 
 			if (!rowStack.IsEmpty()) {
-				controlInstance.CateRow = (CateRow) rowStack.Peek();
+				controlInstance.CateRow = rowStack.Peek();
 			}
 
 			if (context != null) {

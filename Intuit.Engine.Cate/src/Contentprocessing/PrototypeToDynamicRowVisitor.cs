@@ -93,7 +93,7 @@ namespace Intuit.Engine.Cate.Contentprocessing {
 
 		// doc inherited
 		public override bool ExitRegion(CateRegion region) {
-			DefaultRegion newRegion = (DefaultRegion) regionStack.Pop();
+			DefaultRegion newRegion = regionStack.Pop();
 			((DefaultRow) instanceRow).AddRegion(newRegion);
 			return true;
 		}

@@ -109,7 +109,7 @@ namespace Intuit.Engine.Cate.Catepublic
 		{
 			get
 			{
-				return instance_SupportClass;
+				return instance;
 			}
 			
 		}
@@ -123,7 +123,7 @@ namespace Intuit.Engine.Cate.Catepublic
 		/// Created eagerly when the class is initialised, so the in-memory entries exist before the
 		/// first lookup.
 		/// </summary>
-		private static CateConfiguration instance_SupportClass = new CateConfiguration();
+		private static CateConfiguration instance = new CateConfiguration();
 
         private CateConfiguration()
         {
@@ -257,11 +257,11 @@ namespace Intuit.Engine.Cate.Catepublic
 		{
 			get
 			{
-				return instance_SupportClass;
+				return instance;
 			}
 			
 		}
-		private static CateFactory instance_SupportClass = new CateFactory();
+		private static CateFactory instance = new CateFactory();
 		
 		private CateFactory()
 		{
@@ -406,11 +406,11 @@ namespace Intuit.Engine.Cate.Catepublic
 			// Datasources are available even when CONTENT_PATH_ROOT is absent. The view factory
 			// and flow loader are created only when it is present.
 			datasourceList = new CateDatasourceListImpl();
-			InitializeViewManager();
+			InitializeViewFactory();
 			InitializeFlowLoader();
 		}
 		
-		private void  InitializeViewManager()
+		private void  InitializeViewFactory()
 		{
 			if (config.ContainsKey(CateConfigConstant.CONTENT_PATH_ROOT))
 			{
@@ -525,12 +525,12 @@ namespace Intuit.Engine.Cate.Catepublic
 			{
 				string key = it.Next();
 				
-				CateUserSession temp = globalMap.GetItem(key);
+				CateUserSession session = globalMap.GetItem(key);
 				
 				// Guards against a key whose stored session is null.
-				if (temp != null)
+				if (session != null)
 				{
-					temp.Terminate();
+					session.Terminate();
 				}
 			}
 			

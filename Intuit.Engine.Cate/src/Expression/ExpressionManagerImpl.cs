@@ -56,7 +56,7 @@ namespace Intuit.Engine.Cate.Expression
 			bool boolRes = false;
 			if (result != null)
 			{
-				boolRes = Convert.ToBoolean(Convert.ToBoolean(result.ToString()));
+				boolRes = Convert.ToBoolean(result.ToString());
 			}
 			return boolRes;
 		}

@@ -69,8 +69,7 @@ namespace Intuit.Engine.Cate.Xml
 			SpcfFile dirOrFile = SpcfFile.CreateInstance(path);
 			if (!dirOrFile.IsDirectory()) //It's actually just a file
 			{
-				SpcfFile file = dirOrFile;
-				ReadFromFile(file, saxHandler, verifyCompilationDetails);
+				ReadFromFile(dirOrFile, saxHandler, verifyCompilationDetails);
 			}
 			else //Iterate through all files in directory
 			{
@@ -114,11 +113,11 @@ namespace Intuit.Engine.Cate.Xml
 			// parentPath/anyId/contentDirName, never deeper or shallower.
 			SpcfList<string> paths = SpcfArrayList<string>.CreateInstance<string>();
 			SpcfFileSystemEntry[] allFilesAndDirs = SpcfDirectory.ListEntries(parentPath);
-			foreach (SpcfFileSystemEntry allFilesAndDir in allFilesAndDirs)
+			foreach (SpcfFileSystemEntry entry in allFilesAndDirs)
 			{
-				if (!allFilesAndDir.IsDirectory()) continue;
+				if (!entry.IsDirectory()) continue;
 				//not a directory, skip to next
-				SpcfDirectory idDir = (SpcfDirectory)allFilesAndDir;
+				SpcfDirectory idDir = (SpcfDirectory)entry;
 				SpcfFileSystemEntry[] innerFilesAndDirs = idDir.ListEntries();
 				foreach (SpcfFileSystemEntry innerFileOrDir in innerFilesAndDirs)
 				{

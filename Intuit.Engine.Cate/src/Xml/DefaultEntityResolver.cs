@@ -8,7 +8,7 @@ namespace Intuit.Engine.Cate.Xml {
 	/// </summary>
 	public class DefaultEntityResolver : ISpcfXmlResolver {
 
-		public virtual SpcfStream ResolveEntity(string arg0, string arg1) {
+		public virtual SpcfStream ResolveEntity(string publicId, string systemId) {
 			return null;
 		}
 	}

@@ -51,7 +51,7 @@ namespace Intuit.Engine.Cate.Navigation.Topic
                 instance = new StaticTopicInstance(
                                 Id, 
                                 TopicDefinition,
-                                (CateTopic) this,
+                                this,
                                 UserSession,
                                 null,
                                 foundContexts[ii]);
@@ -79,7 +79,7 @@ namespace Intuit.Engine.Cate.Navigation.Topic
             // prototype.
             instance = new StaticTopicInstance(
                             Id, TopicDefinition, 
-                            (CateTopic) this, 
+                            this, 
                             UserSession,
                             null,
                             newContext);
