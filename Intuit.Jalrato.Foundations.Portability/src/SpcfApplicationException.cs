@@ -144,7 +144,7 @@ namespace Intuit.Jalrato.Foundations.Portability
         /// A null message makes Message fall back to the default text of Exception, not to the
         /// inner exception's message.
         /// </summary>
-        public SpcfApplicationException(System.Exception e):base((System.String)null, e) 
+        public SpcfApplicationException(System.Exception e):base(null, e) 
         {
         }
 

@@ -52,21 +52,21 @@ namespace Intuit.Jalrato.Foundations.Portability
             SpcfParamValidator.CheckIsNotNull(val, "val");
 
             // Used to use equals, which is the java way; this results in case sensitive comparisons.
-            System.String ucVal = val.ToLower();
+            System.String lowerVal = val.ToLower();
 
-            if (ucVal.Equals("allusersapplicationdata"))
+            if (lowerVal.Equals("allusersapplicationdata"))
             {
                 return SpcfCommonDirectoryEnum.AllUsersApplicationData;
             }
-            else if (ucVal.Equals("userapplicationdata"))
+            else if (lowerVal.Equals("userapplicationdata"))
             {
                 return SpcfCommonDirectoryEnum.UserApplicationData;
             }
-            else if (ucVal.Equals("temporary"))
+            else if (lowerVal.Equals("temporary"))
             {
                 return SpcfCommonDirectoryEnum.Temporary;
             }
-            else if (ucVal.Equals("userdocuments"))
+            else if (lowerVal.Equals("userdocuments"))
             {
                 return SpcfCommonDirectoryEnum.UserDocuments;
             }

@@ -44,9 +44,9 @@ namespace Intuit.Jalrato.Foundations.Portability
 
                 try
                 {
-                    String SpecifyQnameSpcfFactoryImpl = Assembly.CreateQualifiedName(assemblyName.FullName, SpcfFactoryImplFullName);
+                    String factoryImplQualifiedName = Assembly.CreateQualifiedName(assemblyName.FullName, SpcfFactoryImplFullName);
                     // Set the full name for the Type with that assembly
-                    spcfFactoryImplClass = Type.GetType(SpecifyQnameSpcfFactoryImpl);
+                    spcfFactoryImplClass = Type.GetType(factoryImplQualifiedName);
                 }
                 catch (Exception e)
                 {
@@ -85,9 +85,9 @@ namespace Intuit.Jalrato.Foundations.Portability
                         /// class from wherever it was loaded from, and hope
                         /// that it will work for us.
                         String executableAssemblyDirectory = GetAssemblyLocation(Assembly.GetExecutingAssembly());
-                        String executableFullName = System.IO.Path.Combine(executableAssemblyDirectory, SpcfFactoryImplDllName);
+                        String factoryImplDllPath = System.IO.Path.Combine(executableAssemblyDirectory, SpcfFactoryImplDllName);
                         // LoadFrom throws if the file is absent, which ends in the outer catch.
-                        spcfFactoryImplAssembly = Assembly.LoadFrom(executableFullName);
+                        spcfFactoryImplAssembly = Assembly.LoadFrom(factoryImplDllPath);
                     }
                     spcfFactoryImplClass = spcfFactoryImplAssembly.GetType(SpcfFactoryImplFullName);
                 }

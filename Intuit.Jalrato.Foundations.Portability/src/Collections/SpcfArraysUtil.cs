@@ -395,7 +395,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Collections
 		/// </summary>
 		public static SpcfArraysUtil CreateInstance()
 		{
-			return (SpcfArraysUtil) SpcfFactory.Instance.CreateArraysUtil();
+			return SpcfFactory.Instance.CreateArraysUtil();
 		}
 		#endregion
 

@@ -41,13 +41,13 @@ public abstract class SpcfCollection<T> : SpcfCollectionIterable<T>, ISpcfParame
         {
             try
             {
-                T _referencee = _iter.Next();
-                if (Contains(_referencee))
+                T _element = _iter.Next();
+                if (Contains(_element))
                 {
                     // Remove is repeated while copies remain, so duplicates in this
                     // collection are all deleted.
-                    Remove(_referencee);
-                    while (Contains(_referencee) && Remove(_referencee))
+                    Remove(_element);
+                    while (Contains(_element) && Remove(_element))
                     {
                     }
                     _result = true;
@@ -72,10 +72,10 @@ public abstract class SpcfCollection<T> : SpcfCollectionIterable<T>, ISpcfParame
         ISpcfIterator<T> _iter = Iterator;
         while (_iter.HasNext())
         {
-            T _referencee = _iter.Next();
-            if (!c.Contains(_referencee))
+            T _element = _iter.Next();
+            if (!c.Contains(_element))
             {
-                _toBeDeleted.Add(_referencee);
+                _toBeDeleted.Add(_element);
                 _result = true;
             }
         }
@@ -98,17 +98,17 @@ public abstract class SpcfCollection<T> : SpcfCollectionIterable<T>, ISpcfParame
         ISpcfIterator<T> _iter = c.Iterator;
         while (_iter.HasNext())
         {
-            T _referencee = default(T);
+            T _element = default(T);
             try
             {
-                _referencee = _iter.Next();
+                _element = _iter.Next();
             }
             catch (Exception)
             {
                 return false;
             }
 
-            if (!Contains(_referencee))
+            if (!Contains(_element))
             {
                 return false;
             }

@@ -236,9 +236,8 @@ namespace Intuit.Jalrato.Foundations.Portability.Collections
       try
       {
         // A wrong type throws here and is turned into false below.
-        T castedValue = (T) o;
         // Exceptions from Enqueue itself are also turned into false.
-        return Enqueue (castedValue);
+        return Enqueue ((T) o);
       }
       catch (Exception e)
       {

@@ -85,8 +85,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Io
 	  {
 			// The source path decides the concrete file type; the target is passed on as a plain
 			// string.
-			SpcfFile file = CreateInstance (sourcePath);
-			return file.Copy (targetPath);
+			return CreateInstance (sourcePath).Copy (targetPath);
 	  }
 
 	  /// <summary>

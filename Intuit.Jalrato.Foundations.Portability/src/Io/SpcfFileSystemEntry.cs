@@ -69,10 +69,8 @@ public abstract class SpcfFileSystemEntry
             {
                 _path = _path.Substring(0, _path.Length-1);
             }
-            string _result;
             int _lastIndex = _path.LastIndexOf(_fileSep);
-            _result = (_lastIndex < 0) ? null : _path.Substring(0, _lastIndex);
-            return _result;
+            return (_lastIndex < 0) ? null : _path.Substring(0, _lastIndex);
         }
     }
     public abstract string Path { get; }

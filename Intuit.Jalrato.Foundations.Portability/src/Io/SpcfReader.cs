@@ -76,17 +76,17 @@ namespace Intuit.Jalrato.Foundations.Portability.Io
             // The count is validated before the buffer is allocated, so a bad count fails before
             // any array is created.
             SpcfParamValidator.CheckIsPositive(count, "Count");
-            char[] ca = new char[count];
-            int i = Read(ca, 0, count);
+            char[] chars = new char[count];
+            int charsRead = Read(chars, 0, count);
             // Read returns -1 at the end of the stream and 0 when nothing is read; both give an
             // empty array here instead of a buffer of unread characters.
-            if (i <= 0)
+            if (charsRead <= 0)
                 return new char[0];
             // A short read is trimmed, so the result never holds unread filler. For example,
             // asking for 10 and reading 4 returns 4 characters.
-            if (i < count)
-                return SpcfArraysUtil.Resize<char>(ca, i);
-            return ca;
+            if (charsRead < count)
+                return SpcfArraysUtil.Resize<char>(chars, charsRead);
+            return chars;
         }
     } // class
 }

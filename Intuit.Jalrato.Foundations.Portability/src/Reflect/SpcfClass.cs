@@ -158,7 +158,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
         /// <summary>
         /// Used by GetType and GetSpcfType to reject a string before any parsing or type loading.
         /// </summary>
-        private static bool IsVaildPortableRepresentation(string typeStr)
+        private static bool IsValidPortableRepresentation(string typeStr)
         {
             // Find is used, but the anchors above bind to every alternative, so only a match of
             // the whole string counts.
@@ -360,7 +360,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
         {
             // There is no null check here, unlike GetType(string); an invalid string is rejected
             // before the platform instance sees it.
-            if (!IsVaildPortableRepresentation(portableTypeStr))
+            if (!IsValidPortableRepresentation(portableTypeStr))
             {
                 // The rejected string becomes the exception message, so the caller sees exactly
                 // what failed.
@@ -385,7 +385,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
             // Checked first, so a null string fails here rather than inside the pattern match.
             SpcfParamValidator.CheckIsNotNull(portableTypeStr, "portableTypeStr");
 
-            if (!IsVaildPortableRepresentation(portableTypeStr))
+            if (!IsValidPortableRepresentation(portableTypeStr))
             {
                 throw new SpcfInvalidTypeStringException(portableTypeStr);
             }
@@ -408,20 +408,20 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
                 }
                 // The ", AssemblySimpleName=" text that ends the class part; the last occurrence
                 // is used, so a generic's inner assembly parts stay within the class name.
-                string closeQuoteAssemblyVersionPattern = SeparatorIndicator + AssemblySimpleNameIndicator;
+                string separatorAndAssemblyIndicator = SeparatorIndicator + AssemblySimpleNameIndicator;
                 string fullClassName = "";
-                string assemblySimpleName = "";
+                string assemblyInfo = "";
                 // The value is -1 for a class-only string, and 0 cannot occur because the string
                 // starts with the class marker.
-                int endIdxOfFullClassName = portableTypeStr.LastIndexOf(closeQuoteAssemblyVersionPattern);
+                int endIdxOfFullClassName = portableTypeStr.LastIndexOf(separatorAndAssemblyIndicator);
                 if (endIdxOfFullClassName > 0)
                 {
                     // Everything from ", AssemblySimpleName=" on, including the version, culture
                     // and token fields.
-                    string assemblyAndSimpleName = portableTypeStr.Substring(endIdxOfFullClassName);
+                    string assemblyPartWithIndicator = portableTypeStr.Substring(endIdxOfFullClassName);
                     // The assembly part after the marker, still holding the ", Version=..."
                     // fields, is what the platform instance receives.
-                    assemblySimpleName = assemblyAndSimpleName.Substring(closeQuoteAssemblyVersionPattern.Length);
+                    assemblyInfo = assemblyPartWithIndicator.Substring(separatorAndAssemblyIndicator.Length);
                     string fullClassNameWithIndicator = portableTypeStr.Substring(0, endIdxOfFullClassName);
                     // Cuts off the class marker; for a generic it keeps the backtick and all
                     // bracketed type parameters.
@@ -434,7 +434,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Reflect
                     fullClassName = portableTypeStr.Substring(fullClassNameIndicator.Length);
                 }
                 // The portability resolver is always on for a portable type string.
-                return sClass.DoGetType(assemblySimpleName, fullClassName, true);
+                return sClass.DoGetType(assemblyInfo, fullClassName, true);
             }
             catch (Exception e)
             {

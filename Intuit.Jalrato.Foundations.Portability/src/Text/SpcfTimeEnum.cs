@@ -50,12 +50,12 @@ namespace Intuit.Jalrato.Foundations.Portability.Text
         /// </summary>
         public static SpcfTimeEnum Parse(System.String val)
         {
-            System.String ucVal = val.ToLower();
-            if (ucVal.Equals("shortformat"))
+            System.String lowerVal = val.ToLower();
+            if (lowerVal.Equals("shortformat"))
             {
                 return SpcfTimeEnum.ShortFormat;
             }
-            else if (ucVal.Equals("longformat"))
+            else if (lowerVal.Equals("longformat"))
             {
                 return SpcfTimeEnum.LongFormat;
             }

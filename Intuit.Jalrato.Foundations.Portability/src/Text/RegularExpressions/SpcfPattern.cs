@@ -21,7 +21,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Text.RegularExpressions
 		/// <summary>
 		/// Zero means no options; this is also the value when the one-argument constructor is used.
 		/// </summary>
-		private int mOptions = 0;
+		private int mOptions = None;
 
 		/// <summary>
 		/// Create a pattern instance
@@ -76,7 +76,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Text.RegularExpressions
 
 		/// <summary>Initialize a pattern</summary>
 		/// <param name="regex">The regex</param>
-		protected SpcfPattern(string regex) : this(regex, 0)
+		protected SpcfPattern(string regex) : this(regex, None)
 		{
 		}
 
@@ -104,7 +104,7 @@ namespace Intuit.Jalrato.Foundations.Portability.Text.RegularExpressions
 			// Check against the possible combinations of options. This would best be performed
 			// outside the constructor using a static method but it is needed here so this package
 			// private class doesn't need to have the user perform the validation.
-			int newOptions = 0;
+			int newOptions = None;
 			// Each known bit found in options is copied into newOptions; any bit outside the four
 			// defined flags is never copied.
 			bool b = ((options & CaseInsensitive) == CaseInsensitive);
