@@ -79,8 +79,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific
                 // ExplicitCapture makes plain parentheses non-capturing, so only named groups are
                 // numbered and replacement references to numbered groups will not bind.
                 System.Text.RegularExpressions.Regex nativeRegex = new System.Text.RegularExpressions.Regex(regex, System.Text.RegularExpressions.RegexOptions.ExplicitCapture);
-                String result = nativeRegex.Replace(s, replacement);
-                return result;
+                return nativeRegex.Replace(s, replacement);
             }
             catch (ArgumentException e)
             {
@@ -100,8 +99,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific
             {
                 System.Text.RegularExpressions.Regex nativeRegex = new System.Text.RegularExpressions.Regex(regex, System.Text.RegularExpressions.RegexOptions.ExplicitCapture);
                 // The count of 1 limits replacement to the leftmost match only.
-                String result = nativeRegex.Replace(s, replacement, 1);
-                return result;
+                return nativeRegex.Replace(s, replacement, 1);
             }
             catch (ArgumentException e)
             {

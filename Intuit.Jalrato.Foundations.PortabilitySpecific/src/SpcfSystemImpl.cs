@@ -405,8 +405,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific
         {
             // Default "D" format upper-cased: 36 characters in the form
             // XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX.
-            String sguid = Guid.NewGuid().ToString().ToUpper();
-            return sguid;
+            return Guid.NewGuid().ToString().ToUpper();
         }
         
         /// <summary>

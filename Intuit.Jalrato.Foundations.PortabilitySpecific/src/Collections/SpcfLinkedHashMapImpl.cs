@@ -259,21 +259,21 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
 			// Get the hash.
 			int hash = this.mHashMap.GetHashCode();
 			// Iterate.
-			int key = 0;
-			int value = 0;
+			int keyHash = 0;
+			int valueHash = 0;
 			LinkedListNode<K> keyIt = this.mKeyList.First;
 			// Order-sensitive hash: each step multiplies by 31, so keys a then b give (h(a)*31 +
 			// h(b))*31, differing from b then a. Overflow wraps silently in unchecked arithmetic.
 			for (LinkedListNode<V> valueIt = this.mValueList.First; keyIt != null && valueIt != null; keyIt = keyIt.Next, valueIt = valueIt.Next)
 			{
-				key += keyIt.Value.GetHashCode();
+				keyHash += keyIt.Value.GetHashCode();
 				// A null value has no GetHashCode, so it contributes zero to the hash.
-				value += (valueIt.Value == null) ? 0 : valueIt.Value.GetHashCode();
-				key *= HASH_CONST;
-				value *= HASH_CONST;
+				valueHash += (valueIt.Value == null) ? 0 : valueIt.Value.GetHashCode();
+				keyHash *= HASH_CONST;
+				valueHash *= HASH_CONST;
 			}
 			// Return.
-			return (hash ^ key ^ value);
+			return (hash ^ keyHash ^ valueHash);
 		}
 
 		public override V GetItem(K key)

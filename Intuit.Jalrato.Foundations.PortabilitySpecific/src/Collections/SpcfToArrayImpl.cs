@@ -60,7 +60,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
         /// </returns>
         public static E[] ToArray<E>( E[] a, SpcfCollection<object> c )
         {
-            // 928 - null input causes inconsistent behavior
+            // Null input causes inconsistent behavior
             SpcfParamValidator.CheckIsNotNull(a, "Array Argument");
             SpcfParamValidator.CheckIsNotNull(c, "Collection Argument");
 
@@ -75,15 +75,13 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
             int i = 0;
             foreach (object element in c)
             {
-                object e = element;
-                // defect 3508
                 E castTypeElement = default(E);
                 try
                 {
                     // Casting from object either unboxes or checks the reference. A mismatched
                     // element, or a null element when E is a value type, throws and is rethrown as
                     // SpcfClassCastException.
-                    castTypeElement = (E)e;
+                    castTypeElement = (E)element;
                 }
                 catch (Exception exc)
                 {
@@ -146,11 +144,11 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
         /// </returns>
         public static E[] ToArray<E, T>( E[] a, SpcfCollection<T> c )
         {
-            // 928 - null input causes inconsistent behavior
+            // Null input causes inconsistent behavior
             SpcfParamValidator.CheckIsNotNull(a, "Array Argument");
             SpcfParamValidator.CheckIsNotNull(c, "Collection Argument");
 
-            // defect 3417 if the passed array is not of the correct type and not of the correct size the
+            // if the passed array is not of the correct type and not of the correct size the
             // expected behavior is to create a new array rather than just set the new array in. ....
             E[] oArray = InitializeArray(a, c.Size);
             if (oArray.Length == 0)
@@ -159,8 +157,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
             int i = 0;
             foreach (T element in c)
             {
-                object e = (object)element;
-                // defect 3508 
+                object e = element;
                 E castTypeElement = default(E);
                 try
                 {
@@ -186,17 +183,17 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
         /// </summary>
         /// <typeparam name="E"></typeparam>
         /// <param name="a"></param>
-        /// <param name="requestdSized"></param>
+        /// <param name="requestedSize"></param>
         /// <returns></returns>
-        private static E[] InitializeArray<E>(E[] a, int requestdSized)
+        private static E[] InitializeArray<E>(E[] a, int requestedSize)
         {
             
-            // defect 2253 - if the Clear list is empty we want a empty array returned instead of a
+            // if the Clear list is empty we want a empty array returned instead of a
             // zero filled array of length requestedSize
             E[] oArray = a;
             // For an empty collection the caller's array is returned with every slot reset. For
             // example, a string[3] comes back holding three nulls.
-            if (requestdSized == 0)
+            if (requestedSize == 0)
             {
                 if (oArray.Length > 0)
                 {
@@ -204,17 +201,16 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
                 }
                 return oArray;
             }
-            // end defect 2253
-            if (oArray.Length < requestdSized)
+            if (oArray.Length < requestedSize)
             {
                 // An array that is too short is replaced by a new one of exactly the needed size.
                 // It uses a's runtime element type, so a string[] passed as object[] still yields
                 // a string[]. For example, a length 1 array and 3 elements give a new length 3
                 // array.
-                oArray = (E[])Array.CreateInstance(a.GetType().GetElementType(), requestdSized);
+                oArray = (E[])Array.CreateInstance(a.GetType().GetElementType(), requestedSize);
             }
             else
-            {//defect 2647
+            {
                 // An array that is long enough is reused and cleared in full, so slots past the
                 // collection's count hold default(E). For example, a length 5 array and 3 elements
                 // leave indexes 3 and 4 at default.

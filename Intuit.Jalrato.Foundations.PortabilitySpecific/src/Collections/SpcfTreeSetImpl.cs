@@ -168,9 +168,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
                 // therefore leaves this set exactly as it was.
                 SpcfTreeSetImpl<T> thisCopy = (SpcfTreeSetImpl<T>)this.Clone();
 
-                // The argument must also be an SpcfCollectionIterable<T>, because only that type
-                // exposes the iterator used here.
-                ISpcfIterator<T> colIt = ((SpcfCollectionIterable<T>)collection).Iterator;
+                ISpcfIterator<T> colIt = collection.Iterator;
                 SpcfParamValidator.CheckIsNotNull( colIt, "colIt" );
                 while (colIt.HasNext())
                 {
@@ -183,10 +181,10 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Collections
                     }
                 }
                   
-                // 3510 This java method is supposed to pereform hashcode and equals operations to check if objects
+                // This java method is supposed to pereform hashcode and equals operations to check if objects
                 // already eists, but actually it just compares equals value of the objects, however on a copy as
                 // the comparison is partially done when adding objects... and there is also a race condition
-                // defect 3386 so update this collection with the copy
+                // so update this collection with the copy
                 
                 mThirdPartyTreeSet = thisCopy.ToSpecific();
                 

@@ -219,8 +219,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io
 					if(IsFile())
 					{
 						// File length.
-						long lengthVal = new System.IO.FileInfo(mPath).Length;
-						return lengthVal;
+						return new System.IO.FileInfo(mPath).Length;
 					}
 					// Path isn't valid.
 					return 0;

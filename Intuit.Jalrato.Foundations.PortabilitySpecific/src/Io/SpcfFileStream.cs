@@ -201,9 +201,9 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io
                 // A sharing violation is recognised only by its English message text. On a runtime
                 // with localized messages the text will not match, and the failure is reported as
                 // a plain SpcfIOException.
-                string locks = (lException.Message ?? string.Empty).ToLower();
+                string lowerMessage = (lException.Message ?? string.Empty).ToLower();
                 if ((mFileStream == null) && // In the lock exception scenario, the CTOR fails with an exception during the C# FileStream constructed, thus leaving the mFileStream member variable null. 
-                    (locks.Contains("process cannot access the file") && locks.Contains("another process")))
+                    (lowerMessage.Contains("process cannot access the file") && lowerMessage.Contains("another process")))
                 {
                     iException = new SpcfFileLockException(lException);
                 }
@@ -347,12 +347,12 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io
                 // The position is saved, one byte is read, and the position is restored, so the
                 // next Read or ReadByte sees the same byte again.
                 Int64 pos = this.mFileStream.Position;
-                int peeByte = this.mFileStream.ReadByte();
+                int peekedByte = this.mFileStream.ReadByte();
                 // At end of file no byte was consumed, so the position is left as it was and EOF
                 // is raised instead.
-                if (peeByte == -1) throw new SpcfEofException();
+                if (peekedByte == -1) throw new SpcfEofException();
                 this.mFileStream.Position = pos;
-                return (byte)peeByte;
+                return (byte)peekedByte;
             }
             catch (NotSupportedException lException)
             {

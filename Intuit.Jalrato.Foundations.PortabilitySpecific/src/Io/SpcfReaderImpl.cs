@@ -49,10 +49,10 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io
 			bool initSucceeded = false;
 			try
 			{
-				System.IO.FileStream fileStreamReader = new System.IO.FileStream(file.Path, System.IO.FileMode.Open, System.IO.FileAccess.Read, shareAccess);
+				System.IO.FileStream fileStream = new System.IO.FileStream(file.Path, System.IO.FileMode.Open, System.IO.FileAccess.Read, shareAccess);
 				// If this constructor throws, the FileStream is not owned by any reader and is
 				// left for the garbage collector.
-				mStreamReader = new System.IO.StreamReader(fileStreamReader, SpcfEncodingUtility.GetEncoding(encoding.Encoding));
+				mStreamReader = new System.IO.StreamReader(fileStream, SpcfEncodingUtility.GetEncoding(encoding.Encoding));
 				initSucceeded = true;
 			}
 			catch(System.IO.DirectoryNotFoundException de)

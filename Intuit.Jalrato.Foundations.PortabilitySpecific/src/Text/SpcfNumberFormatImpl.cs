@@ -312,7 +312,7 @@ public class SpcfNumberFormatImpl : SpcfNumberFormat
         }
 
         if ( fraction )
-            result = Convert.ToInt64( result/100 );
+            result = result/100;
 
         return result;
     }

@@ -167,7 +167,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Util
             CheckDateRange(dateTime);
             // DateTime to SpcfCalendar conversion would lose ticks
             // Hence, we remove ticks after conversion to milliseconds.
-            mThirdPartyDateTime = new DateTime(dateTime.Ticks - (dateTime.Ticks % 10000), dateTime.Kind);
+            mThirdPartyDateTime = new DateTime(dateTime.Ticks - (dateTime.Ticks % TimeSpan.TicksPerMillisecond), dateTime.Kind);
         }
 
         public DateTime ToSpecific()
@@ -558,7 +558,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Util
             {
                 // Both operands are UTC ticks at 10,000 ticks per millisecond. For example,
                 // 1970-01-01T00:00:01Z gives 1000, and instants before 1970 give negative values.
-                return (mThirdPartyDateTime.ToUniversalTime().Ticks - Epoch.Ticks) / 10000;
+                return (mThirdPartyDateTime.ToUniversalTime().Ticks - Epoch.Ticks) / TimeSpan.TicksPerMillisecond;
             }
         }
 

@@ -209,9 +209,6 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io.Zip
             {
                 // Only Stored and Deflated map across, and any other method reads as Unknown.
                 // Setting Unknown throws, so Unknown can be read but never written.
-                SpcfCompressionMethod tmpCompressionMethod = 
-                    SpcfCompressionMethod.Unknown;
-
                 if (mPlatformSpecific.CompressionMethod ==
                     ThirdParty.Zip.CompressionMethod.Stored)
                 {
@@ -222,7 +219,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io.Zip
                 {
                     return SpcfCompressionMethod.Deflated;
                 }
-                return tmpCompressionMethod;
+                return SpcfCompressionMethod.Unknown;
             }
             set
             {

@@ -229,7 +229,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Io.Zip
 				{
 					// -1 means the engine's default level; other values go through unchanged, and
 					// out-of-range ones become SpcfIllegalArgumentException.
-					if (value == -1)
+					if (value == Deflater.DEFAULT_COMPRESSION)
 					{
 						mPlatformSpecific.SetLevel(Deflater.DEFAULT_COMPRESSION);
 					}

@@ -11,7 +11,7 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Text.RegularExpressions
         private Regex mPlatformSpecific;
 
         public SpcfPatternImpl(String regex)
-            : this(regex, 0)
+            : this(regex, None)
         {
 
         }
@@ -24,19 +24,19 @@ namespace Intuit.Jalrato.Foundations.PortabilitySpecific.Text.RegularExpressions
             : base(regex, options)
         {
             RegexOptions realOptions = RegexOptions.None;
-            if ((options & 1) == 1)
+            if ((options & CaseInsensitive) == CaseInsensitive)
             {
                 realOptions |= RegexOptions.IgnoreCase;
             }
-            if ((options & 2) == 2)
+            if ((options & SingleLine) == SingleLine)
             {
                 realOptions |= RegexOptions.Singleline;
             }
-            if ((options & 4) == 4)
+            if ((options & MultiLine) == MultiLine)
             {
                 realOptions |= RegexOptions.Multiline;
             }
-            if ((options & 8) == 8)
+            if ((options & Comments) == Comments)
             {
                 realOptions |= RegexOptions.IgnorePatternWhitespace;
             }
