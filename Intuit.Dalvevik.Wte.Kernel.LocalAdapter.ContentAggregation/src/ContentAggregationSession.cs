@@ -195,11 +195,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
     /// the CateUserSession.</param>
     public void Save(Stream outStream)
     {
-      string intext = CateSession.Serialize();
+      string serializedSession = CateSession.Serialize();
 
       // Convert.ToByte throws OverflowException for any char above 255, so a serialized session
       // holding such a character cannot be saved. The inverse of this conversion is in Load.
-      byte[] buffer = Array.ConvertAll(intext.ToCharArray(), Convert.ToByte);
+      byte[] buffer = Array.ConvertAll(serializedSession.ToCharArray(), Convert.ToByte);
       outStream.Write(buffer, 0, buffer.Length);
     }
 
@@ -335,8 +335,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
         cavView = CurrentLocalCateView.CavView;
       }
 
-      CavViewInfo viewInfo = new CavViewInfo(viewContext, cavView);
-      return viewInfo;
+      return new CavViewInfo(viewContext, cavView);
     }
 
     /// <summary>

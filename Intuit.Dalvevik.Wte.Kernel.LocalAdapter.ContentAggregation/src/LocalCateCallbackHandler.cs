@@ -80,15 +80,15 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
         {
             // The strings are copied into a new list, so the service may change the list without
             // touching the caller's array. A null array throws when the loop starts.
-            List<string> myParams = new List<string>();
+            List<string> parameters = new List<string>();
             foreach (string s in param)
             {
-                myParams.Add(s);
+                parameters.Add(s);
             }
 
             StringActionEventArgs e = new StringActionEventArgs();
             e.Action = action;
-            e.Params = myParams;
+            e.Params = parameters;
             // The service is expected to set Result on the same event args; whatever it leaves
             // there, including null, goes back to the engine.
             myService.StringCallback(e);

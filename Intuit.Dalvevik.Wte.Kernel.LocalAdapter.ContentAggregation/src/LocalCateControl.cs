@@ -67,19 +67,19 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
       if (CateControl.Action == null)
         return;
 
-      CateAction myAction = CateControl.Action;
+      CateAction action = CateControl.Action;
       // The presenter asks for a new view on ActivateNextView and ReloadView (the engine then
       // follows the control's own action: next, back, refresh) and hands CloseView to HandleAction,
       // which invokes the callback. A next action carrying a value is an External result: the
       // interview reports that value to the host when it ends the flow.
       // Action types not listed here leave ActionType unchanged, but ActionValue is still copied.
-      switch (myAction.Type)
+      switch (action.Type)
       {
         case CateActionType.NONE:
           CavControl.ActionType = Kernel.ContentAggregation.ActionType.None;
           break;
         case CateActionType.GET_NEXT_VIEW:
-          CavControl.ActionType = String.IsNullOrEmpty(myAction.Value) ?
+          CavControl.ActionType = String.IsNullOrEmpty(action.Value) ?
             Kernel.ContentAggregation.ActionType.ActivateNextView : Kernel.ContentAggregation.ActionType.External;
           break;
         case CateActionType.BACK:

@@ -56,7 +56,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
             base.TransferFromCateToCav();
             // A new list on each transfer, so the result holds only the current keys and nothing
             // left from an earlier read.
-            List<CavFontAttributeValuePair> cateFontProperties = new List<CavFontAttributeValuePair>();
+            List<CavFontAttributeValuePair> attributeValuePairs = new List<CavFontAttributeValuePair>();
             // With a null key collection the result is an empty array rather than null, so readers
             // can always enumerate it.
             if (myCateFontProperties.Keys != null)
@@ -68,13 +68,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
                     // The value is read by key at transfer time; with keys A and B the array holds
                     // two pairs in the order the keys are enumerated.
                     attVal.Value = myCateFontProperties.GetItem(key);
-                    cateFontProperties.Add(attVal);
+                    attributeValuePairs.Add(attVal);
                 }
             }
 
             // Assigning a fresh array replaces the previous one, so any array a caller kept from
             // an earlier read is left unchanged.
-            myCavFontProperties.FontAttributeValues = cateFontProperties.ToArray();
+            myCavFontProperties.FontAttributeValues = attributeValuePairs.ToArray();
         }
     }
 }

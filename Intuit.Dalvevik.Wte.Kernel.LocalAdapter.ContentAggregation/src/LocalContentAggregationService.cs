@@ -371,21 +371,21 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
 			// CreatingUserSession fires before the CATE session exists, so handlers run even when
 			// creation fails below.
 			BeforeAddSession(sessionKey);
-			ISpcfConfiguration _UserSessionConfig = new SpcfInMemoryConfiguration();
+			ISpcfConfiguration userSessionConfig = new SpcfInMemoryConfiguration();
 			// The session key is the CATE USER_ID, so each CATE user session maps to exactly one
 			// entry in mySessions.
-			_UserSessionConfig.SetString("USER_ID",	sessionKey);
+			userSessionConfig.SetString("USER_ID",	sessionKey);
 			try
 			{
-				CateUserSession cateUserSession = CateRuntime.CreateUserSession(_UserSessionConfig);
+				CateUserSession cateUserSession = CateRuntime.CreateUserSession(userSessionConfig);
 				// No sync datasource exists at creation; datasources are attached later through
 				// AddDataSource.
 				AddSession(sessionKey, null, cateUserSession);
 				
 				// The callback handler is attached after the session is registered, so callbacks
 				// it routes back through this service can look the session up.
-				LocalCateCallbackHandler store = new LocalCateCallbackHandler(this);
-				cateUserSession.AddCallbackHandler(store);
+				LocalCateCallbackHandler callbackHandler = new LocalCateCallbackHandler(this);
+				cateUserSession.AddCallbackHandler(callbackHandler);
 			}
 			catch(CateApplicationException ex)
 			{
@@ -560,8 +560,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.ContentAggregation
 		{
 			// The keys are copied into a new list, so the returned list stays the same when
 			// sessions are later opened or closed.
-			List<ContextKey> list = new List<ContextKey>(this.mySessions.Keys);
-			return list.AsReadOnly();
+			return new List<ContextKey>(this.mySessions.Keys).AsReadOnly();
 		}
 		#endregion
 	}

@@ -189,15 +189,15 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.CoreDataModel
     /// </summary>
     public void Create(DataModelType toCreate, RuntimeCreateFinished callback)
     {
-      ThreadStart startListener = delegate
+      ThreadStart createRuntime = delegate
                                 {
                                   ContextKey retKey = Create(toCreate);
                                   callback(retKey);
                                 };
 
-      Thread listenerThread = new Thread(startListener);
+      Thread createThread = new Thread(createRuntime);
 
-      listenerThread.Start();
+      createThread.Start();
     }
 
     public RuntimeContext GetRuntime(ContextKey runtimeKey)
@@ -277,7 +277,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.CoreDataModel
     /// </summary>
     public void Stop(ContextKey runtimeKey, RuntimeStopFinished callback)
     {
-      ThreadStart startListener = delegate
+      ThreadStart stopRuntime = delegate
                                 {
                                   //Stop ourself.
                                   try
@@ -291,9 +291,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.CoreDataModel
                                   callback(runtimeKey);
                                 };
 
-      Thread listenerThread = new Thread(startListener);
+      Thread stopThread = new Thread(stopRuntime);
 
-      listenerThread.Start();
+      stopThread.Start();
     }
   }
 }

@@ -104,30 +104,29 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
                 throw new ArgumentNullException("relativePath");
             }
 
-            string schema;
+            string sourceAddress;
             int dot = relativePath.IndexOf(".");
             if (dot < 0)
             {
-                schema = relativePath;
+                sourceAddress = relativePath;
             }
             else
             {
-                schema = relativePath.Substring(0, dot);
+                sourceAddress = relativePath.Substring(0, dot);
             }
-            if (!myDataSourceMap.ContainsKey(schema))
+            if (!myDataSourceMap.ContainsKey(sourceAddress))
             {
                 throw new ArgumentException("Unsupported address: " + relativePath);
             }
 
-            return (myDataSourceMap[schema]).GetValue(relativePath, context);
+            return (myDataSourceMap[sourceAddress]).GetValue(relativePath, context);
         }
         /// <summary>
         /// Always null, so GetField never attaches validation.
         /// </summary>
         public CateValueValidation GetValueValidation(string relativePath, CateContext context)
         {
-            CateValueValidation cateValidation = null;
-            return cateValidation;
+            return null;
         }
 
         /// <summary>

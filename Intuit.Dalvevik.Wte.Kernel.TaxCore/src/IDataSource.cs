@@ -5,7 +5,7 @@ using Intuit.Engine.Cate.Datasource;
 namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
 {
 	/// <summary>
-	/// 31506 - create version 1 of an XKernel specific interface that extends the CATE interface to support PO and
+	/// Create version 1 of an XKernel specific interface that extends the CATE interface to support PO and
 	/// other implementation specific needs or issues
 	/// </summary>
     public interface IDataSource

@@ -127,8 +127,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
             {
                 // The schema is fixed to "app" and the id is always empty, so contexts are told
                 // apart only by their Item.
-                NonFinalFormsContext ctx = new NonFinalFormsContext("app", "", localAddress, form);
-                retVal[i] = ctx;
+                retVal[i] = new NonFinalFormsContext("app", "", localAddress, form);
                 i++;
             }
 
@@ -140,38 +139,33 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
         public string GetValue(string localAddress, CateContext context)
         {
             String retVal = "";
-            String retVal1;
+            String column;
             // The text after the last dot selects the column. For "nonfinalforms.reason" that is
             // "reason". With no dot, dot is -1 and the whole address is used.
             int dot = localAddress.LastIndexOf(".");
-            retVal1 = localAddress.Substring(dot + 1);
+            column = localAddress.Substring(dot + 1);
             NonFinalFormsContext NFContext = context as NonFinalFormsContext;
             if (NFContext == null) 
             {
                 throw new ArgumentNullException("context"); // should have cast into NonFinalFormsContext.
             }
             // An unknown column name returns an empty string rather than throwing.
-            switch (retVal1)
+            switch (column)
             {
             case "form":
-                NonFinalFormItem item1 = NFContext.Item;
-                retVal = item1.FormName;
+                retVal = NFContext.Item.FormName;
                 break;
             case "desc":
-                NonFinalFormItem item2 = NFContext.Item;
-                retVal = item2.FormDesc;
+                retVal = NFContext.Item.FormDesc;
                 break;
             case "status":
-                NonFinalFormItem item3 = NFContext.Item;
-                retVal = item3.Status;
+                retVal = NFContext.Item.Status;
                 break;
             case "reason":
-                NonFinalFormItem item4 = NFContext.Item;
-                retVal = item4.Reason;
+                retVal = NFContext.Item.Reason;
                 break;
             case "whenready":
-                NonFinalFormItem item5 = NFContext.Item;
-                retVal = item5.Date;
+                retVal = NFContext.Item.Date;
                 break;
             }
             return retVal;

@@ -92,17 +92,16 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
 
         public CateContext[] ListContexts(string localAddress, CateContext parentContext)
         {
-            System.Collections.Generic.ICollection<StateTableItem> forms = AppInteropShared.Instance.AppDataSourceInterface.GetStateList();
+            System.Collections.Generic.ICollection<StateTableItem> states = AppInteropShared.Instance.AppDataSourceInterface.GetStateList();
 
-            CateContext[] retVal = new CateContext[forms.Count];
+            CateContext[] retVal = new CateContext[states.Count];
             int i = 0;
 
-            foreach (StateTableItem form in forms)
+            foreach (StateTableItem state in states)
             {
                 // Every context gets schema "app" and an empty id. Rows differ only by the item
                 // they carry.
-                StateTableContext ctx = new StateTableContext("app", "", localAddress, form);
-                retVal[i] = ctx;
+                retVal[i] = new StateTableContext("app", "", localAddress, state);
                 i++;
             }
 
@@ -113,26 +112,24 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
         public string GetValue(string localAddress, CateContext context)
         {
             String retVal = "";
-            String retVal1;
+            String column;
             // For "statetable.fsid" the column is "fsid". An address with no dot is treated as the
             // whole column name.
             int dot = localAddress.LastIndexOf(".");
-            retVal1 = localAddress.Substring(dot + 1);
+            column = localAddress.Substring(dot + 1);
             StateTableContext STContext = context as StateTableContext;
             if (STContext == null) 
             {
                 throw new ArgumentNullException("context"); // should have cast into StateTableContext.
             }
             // Only "name" and "fsid" are recognised; anything else returns an empty string.
-            switch (retVal1)
+            switch (column)
             {
             case "name":
-                StateTableItem item1 = STContext.Item;
-                retVal = item1.StateName;
+                retVal = STContext.Item.StateName;
                 break;
             case "fsid":
-                StateTableItem item2 = STContext.Item;
-                retVal = item2.FormSetId;
+                retVal = STContext.Item.FormSetId;
                 break;
             }
             return retVal;

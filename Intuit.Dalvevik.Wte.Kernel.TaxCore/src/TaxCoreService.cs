@@ -75,16 +75,16 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
             // The tax application callback takes an array, so the collection is copied in its own
             // enumeration order; an empty collection yields an empty array, and a null collection
             // throws on Count.
-            string[] str;
-            str = new string[parameters.Count];
+            string[] parameterArray;
+            parameterArray = new string[parameters.Count];
             int i;
             i = 0;
             foreach (string item in parameters)
             {
-                str[i] = item;
+                parameterArray[i] = item;
                 i++;
             }
-            return AppInteropShared.Instance.TaxAppInterface.CateStringCallback(action, str);
+            return AppInteropShared.Instance.TaxAppInterface.CateStringCallback(action, parameterArray);
         }
 
         public void SendEasyStepResultCode(EasyStepResultCodeType code)

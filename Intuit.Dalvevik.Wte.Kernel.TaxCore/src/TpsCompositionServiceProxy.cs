@@ -28,7 +28,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
 
         public void GetFormSetTemplateList(IList<TpsFormSetTemplate> templateList)
         {
-            // 46898 - validation for WtaKernel.TpsCompositionService being defined
+            // Logs when no composition service has been set.
             TestPreconditions();
 
             TheTpsCompsitionService.GetFormSetTemplateList(templateList);
@@ -36,7 +36,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
 
         public void GetFormTemplateList(TpsFormSetTemplate formSetTemplate, IList<TpsFormTemplate> templateList)
         {
-            // 46898 - validation for WtaKernel.TpsCompositionService being defined
+            // Logs when no composition service has been set.
             TestPreconditions();
 
             TheTpsCompsitionService.GetFormTemplateList(formSetTemplate, templateList);
@@ -44,7 +44,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
 
         public void ExtractTpsDataModelAsXml(string converterName)
         {
-            // 46898 - validation for WtaKernel.TpsCompositionService being defined
+            // Logs when no composition service has been set.
             TestPreconditions();
 
             TheTpsCompsitionService.ExtractTpsDataModelAsXml(converterName);

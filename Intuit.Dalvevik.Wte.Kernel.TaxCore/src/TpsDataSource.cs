@@ -107,7 +107,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
         /// <param name="targetContext"></param>
         public void DeleteContext(CateContext targetContext)
         {
-            // 39230 fail-fast preconditions for CateContext instances
+            // Fail fast on a null context.
             if (null == targetContext)
             {
                 Logger.Instance().Fatal("TpsDataSource:CateValueDatasource.DeleteContext(targetContext=null)");
@@ -129,9 +129,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
         {
             // Uses a default context rather than null, so the overload below always builds a TPS
             // context from it.
-            DataSourceContext lContext = new DataSourceContext();
-
-            return GetCateOptionList(localAddress, lContext);
+            return GetCateOptionList(localAddress, new DataSourceContext());
             
         }
 
@@ -161,8 +159,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
             int i = 0;
             foreach (TpsCateOption lOption in lOptions)
             {
-                DataSourceOption option = new DataSourceOption(lOption.DisplayValue, lOption.Id, lOption.StorageValue);
-                resultOptions[i] = option;
+                resultOptions[i] = new DataSourceOption(lOption.DisplayValue, lOption.Id, lOption.StorageValue);
                 i++;
             }
             
@@ -215,8 +212,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
             // may resolve to a different context.
             TpsCateValue lResult = AppInteropShared.Instance.TpsDataSourceInterface.GetCateValue(relativePath, lInContext, true);
 
-            CateContext lOutContext = new DataSourceContext(lResult.Context.Schema, lResult.Context.Id);            
-            return new DataSourceField(lOutContext, lResult.DataAddress, this, lVal, lResult.Value);
+            return new DataSourceField(new DataSourceContext(lResult.Context.Schema, lResult.Context.Id), lResult.DataAddress, this, lVal, lResult.Value);
         }
 
         /// <summary>
@@ -234,8 +230,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
                 throw new ArgumentNullException("relativePath");
             }
 
-            CateField lResult = GetField(relativePath, context);
-            return lResult.Value;
+            return GetField(relativePath, context).Value;
         }
 
         /// <summary>
@@ -269,8 +264,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
             int i = 0;
             foreach(TpsCateContextStruct lContext in lContexts)
             {
-                DataSourceContext context = new DataSourceContext(lContext.Schema, lContext.Id);
-                lResultContexts[i] = context;
+                lResultContexts[i] = new DataSourceContext(lContext.Schema, lContext.Id);
                 i++;
             }
             return lResultContexts;
@@ -284,7 +278,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
         /// <param name="relativePath"></param>
         public void RemoveChangedValueListener(CateChangedValueListener listener, CateContext context, string relativePath)
         {
-            // 39230 - fail-fast precondiations
+            // Fail-fast preconditions.
             if (null == relativePath || 0 == relativePath.Length)
             {
                 // Arguments are checked first, so bad input gets ArgumentNullException before the
@@ -319,7 +313,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.TaxCore
         /// <param name="inValue"></param>
         public void SetValue(string relativePath, CateContext context, string inValue)
         {
-            // 39530 fail-fast precondiations
+            // Fail-fast preconditions.
             if (null == relativePath || 0 == relativePath.Length)
             {
                 throw new ArgumentNullException("relativePath");

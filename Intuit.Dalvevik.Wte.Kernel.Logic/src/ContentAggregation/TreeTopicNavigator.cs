@@ -35,8 +35,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.ContentAggregation
 			// multi-selection; an empty selection reports nothing.
 			if (e.NewSelections.Count > 0 && e.NewSelections[0] != null)
 			{
-				string s = e.NewSelections[0].Key;
-				topicChosen(this, new TopicSelectedEventArgs(s));
+				topicChosen(this, new TopicSelectedEventArgs(e.NewSelections[0].Key));
 			}
 		}
 
@@ -51,11 +50,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.ContentAggregation
 		public void SetTopics(IList<string> topics)
 		{
 			myTopicTree.Nodes.Clear();
-			foreach (string node in topics)
+			foreach (string topic in topics)
 			{
 				// Each topic string becomes the node key, which AfterSelect reports and
 				// EmphasizeTopic looks up.
-				myTopicTree.Nodes.Add(node);
+				myTopicTree.Nodes.Add(topic);
 			}
 
 		}

@@ -92,9 +92,9 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
         {
             // Container names are checked for uniqueness, but this key is what callers use to
             // address the container afterwards.
-            ContextKey sequenceID = ContextKey.GenerateKey();
-            CreateContainer((string)sequenceID, containerContext);
-            return (string)sequenceID;
+            ContextKey containerKey = ContextKey.GenerateKey();
+            CreateContainer((string)containerKey, containerContext);
+            return (string)containerKey;
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
         /// </returns>
         public Ifdm.IPersistableSection GetLoadedSection(string containerKey, string sectionKey)
         {
-            return (Ifdm.IPersistableSection)myContainers[containerKey][sectionKey];
+            return myContainers[containerKey][sectionKey];
         }
 
         /// <param name="containerKey"></param>
@@ -378,14 +378,14 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
             Pd.PersistenceOperationResult opResult = new Pd.PersistenceOperationResult(containerKey);
             // The context is captured before detaching so Closed handlers still receive it after
             // the key is gone.
-            Pd.ContainerContext cnt = myContainers[containerKey].Context;
+            Pd.ContainerContext context = myContainers[containerKey].Context;
 
-            RaisePersistenceEvent(Closing, containerKey, cnt);
+            RaisePersistenceEvent(Closing, containerKey, context);
 
             // Closing only removes the container from the pool. Nothing is saved.
             Detatch(containerKey);
 
-            RaisePersistenceEvent(Closed, containerKey, cnt);
+            RaisePersistenceEvent(Closed, containerKey, context);
 
             return opResult;
         }
@@ -429,7 +429,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
         public Ifdm.IPersistencePolicy GetPolicy(string policyName)
         {
             // An unknown policy name throws KeyNotFoundException.
-            return myPolicies[policyName] as Ifdm.IPersistencePolicy;
+            return myPolicies[policyName];
         }
 
         /// <summary>
@@ -444,13 +444,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
 
             if (null != myContainers && myContainers.Count > 0)
             {
-                foreach (KeyValuePair<string, Ifdm.IPersistenceContainer> e in myContainers)
+                foreach (KeyValuePair<string, Ifdm.IPersistenceContainer> entry in myContainers)
                 {
                     // Match on the desired context decides equality for each criterion. An empty
                     // list means no open container matched.
-                    if (desiredValue.Match(e.Value.Context, criteria))
+                    if (desiredValue.Match(entry.Value.Context, criteria))
                     {
-                        retVal.Add(e.Key);
+                        retVal.Add(entry.Key);
                     }
                 }
             }
@@ -471,13 +471,13 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
 
             if (null != myContainers && myContainers.Count > 0)
             {
-                foreach (KeyValuePair<string, Ifdm.IPersistenceContainer> e in myContainers)
+                foreach (KeyValuePair<string, Ifdm.IPersistenceContainer> entry in myContainers)
                 {
                     // The comparer is passed through to Match, which decides what counts as a
                     // match.
-                    if (desiredValue.Match(e.Value.Context, comparer))
+                    if (desiredValue.Match(entry.Value.Context, comparer))
                     {
-                        retVal.Add(e.Key);
+                        retVal.Add(entry.Key);
                     }
                 }
             }
@@ -499,8 +499,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
         {
             // Unlike Clone, this throws for an unknown key. It builds a new ContainerContext from
             // the live one rather than calling Context.Clone.
-            Pd.ContainerContext cloneContext = new Pd.ContainerContext(myContainers[containerKey].Context);
-            return cloneContext;
+            return new Pd.ContainerContext(myContainers[containerKey].Context);
         }
 
         public CryptoContext GetCryptoInfo(string containerKey)
@@ -752,11 +751,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence
                 return true;
             }
 
-            foreach (Ifdm.IPersistenceContainer e in myContainers.Values)
+            foreach (Ifdm.IPersistenceContainer container in myContainers.Values)
             {
                 // The comparison uses string.Equals, which is ordinal and case-sensitive: "Return"
                 // and "return" count as different names.
-                if (string.Equals(e.Context.Name, context.Name))
+                if (string.Equals(container.Context.Name, context.Name))
                 {
                     return false;
                 }

@@ -55,8 +55,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
 
             CreateDirectory(targetFolderName);
 
-            ZipInputStream zipInputStrream = new ZipInputStream(File.Open(sourceFile, FileMode.Open, FileAccess.Read, FileShare.Read));
-            if (false == zipInputStrream.CanRead)
+            ZipInputStream zipInputStream = new ZipInputStream(File.Open(sourceFile, FileMode.Open, FileAccess.Read, FileShare.Read));
+            if (false == zipInputStream.CanRead)
             {
                 return unzippedFiles;
             }
@@ -66,7 +66,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
                 int blockSize = 2048;
                 byte[] blockData = new byte[blockSize];
                 ZipEntry entry;
-                while (null != (entry = zipInputStrream.GetNextEntry()))
+                while (null != (entry = zipInputStream.GetNextEntry()))
                 {
                     if (entry.IsDirectory)
                     {
@@ -79,7 +79,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
                         unzippedFiles.Add(newFileName);
                         using (FileStream fileStream = File.Create(newFileName))
                         {
-                            while (0 < (blockSize = zipInputStrream.Read(blockData, 0, blockData.Length)))
+                            while (0 < (blockSize = zipInputStream.Read(blockData, 0, blockData.Length)))
                             {
                                 fileStream.Write(blockData, 0, blockSize);
                             }
@@ -99,7 +99,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
             }
             finally
             {
-                zipInputStrream.Close();
+                zipInputStream.Close();
             }
             return unzippedFiles;
         }
@@ -113,8 +113,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
 
             CreateDirectory(targetFolderName);
 
-            ZipInputStream zipInputStrream = new ZipInputStream(File.Open(zipFile, FileMode.Open, FileAccess.Read, FileShare.Read));
-            if (false == zipInputStrream.CanRead)
+            ZipInputStream zipInputStream = new ZipInputStream(File.Open(zipFile, FileMode.Open, FileAccess.Read, FileShare.Read));
+            if (false == zipInputStream.CanRead)
             {
                 return false;
             }
@@ -125,7 +125,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
                 // set the size of your reading block to whatever you like
                 byte[] blockData = new byte[blockSize];
                 ZipEntry entry;
-                while (null != (entry = zipInputStrream.GetNextEntry()))
+                while (null != (entry = zipInputStream.GetNextEntry()))
                 {
                     if (entry.IsDirectory)
                     {
@@ -137,7 +137,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
                         string newFileName = CreateFullName(targetFolderName, entry.Name);
                         using (FileStream fileStream = File.Create(newFileName))
                         {
-                            while (0 < (blockSize = zipInputStrream.Read(blockData, 0, blockData.Length)))
+                            while (0 < (blockSize = zipInputStream.Read(blockData, 0, blockData.Length)))
                             {
                                 fileStream.Write(blockData, 0, blockSize);
                             }
@@ -158,7 +158,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.Logic.Persistence.Compressor
             }
             finally
             {
-                zipInputStrream.Close();
+                zipInputStream.Close();
             }
             return false;
         }
