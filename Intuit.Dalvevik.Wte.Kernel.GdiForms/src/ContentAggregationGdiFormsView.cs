@@ -216,12 +216,12 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 new Point(10, VirtualFormHeight) };
             m.TransformPoints(pts);
             RectangleF rectf = new RectangleF(pts[0].X, pts[0].Y, pts[1].X - pts[0].X, pts[1].Y - pts[0].Y);
-            // rozArea is only the strip from the bottom of the form to 20 units below it. The clip
+            // shadowArea is only the strip from the bottom of the form to 20 units below it. The clip
             // limits the shadow to that strip, so it shows under the form and not behind it.
-            Rectangle rozArea = new Rectangle(pts[2].X, pts[2].Y, pts[1].X - pts[2].X, pts[1].Y-pts[2].Y);
+            Rectangle shadowArea = new Rectangle(pts[2].X, pts[2].Y, pts[1].X - pts[2].X, pts[1].Y-pts[2].Y);
 
             // The corner radius is a fifth of the strip height: 20 / 5 = 4 pixels at 100%.
-            GraphicsPath gp = GdiHelper.GetRoundedRect(rectf, rozArea.Height / 5);
+            GraphicsPath gp = GdiHelper.GetRoundedRect(rectf, shadowArea.Height / 5);
 
             PathGradientBrush brush = new PathGradientBrush(gp);
             brush.WrapMode = WrapMode.Clamp;
@@ -233,7 +233,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             cb.Positions = new float[] { 0.0F, 0.036F, 1.0F };
             brush.InterpolationColors = cb;
 
-            OffscreenContext.SetClip(rozArea);
+            OffscreenContext.SetClip(shadowArea);
             OffscreenContext.FillPath(brush, gp);
             OffscreenContext.ResetClip();
         }
@@ -578,7 +578,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             args.ActionContext = new ActionContext();
             args.ActionContext.ActionValue = cavControl.ActionValue;
             args.ActionContext.Type = cavControl.ActionType;
-            ((CavContext)args.ActionContext).Address = cavControl.Address;
+            args.ActionContext.Address = cavControl.Address;
             Action(this, args);
         }
 

@@ -147,7 +147,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
 
         public void ControlledPaint(Graphics g, System.Drawing.Drawing2D.Matrix transformation)
         {
-            Rectangle virtualBounds = this.Bounds;
+            Rectangle bounds = this.Bounds;
 
             // Scales FontSize by the transform's linear part, ignoring translation: FontSize 10 at
             // scale 1.5 gives 15 pixels.
@@ -155,11 +155,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             size[0].X = 0;
             size[0].Y = FontSize;
             transformation.TransformVectors(size);
-            int realFontSize = (int)size[0].Y;
+            int realFontSize = size[0].Y;
 
             // Rebuilds the font only when the scaled size changes, disposing the old one first;
             // the new font is in pixels, not points.
-            if (Math.Abs(realFontSize - Font.Size) > 0.0f)
+            if (Math.Abs(realFontSize - Font.Size) > FontSizeThreshold)
             {
                 Font.Dispose();
                 Font = new Font(FontName, realFontSize, FontStyle, GraphicsUnit.Pixel);
@@ -189,7 +189,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
 
             // Paints the bitmap at the control's Bounds; the transform on g decides where it lands
             // on screen.
-            g.DrawImage(btm, virtualBounds.Left, virtualBounds.Top, virtualBounds.Width, virtualBounds.Height);            
+            g.DrawImage(btm, bounds.Left, bounds.Top, bounds.Width, bounds.Height);            
 
             btm.Dispose();
             button.Dispose();

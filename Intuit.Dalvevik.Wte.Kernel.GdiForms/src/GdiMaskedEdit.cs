@@ -496,32 +496,32 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
         {
             // Draws a shadow only while editing. The clip extends half a field height below the
             // field. For a field of 100×20 at (0,0), the clip is y 0..30, the square runs y
-            // -70..30, and pos2 is 20/90 ≈ 0.22. This fades from transparent at the path edge to
+            // -70..30, and edgeFocus is 20/90 ≈ 0.22. This fades from transparent at the path edge to
             // dim grey 22% of the way toward the centre.
             if (WindowsControl != null)
             {
                 //gradient
-                Rectangle Bounds = new Rectangle(this.Bounds.X, this.Bounds.Y, this.Bounds.Width, (this.Bounds.Height + (this.Bounds.Height / 2)));
-                RectangleF cornersTheSame = new RectangleF(this.Bounds.X, ((this.Bounds.Bottom - this.Bounds.Width) + ((this.Bounds.Height / 2))), this.Bounds.Width, this.Bounds.Width);
-                GraphicsPath roundedRectBoundsPath = GdiHelper.GetRoundedRect(cornersTheSame, 4.0f);
+                Rectangle clipRect = new Rectangle(this.Bounds.X, this.Bounds.Y, this.Bounds.Width, (this.Bounds.Height + (this.Bounds.Height / 2)));
+                RectangleF shadowRect = new RectangleF(this.Bounds.X, ((this.Bounds.Bottom - this.Bounds.Width) + ((this.Bounds.Height / 2))), this.Bounds.Width, this.Bounds.Width);
+                GraphicsPath roundedRectBoundsPath = GdiHelper.GetRoundedRect(shadowRect, 4.0f);
                 
-                PathGradientBrush br1 = new PathGradientBrush(roundedRectBoundsPath);
-                br1.WrapMode = WrapMode.Clamp;
+                PathGradientBrush shadowBrush = new PathGradientBrush(roundedRectBoundsPath);
+                shadowBrush.WrapMode = WrapMode.Clamp;
 
                 ColorBlend cb = new ColorBlend(3);
                 cb.Colors = new Color[] { Color.Transparent, Color.FromArgb(180, Color.DimGray), Color.FromArgb(180, Color.DimGray) };
-                float pos2 = ((this.Bounds.Height) / (float)(this.Bounds.Width - 10));
-                cb.Positions = new float[] { 0.0f, pos2, 1.0f };
+                float edgeFocus = ((this.Bounds.Height) / (float)(this.Bounds.Width - 10));
+                cb.Positions = new float[] { 0.0f, edgeFocus, 1.0f };
 
 
-                br1.InterpolationColors = cb;
+                shadowBrush.InterpolationColors = cb;
                 // The clip is restored so that later drawing by the host is not limited to the
                 // shadow area.
                 Region oldClip = g.Clip;
-                g.IntersectClip(Bounds);
-                g.FillPath(br1, roundedRectBoundsPath);
+                g.IntersectClip(clipRect);
+                g.FillPath(shadowBrush, roundedRectBoundsPath);
                 g.Clip = oldClip;
-                br1.Dispose();
+                shadowBrush.Dispose();
             }
         }
 

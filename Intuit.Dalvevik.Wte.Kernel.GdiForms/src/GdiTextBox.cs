@@ -76,7 +76,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
 
         #region Properties
 
-        #region IGridControl Impl
+        #region IGdiControl Impl
 
         public Color BoxColor
         {
@@ -323,7 +323,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
                 int windowsControlGdiHeight = (int)(innerRect.Height * WindowsControlTextHeightRelativeToControl);
                 // Any difference recreates the font. Size is read in the font's own unit, so the
                 // initial point-sized font is always replaced once.
-                if (Math.Abs(windowsControlGdiHeight - WindowsControl.Font.Size) > 0)
+                if (Math.Abs(windowsControlGdiHeight - WindowsControl.Font.Size) > FontSizeThreshold)
                 {
                     WindowsControl.Font.Dispose();
                     WindowsControl.Font = new Font(FontName, windowsControlGdiHeight, GraphicsUnit.Pixel);
@@ -344,7 +344,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
             {
                 // For an inner height of 19, 19*0.85 = 16.15, which truncates to 16 px.
                 int fontHeight = (int)(innerRect.Height * GdiTextHeightRelativeToControl);
-                if (Math.Abs(fontHeight - Font.Size) > 0)
+                if (Math.Abs(fontHeight - Font.Size) > FontSizeThreshold)
                 {
                     Font.Dispose();
                     Font = new Font(FontName, fontHeight, GraphicsUnit.Pixel);
@@ -447,10 +447,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.GdiForms.ContentAggregation
         public event EventHandler<SetValueEventArgs> SetValue = delegate { };
         #endregion Events
 
-        #region Properties - IGridControl
+        #region Properties - IGdiControl
         private ContentAggregationGdiFormsView myRootControl;
 
-        #endregion Properties - IGridControl
+        #endregion Properties - IGdiControl
 
         private IContainer components;
 

@@ -169,22 +169,22 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
 
             // The default empty delegate keeps this call from failing when there are no
             // subscribers.
-            myViewAssciationsRemoved(this, e);
+            myViewAssociationsRemoved(this, e);
 
             ResetFilters();
         }
 
-        EventHandler<RemoveViewAssociationEventArgs> myViewAssciationsRemoved = delegate(object sender, RemoveViewAssociationEventArgs e) {};
+        EventHandler<RemoveViewAssociationEventArgs> myViewAssociationsRemoved = delegate(object sender, RemoveViewAssociationEventArgs e) {};
 
         public event EventHandler<RemoveViewAssociationEventArgs> ViewAssciationsRemoved
         {
             add
             {
-                myViewAssciationsRemoved += value;
+                myViewAssociationsRemoved += value;
             }
             remove
             {
-                myViewAssciationsRemoved -= value;
+                myViewAssociationsRemoved -= value;
             }
         }
 

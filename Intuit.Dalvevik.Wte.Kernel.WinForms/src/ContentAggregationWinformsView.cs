@@ -115,8 +115,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
         /// <summary>
         /// Empty handlers let these events be raised without a null check.
         /// </summary>
-        public event EventHandler<SetValueEventArgs> SetValue = delegate(object e, SetValueEventArgs o) { };
-        public virtual event EventHandler<ActionEventArgs> Action = delegate(object e, ActionEventArgs o) { };
+        public event EventHandler<SetValueEventArgs> SetValue = delegate(object sender, SetValueEventArgs e) { };
+        public virtual event EventHandler<ActionEventArgs> Action = delegate(object sender, ActionEventArgs e) { };
 
         #endregion
 

@@ -212,31 +212,31 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
 
 		private static Rectangle ConvertPointsToRectangle(Point centerPoint1, Point centerPoint2, int imageWidth, int imageHeight, Orientation lineOrientation)
 		{
-			Point r = new Point();
+			Point topLeft = new Point();
 
-			int length;
-			int width;
+			int rectWidth;
+			int rectHeight;
 
 			// first point
 			if (lineOrientation == Orientation.Horizontal)
 			{
-				r.X = centerPoint1.X;
+				topLeft.X = centerPoint1.X;
 				// Centres the image's thickness on the line: height 9 at Y 20 gives a top of 16,
 				// since 9 / 2 is 4.
-				r.Y = centerPoint1.Y - imageHeight / 2;
-				length = centerPoint2.X - centerPoint1.X;
-				width = imageHeight;
+				topLeft.Y = centerPoint1.Y - imageHeight / 2;
+				rectWidth = centerPoint2.X - centerPoint1.X;
+				rectHeight = imageHeight;
 
 
 			}
 			else
 			{
-				r.X = centerPoint1.X - imageWidth / 2;
-				r.Y = centerPoint1.Y;
-				length = imageWidth;
-				width = centerPoint2.Y - centerPoint1.Y;
+				topLeft.X = centerPoint1.X - imageWidth / 2;
+				topLeft.Y = centerPoint1.Y;
+				rectWidth = imageWidth;
+				rectHeight = centerPoint2.Y - centerPoint1.Y;
 			}
-			return new Rectangle(r.X, r.Y, length, width);
+			return new Rectangle(topLeft.X, topLeft.Y, rectWidth, rectHeight);
 		}
 
 		private static void GetAlignedPoints(
@@ -289,47 +289,47 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
 			}
 		}
 
-		private static void AdjustLength( ref Point p1, ref Point p2, int scalingFactor, ContentAlignment alignment, Orientation lineOrientation)
+		private static void AdjustLength( ref Point p1, ref Point p2, int lengthPercent, ContentAlignment alignment, Orientation lineOrientation)
 		{
-			// first system the small one
-			int systemValue;
-			int alignmentValue;
+			// lowEnd is the smaller end of the line and highEnd the larger end
+			int lowEnd;
+			int highEnd;
 
 			if (lineOrientation == Orientation.Horizontal)
 			{
-				systemValue = Math.Min(p1.X, p2.X);
-				alignmentValue = Math.Max(p1.X, p2.X);
+				lowEnd = Math.Min(p1.X, p2.X);
+				highEnd = Math.Max(p1.X, p2.X);
 			}
 			else
 			{
-				systemValue = Math.Min(p1.Y, p2.Y);
-				alignmentValue = Math.Max(p1.Y, p2.Y);
+				lowEnd = Math.Min(p1.Y, p2.Y);
+				highEnd = Math.Max(p1.Y, p2.Y);
 			}
 
-			float total = alignmentValue - systemValue;
+			float total = highEnd - lowEnd;
 			// LineLength is a percentage of the full span: 50 on a 200-pixel span gives newValue
 			// 100, so 100 pixels are trimmed. Values above 100 make the trim negative and lengthen
 			// the line.
-			float newValue = total*(scalingFactor/100F);
+			float newValue = total*(lengthPercent/100F);
 
 			if (lineOrientation == Orientation.Vertical)
 			{
-				// if the alignment is at the top, we want to move the alignmentValue to 
-				// accommodate the scaling factor
+				// if the alignment is at the top, we want to move the highEnd to 
+				// accommodate lengthPercent
 				if (alignment == ContentAlignment.TopCenter
 					|| alignment == ContentAlignment.TopLeft
 					|| alignment == ContentAlignment.TopRight)
 				{
 					// Top alignment keeps the top end fixed and pulls the bottom end up.
-					alignmentValue = alignmentValue - (int) (total - newValue);
+					highEnd = highEnd - (int) (total - newValue);
 				}
 
-				// and if the opposite is true we want to move the systemValue
+				// and if the opposite is true we want to move the lowEnd
 				if (alignment == ContentAlignment.BottomCenter
 					|| alignment == ContentAlignment.BottomLeft
 					|| alignment == ContentAlignment.BottomRight)
 				{
-					systemValue = systemValue + (int) (total - newValue);
+					lowEnd = lowEnd + (int) (total - newValue);
 				}
 
 				if (alignment == ContentAlignment.MiddleCenter
@@ -338,35 +338,35 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
 				{
 					// The cast binds before the division, so the trim is split in whole pixels: a
 					// trim of 51 moves each end by 25.
-					systemValue = systemValue + (int) (total - newValue)/2;
-					alignmentValue = alignmentValue - (int) (total - newValue)/2;
+					lowEnd = lowEnd + (int) (total - newValue)/2;
+					highEnd = highEnd - (int) (total - newValue)/2;
 				}
 			}
 			else
 			{
-				// if the alignment is at the left, we want to move the alignmentValue to 
-				// accommodate the scaling factor
+				// if the alignment is at the left, we want to move the highEnd to 
+				// accommodate lengthPercent
 				if (alignment == ContentAlignment.BottomLeft
 					|| alignment == ContentAlignment.TopLeft
 					|| alignment == ContentAlignment.MiddleLeft)
 				{
-					alignmentValue = alignmentValue - (int) (total - newValue);
+					highEnd = highEnd - (int) (total - newValue);
 				}
 
-				// and if the opposite is true we want to move the systemValue
+				// and if the opposite is true we want to move the lowEnd
 				if (alignment == ContentAlignment.BottomRight
 					|| alignment == ContentAlignment.TopRight
 					|| alignment == ContentAlignment.MiddleRight)
 				{
-					systemValue = systemValue + (int) (total - newValue);
+					lowEnd = lowEnd + (int) (total - newValue);
 				}
 
 				if (alignment == ContentAlignment.BottomCenter
 					|| alignment == ContentAlignment.TopCenter
 					|| alignment == ContentAlignment.MiddleCenter)
 				{
-					systemValue = systemValue + (int) (total - newValue)/2;
-					alignmentValue = alignmentValue - (int) (total - newValue)/2;
+					lowEnd = lowEnd + (int) (total - newValue)/2;
+					highEnd = highEnd - (int) (total - newValue)/2;
 				}
 			}
 
@@ -376,26 +376,26 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
 			{
 				if (p1.X > p2.X)
 				{
-					p1.X = alignmentValue;
-					p2.X = systemValue;
+					p1.X = highEnd;
+					p2.X = lowEnd;
 				}
 				else
 				{
-					p1.X = systemValue;
-					p2.X = alignmentValue;
+					p1.X = lowEnd;
+					p2.X = highEnd;
 				}
 			}
 			else // vertical
 			{
 				if (p1.Y > p2.Y)
 				{
-					p1.Y = alignmentValue;
-					p2.Y = systemValue;
+					p1.Y = highEnd;
+					p2.Y = lowEnd;
 				}
 				else
 				{
-					p1.Y = systemValue;
-					p2.Y = alignmentValue;
+					p1.Y = lowEnd;
+					p2.Y = highEnd;
 				}
 			}
 		}

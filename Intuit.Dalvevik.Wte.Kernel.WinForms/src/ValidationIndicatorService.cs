@@ -44,10 +44,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
                 myOffsetY = configuration.GetInteger(ConfigurationStrings.WinForms.ValidationMessagePixelOffsetYEntryName);
             // Subscribes so that tooltips of views whose associations are removed drop out of the
             // dictionary.
-            CAWinformsMapper.Instance.ViewAssciationsRemoved += ViewAssciationsRemoved;
+            CAWinformsMapper.Instance.ViewAssciationsRemoved += OnViewAssociationsRemoved;
         }
 
-        void ViewAssciationsRemoved(object sender, RemoveViewAssociationEventArgs e)
+        void OnViewAssociationsRemoved(object sender, RemoveViewAssociationEventArgs e)
         {
             if(myToolTipDictionary.ContainsKey(e.View))
             {

@@ -200,8 +200,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
             XmlReaderSettings readerSettings = new XmlReaderSettings();
             readerSettings.ValidationType = ValidationType.Schema;
             readerSettings.Schemas.Add(CateStyleSheetSchemaNamespace, schemaReader);
-            XmlReader reader = XmlReader.Create(filename, readerSettings);
-            return reader;
+            return XmlReader.Create(filename, readerSettings);
         }
 
         /// <summary>

@@ -70,8 +70,8 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation
                 return GetUIControlPropertyValue(styleSheetNodeNavigator,propertyName);
             }
 
-            XPathNavigator canvNamespace = styleSheetNodeNavigator.CreateNavigator();
-            XPathNavigator propertyNode = canvNamespace
+            XPathNavigator navigator = styleSheetNodeNavigator.CreateNavigator();
+            XPathNavigator propertyNode = navigator
                                             .SelectSingleNode("Property[@Name='" + propertyName + "']/"+subPropertyName);
             return GetValue(propertyNode);
         }

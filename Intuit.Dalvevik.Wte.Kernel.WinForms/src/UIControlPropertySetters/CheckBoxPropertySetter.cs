@@ -122,10 +122,10 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
                     PlainTextNodeVisitor nodeVisitor = new PlainTextNodeVisitor();
                     // Each pass overwrites Tag and Text, so with several options the checkbox
                     // reflects only the last one.
-                    foreach (CavOption options in cavCheck.Options)
+                    foreach (CavOption option in cavCheck.Options)
                     {
-                        checkBox.Tag = options;
-                        options.StyledDisplayText.Accept(nodeVisitor);
+                        checkBox.Tag = option;
+                        option.StyledDisplayText.Accept(nodeVisitor);
                         checkBox.Text = nodeVisitor.Text;
                     }
                 }
@@ -203,12 +203,12 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
                 {
                     if (checkBox.Tag != null)
                     {
-                        CavOption cso = checkBox.Tag as CavOption;
-                        if (cso != null)
+                        CavOption option = checkBox.Tag as CavOption;
+                        if (option != null)
                         {
-                            if (!string.IsNullOrEmpty(cso.Value))
+                            if (!string.IsNullOrEmpty(option.Value))
                             {
-                                newArgs.Value = cso.Value;
+                                newArgs.Value = option.Value;
                             }
                         }
                     }

@@ -76,16 +76,16 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
 
             if (!dict.ContainsKey(strategy))
             {
-                T property = new T();
+                T setter = new T();
                 if (setValueDelegate != null)
                 {
-                    property.SetValue += setValueDelegate;
+                    setter.SetValue += setValueDelegate;
                 }
                 if (actionDelegate != null)
                 {
-                    property.Action += actionDelegate;
+                    setter.Action += actionDelegate;
                 }
-                dict.Add(strategy, property);
+                dict.Add(strategy, setter);
             }
 
             // Every later call with the same strategy returns this same instance, with the

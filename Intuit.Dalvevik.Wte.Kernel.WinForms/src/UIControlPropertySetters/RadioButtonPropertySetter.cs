@@ -244,15 +244,15 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
 
         public override void UpdateValue(System.Windows.Forms.Control control, string value)
         {
-            RadioButton clickedMessageButton = control as RadioButton;
-            if (clickedMessageButton == null)
+            RadioButton groupButton = control as RadioButton;
+            if (groupButton == null)
             {
                 Logger.Log(new InvalidOperationException("control is not a Radio Button."), SpcfLevel.All);
                 return;
             }
 
             // loop through all the radio buttons
-            foreach (Control childControl in clickedMessageButton.Parent.Controls)
+            foreach (Control childControl in groupButton.Parent.Controls)
             {
                 RadioButton radioButton = childControl as RadioButton;
                 if (radioButton != null)

@@ -223,11 +223,11 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
         /// <param name="value">the value to update with</param>
         public override void UpdateValue(System.Windows.Forms.Control control, string value)
         {
-            UltraMaskedEdit ultraTextEditor = control as UltraMaskedEdit;
+            UltraMaskedEdit maskedEdit = control as UltraMaskedEdit;
 
-            if (ultraTextEditor != null)
+            if (maskedEdit != null)
             {
-                ultraTextEditor.Text = value;
+                maskedEdit.Text = value;
             }
         }
 
@@ -235,7 +235,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
         /// Starting with an empty delegate means setValue is never null, so it can be invoked
         /// without a null check even when nobody has subscribed.
         /// </summary>
-        private EventHandler<SetValueEventArgs> setValue = new EventHandler<SetValueEventArgs>((e, o) => { });
+        private EventHandler<SetValueEventArgs> setValue = new EventHandler<SetValueEventArgs>((sender, e) => { });
 
         /// <summary>
         /// Description is from the interface.

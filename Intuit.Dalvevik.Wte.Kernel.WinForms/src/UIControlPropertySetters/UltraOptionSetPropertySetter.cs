@@ -186,7 +186,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
 
         }
 
-        private EventHandler<SetValueEventArgs> setValue = new EventHandler<SetValueEventArgs>((e, o) => { });
+        private EventHandler<SetValueEventArgs> setValue = new EventHandler<SetValueEventArgs>((sender, e) => { });
 
         /// <summary>
         /// Description is from the interface.

@@ -211,7 +211,7 @@ namespace Intuit.Dalvevik.Wte.Kernel.WinForms.ContentAggregation.UIControlProper
         /// Starting with an empty delegate means setValue is never null, so it can be invoked
         /// without a null check.
         /// </summary>
-        private EventHandler<SetValueEventArgs> setValue = new EventHandler<SetValueEventArgs>((e, o) => { });
+        private EventHandler<SetValueEventArgs> setValue = new EventHandler<SetValueEventArgs>((sender, e) => { });
 
         /// <summary>
         /// Description is from the interface.
