@@ -1097,11 +1097,11 @@ namespace Intuit.Dalvevik.Tax.Import
                     DataGridViewTextBoxEditingControl textBoxControl = sender as DataGridViewTextBoxEditingControl;
                     if (textBoxControl != null)
                     {
-                        string hiList, medList;
+                        string pendingQuantity;
                         // Builds the text the cell would hold if this key were accepted, e.g. "20"
                         // with the caret at the end plus "3" gives "203". The cap is then checked
                         // against that value, not the current one.
-                        hiList = textBoxControl.Text.Insert(textBoxControl.SelectionStart, e.KeyChar.ToString());
+                        pendingQuantity = textBoxControl.Text.Insert(textBoxControl.SelectionStart, e.KeyChar.ToString());
 
                         DeductionsUserData item = new DeductionsUserData();
 
@@ -1112,13 +1112,13 @@ namespace Intuit.Dalvevik.Tax.Import
                         // from its committed cell value, so the check covers the whole row.
                         if (c == kHiQtyCol)
                         {
-                            item.HighQuantity = hiList;
+                            item.HighQuantity = pendingQuantity;
                             item.MediumQuantity = CellValue(r, kMediumQty);
                         }
                         else
                         {
                             item.HighQuantity = CellValue(r, kHighQty);
-                            item.MediumQuantity = hiList;
+                            item.MediumQuantity = pendingQuantity;
                         }
 
                         // Setting Handled drops the keystroke, so the cell keeps its previous

@@ -384,17 +384,17 @@ namespace Intuit.Dalvevik.Tax.Import
             }
         }
 
-        private string CellValue(DataGridViewRow r, string columnID)
+        private string CellValue(DataGridViewRow row, string columnID)
         {
             // A null cell yields an empty string, never null.
-            string name = "";
+            string value = "";
 
-            if (r.Cells[columnID].Value != null)
+            if (row.Cells[columnID].Value != null)
             {
-                name = r.Cells[columnID].Value.ToString().TrimStart(kDollarSign);
+                value = row.Cells[columnID].Value.ToString().TrimStart(kDollarSign);
             }
 
-            return name;
+            return value;
         }
 
         private void ultraExpandableGroupBoxCategories_ExpandedStateChanging(object sender, System.ComponentModel.CancelEventArgs e)

@@ -85,14 +85,14 @@ namespace Intuit.Dalvevik.Tax.Import
 				tpsDataModel.Load(exportedTpsModel);
 
 				//load the transform
-				XmlDocument xslTransform = new XmlDocument();
-				xslTransform.XmlResolver = null;
+				XmlDocument xslDocument = new XmlDocument();
+				xslDocument.XmlResolver = null;
 				string fullXslPath = PathFinder.CombineWithAbsolutePathOfCallingAssembly(xsltBaseFileName);
-				xslTransform.Load(fullXslPath);
+				xslDocument.Load(fullXslPath);
 
 				//build the transform
-				XslCompiledTransform stolyMap = new XslCompiledTransform();
-				stolyMap.Load(xslTransform);
+				XslCompiledTransform transform = new XslCompiledTransform();
+				transform.Load(xslDocument);
 
 				//Add parameters
 				XsltArgumentList arguments = new XsltArgumentList();  
@@ -104,7 +104,7 @@ namespace Intuit.Dalvevik.Tax.Import
 				// can be reopened for import.
 				using (FileStream dest = new FileStream(importableTpMap, FileMode.Create))
 				{
-					stolyMap.Transform(tpsDataModel, arguments, dest);
+					transform.Transform(tpsDataModel, arguments, dest);
 				}
 
 				SpcfFileImpl fileImpl = new SpcfFileImpl(importableTpMap);

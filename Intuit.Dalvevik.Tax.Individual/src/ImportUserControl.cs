@@ -16,7 +16,7 @@ namespace Intuit.Dalvevik.Tax.Individual
         public ImportUserControl()
         {
             InitializeComponent();
-            this.HandleDestroyed += new EventHandler(EasyStepUserControl_HandleDestroyed);
+            this.HandleDestroyed += new EventHandler(ImportUserControl_HandleDestroyed);
             if (!IndividualShellApp.Instance.Running)
             {
                 IndividualShellApp.Instance.Run();
@@ -29,7 +29,7 @@ namespace Intuit.Dalvevik.Tax.Individual
             myAppController.Run();
         }
 
-        private void EasyStepUserControl_HandleDestroyed(object sender, EventArgs e)
+        private void ImportUserControl_HandleDestroyed(object sender, EventArgs e)
         {
             myAppController.DoDispose();
         }

@@ -129,10 +129,10 @@ namespace Intuit.Dalvevik.Tax.Individual
 
             Logger.Instance().Info("CAB startup proceeding in background thread");
             // Start the CAB program -- must be done in a background thread if any object showing an MDI interface needs to be shown
-            Thread s_CABAppThread = new Thread(StartCabInBackground);
-            s_CABAppThread.Priority = ThreadPriority.BelowNormal;
-            s_CABAppThread.IsBackground = true;
-            s_CABAppThread.Start();
+            Thread cabThread = new Thread(StartCabInBackground);
+            cabThread.Priority = ThreadPriority.BelowNormal;
+            cabThread.IsBackground = true;
+            cabThread.Start();
         }
 
         /// <summary>

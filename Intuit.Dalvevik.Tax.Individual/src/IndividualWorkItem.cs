@@ -301,13 +301,11 @@ namespace Intuit.Dalvevik.Tax.Individual
 		{
 			get 
 			{
-				ManagedObjectCollection<object> l_items = this.Items;
-
 				// Returns the first controller already held by this work item; one is created in
 				// the root work item only when none is found.
-				foreach (ITransfersController l_tc in l_items.FindByType<ITransfersController>())
+				foreach (ITransfersController controller in Items.FindByType<ITransfersController>())
 				{
-					return l_tc ;
+					return controller ;
 				}
 
 				Logger.Instance().Trace("IndividualWorkItem.FindTransfersController() - Creating Singleton");

@@ -27,8 +27,7 @@ namespace Intuit.Dalvevik.Tax.Individual
         /// </summary>
         public new void Dispose()
         {
-            TWorkItem full = RootWorkItem;
-            full.DoDispose();
+            RootWorkItem.DoDispose();
         }
     }
 }

@@ -150,7 +150,7 @@ namespace Intuit.Dalvevik.Tax.Interview
 			ContentAggregationService.ViewContextChanged += new EventHandler<ViewContextEventArgs>(ContentAggregationService_ViewContextChanged);
 
 			// set the style sheet for Interview
-			((IContentAggregationView)myEasyStepWorkItemHelper.ActiveView).SetStyleSheet("Familiar_TTax_Stylesheet.xml");
+			myEasyStepWorkItemHelper.ActiveView.SetStyleSheet("Familiar_TTax_Stylesheet.xml");
 
 			// add EasyStepController to the Interview's active presenter's ClosingUserSession event
 			myEasyStepWorkItemHelper.ActivePresenter.ClosingUserSession

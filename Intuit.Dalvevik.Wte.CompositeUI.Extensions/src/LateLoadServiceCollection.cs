@@ -105,21 +105,21 @@ namespace Intuit.Dalvevik.Wte.CompositeUI.Extensions
                 WorkItem workItem = (WorkItem)context.Locator.Get(
                                              new DependencyResolutionLocatorKey(typeof(WorkItem), null));
 
-                WorkItem wtempo = workItem;
-                LateLoadWorkItem llwi = wtempo as LateLoadWorkItem;
+                WorkItem current = workItem;
+                LateLoadWorkItem lateLoadWorkItem = current as LateLoadWorkItem;
 
                 // Walks up from the building work item to the nearest LateLoadWorkItem ancestor;
                 // if the root is reached without one, the dependency fails.
-                while (llwi == null && wtempo.Parent != null)
+                while (lateLoadWorkItem == null && current.Parent != null)
                 {
-                    wtempo = wtempo.Parent;
-                    llwi = wtempo as LateLoadWorkItem;
+                    current = current.Parent;
+                    lateLoadWorkItem = current as LateLoadWorkItem;
                 }
 
-                if(llwi == null)
+                if(lateLoadWorkItem == null)
                     throw new Microsoft.Practices.CompositeUI.Services.ServiceMissingException();
 
-                return llwi.LateLoadServices.Get(serviceType, ensureExists);
+                return lateLoadWorkItem.LateLoadServices.Get(serviceType, ensureExists);
             }
         }
     }

@@ -364,9 +364,7 @@ namespace Intuit.Dalvevik.Wte.CompositeUI.Extensions
             schemaStream.Dispose();
             // Schemas are added to the settings, but ValidationType is not set to Schema, so the
             // documents may be read without validation against them.
-            System.Xml.XmlReader r = System.Xml.XmlReader.Create(filename, settings);
-
-            return r;
+            return System.Xml.XmlReader.Create(filename, settings);
         }
     }
 }

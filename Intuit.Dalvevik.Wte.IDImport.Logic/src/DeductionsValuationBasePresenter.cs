@@ -18,7 +18,7 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
             myViewCollection.Add(view);
             // Runs inside the constructor, so the service is queried and the view filled before
             // Start is ever called.
-            Intialize();
+            Initialize();
         }
 
         public void Start() {
@@ -38,7 +38,7 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
             set { this.myOkResponse = value; }
         }
 
-        private void Intialize() {
+        private void Initialize() {
 
             string nameHeaderText = DeductionsValuationService.GetHeaderText("name");
             string dateHeaderText = DeductionsValuationService.GetHeaderText("date");
@@ -46,7 +46,7 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
             foreach (IDeductionsValuationView view in ViewCollection) {
                 view.Search += new EventHandler<SearchEventArgs>(this.OnSearchRequest);
                 view.ItemAdded += new EventHandler<SearchEventArgs>(this.OnItemAdded);
-                view.ItemSelected += new EventHandler<ItemSelectedEventArgs>(this.OnItemSeleted);
+                view.ItemSelected += new EventHandler<ItemSelectedEventArgs>(this.OnItemSelected);
                 view.Done += new EventHandler<ClosingEventArgs>(this.OnClose);
                 view.SetHeaderText(nameHeaderText, dateHeaderText);
                 // kRootID of -1 is the browse id used for the top-level category list.
@@ -57,20 +57,20 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
         }
 
         private static void UpdateBrowseList(int id, IDeductionsValuationView view) {
-            ICollection<DeductionValuationData> b = DeductionsValuationService.Query(id);
-            view.ListOfItems(b);
+            ICollection<DeductionValuationData> items = DeductionsValuationService.Query(id);
+            view.ListOfItems(items);
         }
 
         private static void UpdateUserDataList(IDeductionsValuationView view) {
             // User data is always requested with 0, regardless of which view is being filled.
-            ICollection<DeductionsUserData> b = DeductionsValuationService.GetUserData(0);
-            view.ListOfUserItems(b);
+            ICollection<DeductionsUserData> userData = DeductionsValuationService.GetUserData(0);
+            view.ListOfUserItems(userData);
         }
 
         private void OnSearchRequest(object sender, SearchEventArgs args) {
-            ICollection<DeductionValuationData> b = DeductionsValuationService.Query(args.SearchToken);
+            ICollection<DeductionValuationData> results = DeductionsValuationService.Query(args.SearchToken);
             foreach (IDeductionsValuationView view in ViewCollection) {
-                view.SearchResults(b);
+                view.SearchResults(results);
             }
         }
 
@@ -79,7 +79,7 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
             throw new System.InvalidOperationException("OnItemAdded empty");
         }
 
-        private void OnItemSeleted(object sender, ItemSelectedEventArgs args) {
+        private void OnItemSelected(object sender, ItemSelectedEventArgs args) {
             foreach (IDeductionsValuationView view in ViewCollection) {
                 // The selected item's id becomes the browse id, so selecting a category replaces
                 // the list with that category's children.

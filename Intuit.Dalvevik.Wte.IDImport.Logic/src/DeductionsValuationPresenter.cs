@@ -18,11 +18,9 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
         protected ICollection<IDeductionsValuationView> ViewCollection {
 
             get {
-                ICollection<IDeductionsValuationView> viewCollection;
                 // Re-queried each time, so views added to the work item after Intialize are
                 // reached by later events but have no handlers attached.
-                viewCollection = ParentWorkItem.Items.FindByType<IDeductionsValuationView>();
-                return viewCollection;
+                return ParentWorkItem.Items.FindByType<IDeductionsValuationView>();
             }
         }
 
@@ -36,14 +34,14 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
             foreach (IDeductionsValuationView view in ViewCollection) {
                 view.Search += new EventHandler<SearchEventArgs>(this.OnSearchRequest);
                 view.ItemAdded += new EventHandler<SearchEventArgs>(this.OnItemAdded);
-                view.ItemSelected += new EventHandler<ItemSelectedEventArgs>(this.OnItemSeleted);
+                view.ItemSelected += new EventHandler<ItemSelectedEventArgs>(this.OnItemSelected);
                 view.Done += new EventHandler<ClosingEventArgs>(this.OnClose);
             }
         }
 
         private static void UpdateBrowseList(int id, IDeductionsValuationView view) {
-            ICollection<DeductionValuationData> b = DeductionsValuationService.Query(id);
-            view.ListOfItems(b);
+            ICollection<DeductionValuationData> items = DeductionsValuationService.Query(id);
+            view.ListOfItems(items);
 
             // Header text is reset on every browse update, because this presenter never sets it
             // during initialization.
@@ -58,9 +56,9 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
         }
 
         private void OnSearchRequest(object sender, SearchEventArgs args) {
-            ICollection<DeductionValuationData> b = DeductionsValuationService.Query(args.SearchToken);
+            ICollection<DeductionValuationData> results = DeductionsValuationService.Query(args.SearchToken);
             foreach (IDeductionsValuationView view in ViewCollection) {
-                view.SearchResults(b);
+                view.SearchResults(results);
             }
         }
 
@@ -69,7 +67,7 @@ namespace Intuit.Dalvevik.Wte.IDImport.Logic {
             throw new System.InvalidOperationException("OnItemAdded empty");
         }
 
-        private void OnItemSeleted(object sender, ItemSelectedEventArgs args) {
+        private void OnItemSelected(object sender, ItemSelectedEventArgs args) {
             foreach (IDeductionsValuationView view in ViewCollection) {
                 UpdateBrowseList(args.Item, view);
             }

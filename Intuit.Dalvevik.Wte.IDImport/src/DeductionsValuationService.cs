@@ -237,33 +237,19 @@ namespace Intuit.Dalvevik.Wte.IDImport
     {
         public static ICollection<DeductionValuationData> Query(int parentId)
         {
-            // The new collection is replaced at once by the backend's result, so a null from the
-            // backend is returned as null.
-            ICollection<DeductionValuationData> list = new Collection<DeductionValuationData>();
-
             // Lists the children of one category id, for browsing.
-            list = DeductionsValuationInterop.Instance.DeductionsValuationInterface.GetChildren(parentId);
-
-            return list;
+            return DeductionsValuationInterop.Instance.DeductionsValuationInterface.GetChildren(parentId);
         }
 
         public static ICollection<DeductionValuationData> Query(string token)
         {
-            ICollection<DeductionValuationData> list = new Collection<DeductionValuationData>();
-
             // Free-text search over the catalogue.
-            list = DeductionsValuationInterop.Instance.DeductionsValuationInterface.Lookup(token);
-
-            return list;
+            return DeductionsValuationInterop.Instance.DeductionsValuationInterface.Lookup(token);
         }
 
         public static ICollection<DeductionsUserData> GetUserData(int refid)
         {
-            ICollection<DeductionsUserData> list = new Collection<DeductionsUserData>();
-
-            list = DeductionsValuationInterop.Instance.DeductionsValuationInterface.GetUserData(refid);
-
-            return list;
+            return DeductionsValuationInterop.Instance.DeductionsValuationInterface.GetUserData(refid);
         }
 
         public static void PersistUserData(ICollection<DeductionsUserData> userData)

@@ -28,7 +28,7 @@ namespace Client.Tests.KernelLogic
         private static readonly byte[] IV = Enumerable.Range(20, 16).Select(i => (byte)i).ToArray();
 
         private readonly WorkItem myRoot = ModuleTestApp.Load(typeof(PersistenceService).Assembly);
-        private readonly string myFolder = Path.Combine(Path.GetTempPath(), "f8-" + Guid.NewGuid().ToString("N"));
+        private readonly string myFolder = Path.Combine(Path.GetTempPath(), "kernel-logic-" + Guid.NewGuid().ToString("N"));
 
         public KernelLogicTests()
         {
