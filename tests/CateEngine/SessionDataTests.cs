@@ -1,6 +1,9 @@
 using System;
+using System.Text;
 using Intuit.Engine.Cate.Catepublic;
 using Intuit.Engine.Cate.Datasource;
+using Intuit.Engine.Cate.Datasource.Event;
+using Intuit.Jalrato.Foundations.Portability.Io;
 using Intuit.Jalrato.Foundations.Primary.Config;
 using Xunit;
 
@@ -40,12 +43,32 @@ namespace Client.Tests.CateEngine
 			Assert.Single(mySession.ListContexts("cate/Dependent"));
 			Assert.Null(mySession.GetValue("cate/Name", first));
 
+			EventCounter listener = new EventCounter();
+			((UserSessionImpl)mySession).AddEventListener(listener);
 			mySession.Deserialize(saved);
 			CateContext[] restored = mySession.ListContexts("cate/Dependent");
 			Assert.Equal(2, restored.Length);
 			Assert.Equal("Bo; \u00e9=:\n", mySession.GetValue("cate/Name", restored[1]));
 			CateContext third = mySession.CreateContext("cate/Dependent");
 			Assert.NotEqual(restored[1].Id, third.Id);
+
+			// The session's listeners and topic status follow the data that replaces the old data.
+			mySession.SetValue("cate/Name", "Cy");
+			Assert.Equal(1, listener.Count);
+			mySession.RestoreSessionDatasource(SpcfReader.CreateInstance(new SpcfMemoryStream(Encoding.ASCII.GetBytes(saved))));
+			((UserSessionImpl)mySession).TopicStatusManager.SetVisited("T1", true);
+			Assert.Equal(2, listener.Count);
+			Assert.Equal("1", mySession.GetValue("cate/Topic.Visited.T1"));
+		}
+
+		private class EventCounter : CateEventListener
+		{
+			public int Count;
+
+			public void HandleEvent(CateEvent inEvent)
+			{
+				Count++;
+			}
 		}
 
 		[Fact]

@@ -63,8 +63,8 @@ namespace Intuit.Engine.Cate.Catepublic
             // The session datasource must be in the list before any address lookup, because
             // LocateDatasource searches this list before asking the runtime.
             datasourceList.AddDatasource(sessionDS);
-            // The event manager listens on the initial session datasource only; a datasource that
-            // replaces it later does not get this listener here.
+            // The event manager listens on the session datasource; Deserialize and
+            // RestoreSessionDatasource attach it to the datasource that replaces this one.
             sessionDS.AddEventListener(eventManager);
             expressionManager = new ExpressionManagerImpl();
             // Expressions evaluated through this manager can reach the session under the name
@@ -73,8 +73,8 @@ namespace Intuit.Engine.Cate.Catepublic
             expressionManager.SetContextVariables("ExpressionUtilFunctions",
                                                     new ExpressionUtilFunctions());
             contextRegistry = new DefaultContextRegistry();
-            // The topic status manager is bound to the datasource instance present at construction
-            // and keeps that instance even if the session datasource is replaced later.
+            // The topic status manager is bound to the session datasource, and is made again for
+            // the datasource that replaces it.
             topicStatusManager = new DefaultTopicStatusManager(sessionDS);
         }
 
@@ -384,7 +384,7 @@ namespace Intuit.Engine.Cate.Catepublic
 
         /// <summary>
         /// A null stream is ignored. The new datasource replaces the previous one in the datasource
-        /// list, as in RestoreSessionDatasource; the event manager is not attached to it.
+        /// list, as in RestoreSessionDatasource; the event and topic status managers follow it.
         /// </summary>
         public virtual void Deserialize(string dataStream)
         {
@@ -393,6 +393,8 @@ namespace Intuit.Engine.Cate.Catepublic
                 datasourceList.RemoveDatasource(sessionDS.Schema);
                 sessionDS = new SessionDatasource(dataStream);
                 datasourceList.AddDatasource(sessionDS);
+                sessionDS.AddEventListener(eventManager);
+                topicStatusManager = new DefaultTopicStatusManager(sessionDS);
             }
         }
 
@@ -419,10 +421,12 @@ namespace Intuit.Engine.Cate.Catepublic
                 line = inputStream.ReadLine();
             }
             // Assumes the session datasource's schema is "cate", so the old instance is replaced
-            // in the list. The event manager is not attached to the new instance.
+            // in the list.
             datasourceList.RemoveDatasource("cate");
             sessionDS = new SessionDatasource(buf.ToString());
             datasourceList.AddDatasource(sessionDS);
+            sessionDS.AddEventListener(eventManager);
+            topicStatusManager = new DefaultTopicStatusManager(sessionDS);
             inputStream.Close();
         }
 
