@@ -1,4 +1,5 @@
 using System.Xml;
+using Intuit.Engine.Cate.Catepublic;
 using Intuit.Jalrato.Foundations.Primary.Config;
 using Xunit;
 
@@ -39,6 +40,8 @@ namespace Client.Tests.Primary
             module.SetEntry("Count", "3");
             manager.StoreConfiguration("Test.Module", module);
             Assert.Equal(3, manager.GetConfiguration("Test.Module").GetInteger("Count"));
+            CateConfiguration.Instance.SaveConfiguration("Test.Cate", module);
+            Assert.Same(module, manager.GetConfiguration("Test.Cate"));
         }
     }
 }

@@ -118,7 +118,7 @@ namespace Intuit.Engine.Cate.Catepublic
 		/// </summary>
 		private SpcfMap<string, SpcfInMemoryConfiguration> configs = SpcfFactory.Instance.CreateHashMap<string, SpcfInMemoryConfiguration>();
 		private bool inMemoryFlag =  false;
-		private SpcfConfigurationManager configMgr = null;
+		private SpcfConfigurationManager configMgr = SpcfConfigurationManager.Instance;
 		/// <summary>
 		/// Created eagerly when the class is initialised, so the in-memory entries exist before the
 		/// first lookup.
