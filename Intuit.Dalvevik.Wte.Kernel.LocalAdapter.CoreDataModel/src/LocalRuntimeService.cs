@@ -185,13 +185,21 @@ namespace Intuit.Dalvevik.Wte.Kernel.LocalAdapter.CoreDataModel
 
     /// <summary>
     /// Runs the synchronous create on a new thread; the callback also runs on that thread, not the
-    /// caller's.
+    /// caller's. A data model type that cannot be created gives the callback a null key.
     /// </summary>
     public void Create(DataModelType toCreate, RuntimeCreateFinished callback)
     {
       ThreadStart createRuntime = delegate
                                 {
-                                  ContextKey retKey = Create(toCreate);
+                                  ContextKey retKey = null;
+                                  try
+                                  {
+                                    retKey = Create(toCreate);
+                                  }
+                                  catch (ArgumentOutOfRangeException)
+                                  {
+                                    // Create has logged it.
+                                  }
                                   callback(retKey);
                                 };
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Intuit.Dalvevik.Wte.CompositeUI.Extensions;
 using Intuit.Dalvevik.Wte.Kernel.CoreDataModel;
@@ -53,6 +54,13 @@ namespace Client.Tests.LocalAdapter
             Assert.Equal(RuntimeStatus.RUN_TIME_READY, runtimes.GetRuntime(first).Status);
             Assert.Equal(2, runtimes.Enumerate().Count);
             Assert.Throws<ArgumentOutOfRangeException>(() => runtimes.Create((DataModelType)7));
+            ContextKey refused = first;
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                runtimes.Create((DataModelType)7, key => { refused = key; done.Set(); });
+                Assert.True(done.WaitOne(5000));
+            }
+            Assert.Null(refused);
         }
 
         [Fact]
