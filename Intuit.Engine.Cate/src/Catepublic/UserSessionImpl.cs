@@ -384,7 +384,8 @@ namespace Intuit.Engine.Cate.Catepublic
 
         /// <summary>
         /// A null stream is ignored. The new datasource replaces the previous one in the datasource
-        /// list, as in RestoreSessionDatasource; the event and topic status managers follow it.
+        /// list, and the event and topic status managers follow it. RestoreSessionDatasource comes
+        /// here too.
         /// </summary>
         public virtual void Deserialize(string dataStream)
         {
@@ -420,13 +421,7 @@ namespace Intuit.Engine.Cate.Catepublic
                 buf.Append(line);
                 line = inputStream.ReadLine();
             }
-            // Assumes the session datasource's schema is "cate", so the old instance is replaced
-            // in the list.
-            datasourceList.RemoveDatasource("cate");
-            sessionDS = new SessionDatasource(buf.ToString());
-            datasourceList.AddDatasource(sessionDS);
-            sessionDS.AddEventListener(eventManager);
-            topicStatusManager = new DefaultTopicStatusManager(sessionDS);
+            Deserialize(buf.ToString());
             inputStream.Close();
         }
 
